@@ -1,0 +1,12 @@
+namespace BRIVIRIO.Product
+{
+    public class LinkTargetCommand
+    {
+        public int CommmandNo { get; private set; }
+
+        public LinkTargetCommand(int commmandNo)
+        {
+            this.CommmandNo = commmandNo;
+        }
+    }
+}

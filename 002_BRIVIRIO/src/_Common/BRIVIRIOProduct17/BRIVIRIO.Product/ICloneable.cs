@@ -1,0 +1,7 @@
+namespace BRIVIRIO
+{
+	public interface ICloneable<T>
+	{
+		T Clone();
+	}
+}

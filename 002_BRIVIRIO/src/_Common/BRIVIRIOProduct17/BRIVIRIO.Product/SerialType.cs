@@ -1,0 +1,8 @@
+namespace BRIVIRIO
+{
+	public enum SerialType
+	{
+		Number,
+		Alphabet
+	}
+}

@@ -1,0 +1,11 @@
+namespace BRIVIRIO.Product
+{
+	public enum BitmapChannelAssignPattern
+	{
+		None,
+		Bitmap1,
+		Bitmap2,
+		Bitmap3,
+		Bitmap4
+	}
+}

@@ -1,0 +1,11 @@
+namespace BRIVIRIO.Product
+{
+	public enum BitmapPositionPattern
+	{
+		Center,
+		TopLeft,
+		BottomLeft,
+		TopRight,
+		BottomRight
+	}
+}

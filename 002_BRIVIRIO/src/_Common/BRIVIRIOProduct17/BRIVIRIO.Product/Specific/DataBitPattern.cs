@@ -1,0 +1,8 @@
+namespace BRIVIRIO.Product
+{
+	public enum DataBitPattern
+	{
+		Bit8,
+		Bit7
+	}
+}

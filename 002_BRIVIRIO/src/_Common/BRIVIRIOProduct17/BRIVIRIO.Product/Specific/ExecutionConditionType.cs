@@ -1,0 +1,14 @@
+namespace BRIVIRIO.Product
+{
+	public enum ExecutionConditionType
+	{
+		Command,
+		PowerOn,
+		PowerOff,
+		Video,
+		Audio,
+		Window,
+		WindowPattern,
+		Display
+	}
+}

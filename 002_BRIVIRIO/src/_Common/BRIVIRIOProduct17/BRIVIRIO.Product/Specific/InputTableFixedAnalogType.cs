@@ -1,0 +1,8 @@
+namespace BRIVIRIO.Product
+{
+	public enum InputTableFixedAnalogType
+	{
+		Off,
+		On
+	}
+}

@@ -1,0 +1,8 @@
+namespace BRIVIRIO.Product
+{
+	public enum LANFunctionMode
+	{
+		Receiver,
+		Transmitter
+	}
+}

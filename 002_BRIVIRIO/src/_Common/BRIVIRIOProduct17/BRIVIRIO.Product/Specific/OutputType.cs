@@ -1,0 +1,8 @@
+namespace BRIVIRIO.Product
+{
+	public enum OutputType
+	{
+		Video,
+		Audio
+	}
+}

@@ -1,0 +1,10 @@
+namespace BRIVIRIO.Product
+{
+	public enum PinControl
+	{
+		Off,
+		On,
+		Toggle,
+		NotControl
+	}
+}

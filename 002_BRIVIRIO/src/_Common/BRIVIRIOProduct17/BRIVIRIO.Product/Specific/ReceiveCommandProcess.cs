@@ -1,0 +1,9 @@
+namespace BRIVIRIO.Product
+{
+	public enum ReceiveCommandProcess
+	{
+		Stop,
+		Exec,
+		Retry
+	}
+}

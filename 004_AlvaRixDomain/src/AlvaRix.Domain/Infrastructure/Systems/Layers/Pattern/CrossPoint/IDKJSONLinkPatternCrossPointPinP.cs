@@ -1,0 +1,25 @@
+using System.Dynamic;
+
+namespace AlvaRix.Domain;
+internal class IDKJSONLinkPatternCrossPointPinP {
+    public static IDKJSONLinkPattern Create() =>
+        (IDKJSONLinkPattern)((port, baseJson, targetJson) => {
+            int paramCount = baseJson.Window.Param.Count;
+            for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
+                dynamic jsonPro = targetJson.Param[JSONIndex * 2 + 1];
+                dynamic moonList = baseJson.Window.Param[JSONIndex];
+                jsonPro.Current = moonList.Current;
+            }
+            return targetJson;
+        });
+    public static IDKJSONLinkPattern CreateVideoWindowPattern() =>
+        (IDKJSONLinkPattern)((port, baseJson, targetJson) => {
+            int paramCount = baseJson.Window.Param.Count;
+            for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
+                dynamic jsonPro = targetJson.Param[JSONIndex + 1];
+                dynamic moonList = baseJson.Window.Param[JSONIndex];
+                jsonPro.Current = moonList.Current;
+            }
+            return targetJson;
+        });
+}

@@ -1,0 +1,32 @@
+using System.Linq;
+
+namespace AlvaRix.Domain
+{
+    public class ResolutionFetcher : IResolutionFetcher
+    {
+        private IProductJSONFetcher JSONFetcher { get; set; }
+        private string ResolutionPropertyName { get; set; }
+        private ResolutionPixelGroup ResolutionPixels { get; set; }
+
+        public ResolutionFetcher(IProductJSONFetcher jSONFetcher, string resolutionPropertyName, ResolutionPixelGroup resolutionPixels)
+        {
+            JSONFetcher = jSONFetcher;
+            ResolutionPropertyName = resolutionPropertyName;
+            ResolutionPixels = resolutionPixels;
+        }
+
+        public ResolutionPixel GetResolution(int index)
+        {
+            dynamic test = JSONFetcher.GetJson(ResolutionPropertyName);
+            int current = (int)test.Param[index].Current;
+            string id = test.Data[current].id;
+            return ResolutionPixels.First(s => s.ID == id);
+        }
+
+        public int GetResolutionIndexMax()
+        {
+            dynamic test = JSONFetcher.GetJson(ResolutionPropertyName);
+            return test.Param.Count - 1;
+        }
+    }
+}

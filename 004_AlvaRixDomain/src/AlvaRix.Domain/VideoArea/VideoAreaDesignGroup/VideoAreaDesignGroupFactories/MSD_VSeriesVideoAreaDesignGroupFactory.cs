@@ -1,0 +1,26 @@
+using Domain;
+using AlvaRix.Domain.Device;
+using AlvaRix.Domain.VideoArea.VideoAreaInput;
+using AlvaRix.Domain.VideoArea.VideoAreaInput.LayerInputs;
+using AlvaRix.Domain.VideoArea.VideoAreaLayouts;
+using AlvaRix.Utilities.Enums;
+using Newtonsoft.Json;
+using SoloWindows;
+using System.Drawing;
+using static SoloWindows.Helpers.Models.WoodConstants;
+
+namespace AlvaRix.Domain
+{
+    internal partial class MSD_VSeriesVideoAreaDesignGroupFactory : IVideoAreaDesignGroupFactory
+    {
+        private Color ExractBackgroundColor(dynamic backgroundColorJson, int portIndex)
+        {
+            int value = backgroundColorJson.Number[0].Param[portIndex].Current;
+            int value1 = backgroundColorJson.Number[1].Param[portIndex].Current;
+            int value2 = backgroundColorJson.Number[2].Param[portIndex].Current;
+
+            Color result = Color.FromArgb(value, value1, value2);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Runtime.Intrinsics.X86;
+#nullable disable
+using BRIVIRIOPropertyTypeSpecifyNamespace;
+using BRIVIRIOUtility;
+using System.Text;
+using AlvaRix.Utilities.LogString.LogMessage;
+using static AlvaRix.Infrastructure.Container.BRIVIRIOMethodToJsonByteCommand;
+using AlvaRix.Utilities.LogString;
+using static AlvaRix.Infrastructure.Container.BRIVIRIOMethodToString;
+using AlvaRix.Infrastructure.Container;
+using BRIVIRIODll;
+using BRIVIRIORepeatAPI4;
+using System.Reflection.Metadata.Ecma335;
+
+namespace AlvaRix.Domain
+{
+    internal partial class IDKJSONConvertPatternControlCommand3
+    {
+        private static BRIVIRIOPropertyAPIData[] JsonToAPIData(string[] ports, dynamic jsonData, Func<dynamic> getReplyCheckJsonFunc)
+        {
+            List<BRIVIRIOPropertyAPIData> brivirioPropertyAPIs = new List<BRIVIRIOPropertyAPIData>();
+            string kind = jsonData.Memo.Data.id;
+            string blcTitle = string.Join("", ((byte[])Encoding.ASCII.GetBytes(jsonData.Memo.Param.Current.ToString())).Select(s => $"{s:X2}"));
+            string port = jsonData.Port.Param.Current;
+            string portId = jsonData.Port.Data[int.Parse(port)].id;
+            if (port == "0")
+            {
+                brivirioPropertyAPIs.Add(GetRS232CLANAPIData(jsonData, kind, blcTitle, portId, port, getReplyCheckJsonFunc));
+            }
+            else if (port == "1")
+            {
+                brivirioPropertyAPIs.Add(GetContactClosureAPIData(jsonData, kind, blcTitle, portId, port));
+                
+            }
+            else
+            {
+                brivirioPropertyAPIs.Add(GetCECAPIData(jsonData, kind, blcTitle, portId, port));
+            }
+            return brivirioPropertyAPIs.ToArray();
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using CEC.DataModel.Products;
+using BRIVIRIO.Library.Command;
+using BRIVIRIO.Library.ModelIO;
+using BRIVIRIO.Library.Utility;
+using AlvaRix.Domain.Data.ArxmlLine;
+using AlvaRix.Domain.Data.CPort;
+using AlvaRix.Domain.Data.EquipUnit;
+using AlvaRix.Domain.Data.VirtualPort;
+using AlvaRix.NewCommands.PropertyAPI;
+using System.Collections.Generic;
+using System.Runtime.Serialization.Json;
+using AlvaRix.NewData.CPortInUnit.CPortExtension;
+using System.Reflection.Emit;
+
+namespace AlvaRix.Domain
+{
+    partial class IDKJSONConvertPatternControlCommand3
+    {
+        private static BRIVIRIOPropertyAPIData GetCECAPIData(dynamic jsonData,string memoID,string memoCurrentValue,string portID,string portCurrentValue)
+        {
+
+            string delayFactor=(string)jsonData.Delay.Param.Current;
+            string capValue = (string)jsonData.Delay.Data[0].id;
+            List<string> argsTemp = new List<string>();
+            List<string> argsTempValue = new List<string>();
+            int costomPartCount=jsonData.CECControl.Port.Count;
+            for (int i = 0; i <= costomPartCount-1; i++)
+            {
+                string customTemp = (string)jsonData.CECControl.Param[i].Current;
+                string customTempValue = (string)jsonData.CECControl.Data[int.Parse(customTemp)].id;
+                argsTemp.Add(customTempValue);
+                argsTempValue.Add(customTemp);
+            }
+            string errValue = (string)jsonData.CECError.Param[0].Current;
+            string isError = (string)jsonData.CECError.Data[int.Parse(errValue)].id;
+            List<string> args = new List<string>();
+            List<string> argsValue = new List<string>();
+            args.Add(memoID);
+            args.Add(portID); 
+            args.Add(capValue); 
+            args.AddRange(argsTemp);
+            args.Add(isError);
+            args.Add("COMMAND_BUTTON_SAVE");
+            argsValue.Add(memoCurrentValue); 
+            argsValue.Add(portCurrentValue); 
+            argsValue.Add(delayFactor);
+            argsValue.AddRange(argsTempValue);
+            argsValue.Add(errValue);
+            argsValue.Add("1"); 
+            return new (args.ToArray(), argsValue.ToArray(), "COMMAND_REGISTER_EDIT",false);
+        }
+    }
+}

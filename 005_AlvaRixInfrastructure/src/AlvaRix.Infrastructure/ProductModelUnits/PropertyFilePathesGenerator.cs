@@ -1,0 +1,9 @@
+namespace AlvaRix.Infrastructure
+{
+    static class PropertyFilePathesGenerator
+    {
+        public static string[] Generate(string PropertyFileDirectory) {
+            return Directory.GetFiles(PropertyFileDirectory, "*.json", SearchOption.AllDirectories);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using BRIVIRIO.Product;
+using AlvaRix.Application;
+using AlvaRix.Domain;
+using BRIVIRIOFlux;
+
+namespace AlvaRix.Server
+{
+    internal class SetValueWebApiActionFactory
+    {
+        public static SetValueWebApiAction Create(SetValueWebApiEntityGroup entities, ProductAndKeyPairsDependencyInstanceContainer dependencyInstanceContainer,
+            SolutionDevicesSettingsEventRegister solutionDevicesSettingsEventRegister, ProductModelUnitGroupService productModelUnitGroupService, BRIVIRIOFlux.Dispatcher dispatcher)
+        {
+            IDKJSONConverterGroupFactory iDKJSONConverterGroupFactory = (IDKJSONConverterGroupFactory)dependencyInstanceContainer.GetInstance(typeof(IDKJSONConverterGroupFactory));
+            IDKJSONInitializerGroupFactory iDKJSONInitializerGroupFactory = (IDKJSONInitializerGroupFactory)dependencyInstanceContainer.GetInstance(typeof(IDKJSONInitializerGroupFactory));
+            IDKJSONLinkerGroupFactory iDKJSONLinkerGroupFactory = (IDKJSONLinkerGroupFactory)dependencyInstanceContainer.GetInstance(typeof(IDKJSONLinkerGroupFactory));
+            OptionServiceFactory optionServiceFactory = (OptionServiceFactory)dependencyInstanceContainer.GetInstance(typeof(OptionServiceFactory));
+            SetValueWebApiProductAndKeyPairsDependencyGroup dependencies = new SetValueWebApiProductAndKeyPairsDependencyGroup(iDKJSONConverterGroupFactory, iDKJSONInitializerGroupFactory, iDKJSONLinkerGroupFactory, optionServiceFactory);
+
+            EditCrossPointAppler editCrossPointAppler = new EditCrossPointAppler(dispatcher);
+            RecallPresetMemoryAppler recallPresetMemoryAppler = new RecallPresetMemoryAppler(dispatcher);
+
+            return new SetValueWebApiAction(entities, dependencies, solutionDevicesSettingsEventRegister, productModelUnitGroupService, editCrossPointAppler, recallPresetMemoryAppler);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using AlvaRix.Infrastructure;
+using System.Diagnostics;
+
+namespace AlvaRix.Server
+{
+    internal static class ProgressBarFormProcessRunner
+    {
+        /// <summary>
+        /// ProgressBar付きのフォームを出す
+        /// </summary>
+        /// <returns>今のprocessId</returns>
+        public static int Run(string title = "", string caption = "")
+        {
+            var process = Process.GetCurrentProcess();
+            var args = new string[]
+            {
+                process.Id.ToString(),
+                title,
+                caption
+            };
+
+            var fileName = ProgramFileName.ProgressBarFormFileName;
+
+            ProcessStartInfo processStartInfo = new ProcessStartInfo(fileName);
+
+            foreach (var arg in args)
+            {
+                processStartInfo.ArgumentList.Add(arg);
+            }
+
+            Process.Start(processStartInfo);
+
+            return process.Id;
+        }
+    }
+}
