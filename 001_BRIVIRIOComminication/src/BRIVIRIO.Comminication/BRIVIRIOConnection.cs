@@ -77,7 +77,7 @@ namespace BRIVIRIO.IO
         {
             MessageResult result = null;
 
-            if (this.CurrentConnection == ConnectionType.RS)
+            if (this.CurrentConnection == ConnectionType.RS232C)
             {
                 result = this.RSConnection.SendMessage(brivirioCommand, true, 3, true);              
             }

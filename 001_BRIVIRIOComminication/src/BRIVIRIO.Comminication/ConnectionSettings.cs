@@ -37,7 +37,7 @@ namespace BRIVIRIO.IO
 
             if (this.ConnectionType != o.ConnectionType) return false;
 
-            if(this.ConnectionType == ConnectionType.RS)
+            if(this.ConnectionType == ConnectionType.RS232C)
             {
                 var r = o.RSConnectionSettings;
 
