@@ -9,11 +9,11 @@ namespace BRIVIRIO.Product
         {
             switch (externalCommand.DisplayFlag)
             {
-                case DisplayFlag.NotDisplayReceiveData:
+                case DisplayFlag.Off:
                     return (ToCommandParametersInNotDisplayReceiveData(externalCommand));
 
-                case DisplayFlag.DisplayReceiveData:
-                case DisplayFlag.HexadecimalDisplayReceiveData:
+                case DisplayFlag.Ascii:
+                case DisplayFlag.Hex:
                     return (ToCommandParametersInDisplayReceiveData(externalCommand));
 
                 default:
@@ -76,7 +76,7 @@ namespace BRIVIRIO.Product
             InReceiveDataSettings inReceiveDataSettings = null;
             switch (displayFlag)
             {
-                case DisplayFlag.NotDisplayReceiveData:
+                case DisplayFlag.Off:
                     var commandGroup = (ReceiveCheckCommandGroup.Create(txtValues.Skip(10).Select(
                         (s) =>
                         {
@@ -85,8 +85,8 @@ namespace BRIVIRIO.Product
                     inReceiveDataSettings = new InReceiveDataSettings(displayFlag, commandGroup);
                     break;
 
-                case DisplayFlag.DisplayReceiveData:
-                case DisplayFlag.HexadecimalDisplayReceiveData:
+                case DisplayFlag.Ascii:
+                case DisplayFlag.Hex:
                     var delimiter = int.Parse(txtValues[11]);
                     inReceiveDataSettings = new InReceiveDataSettings(displayFlag, delimiter);
                     break;

@@ -1,6 +1,4 @@
-using BRIVIRIO.Device;
 using BRIVIRIO.Utility;
-using BRIVIRIOFlux.Primitive;
 using System;
 using System.Collections.Generic;
 using System.Linq;

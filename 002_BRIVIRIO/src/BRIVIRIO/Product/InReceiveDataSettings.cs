@@ -39,7 +39,7 @@ namespace BRIVIRIO.Product
                 case DisplayFlag.Off:
                     return new InReceiveDataSettings(DisplayFlag, ReceiveCheckCommands);
                 case DisplayFlag.Hex:
-                case DisplayFlag.ASCII:
+                case DisplayFlag.Ascii:
                     return new InReceiveDataSettings(DisplayFlag, Delimiter);
                 default:
                     throw new System.ArgumentOutOfRangeException("DisplayFlag");

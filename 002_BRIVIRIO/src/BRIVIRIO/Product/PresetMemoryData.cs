@@ -1,6 +1,5 @@
 using System;
 using BRIVIRIOFlux;
-using BRIVIRIOFlux.Primitive;
 
 namespace BRIVIRIO.Product
 {

@@ -1,4 +1,3 @@
-using BRIVIRIO.Store;
 
 namespace BRIVIRIO.Product
 {

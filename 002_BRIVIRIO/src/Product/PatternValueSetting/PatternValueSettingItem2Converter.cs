@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using BRIVIRIO.Utility;
-using BRIVIRIO.Store;
 
 namespace BRIVIRIO.Product
 {

@@ -2,6 +2,55 @@ using System.Collections.Generic;
 
 namespace BRIVIRIO.Product
 {
+    public class SettingItemInfoNode
+    {
+        public SettingItemInfoNode(string iD)
+            : this(iD, null)
+        {
+        }
+
+        public SettingItemInfoNode(string iD, SettingItemInfo info)
+        {
+            ID = iD;
+            Info = info;
+            Nodes = new SettingItemInfoNodeCollection(this);
+        }
+
+        public string ID { get; private set; }
+
+        public SettingItemInfo Info { get; private set; }
+
+        public SettingItemInfoNode Parent { get; private set; }
+
+        public SettingItemInfoNodeCollection Nodes { get; private set; }
+
+        internal void SetParent(SettingItemInfoNode parent)
+        {
+            this.Parent = parent;
+        }
+
+        public SettingItemInfo GetInfo()
+        {
+            return Info;
+        }
+
+        public List<string> GetPathes()
+        {
+            List<string> pathes = new List<string>();
+            pathes.Add(GetFulPath());
+            foreach (var node in Nodes)
+            {
+                pathes.AddRange(node.GetPathes());
+            }
+            return pathes;
+        }
+
+        public string GetFulPath()
+        {
+            return Parent == null ? ID : Parent.GetFulPath() + "," + ID;
+        }
+    }
+
     public class SettingItemInfoNodeCollection : IEnumerable<SettingItemInfoNode>
     {
         public SettingItemInfoNodeCollection()
