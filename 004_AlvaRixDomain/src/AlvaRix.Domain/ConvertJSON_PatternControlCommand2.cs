@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace AlvaRix.Domain
 {
-    internal class IDKJSONConvertPatternControlCommand2
+    internal partial class IDKJSONConvertPatternControlCommand2
     {
         private static BRIVIRIOPropertyAPIData GetCECAPIData(dynamic jsonData, string memoID, string memoCurrentValue, string portID, string portCurrentValue)
         {

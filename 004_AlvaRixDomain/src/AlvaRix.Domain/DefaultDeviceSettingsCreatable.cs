@@ -1,3 +1,5 @@
+using BRIVIRIO.Product;
+
 namespace AlvaRix.Domain
 {
     public class DefaultDeviceSettingsCreatable: IDefaultDeviceSettingsCreatable

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace AlvaRix.Domain
 {
-    internal class IDKJSONLinkPatternResolutionToImageDisp
+    internal partial class IDKJSONLinkPatternResolutionToImageDisp
     {
         public static IDKJSONLinkPattern Create2(System.Func<int, ResolutionPixel> getResolutionFunc, System.Func<object> getPositionFunc, System.Func<object> getSizeFunc, System.Func<object> getCropFunc, IEnumerable<(int, int)> resolutionImageDispIndexPairs)
         {

@@ -1,32 +1,28 @@
 using BRIVIRIO.Utility;
-using AlvaRix.Core;
 using BRIVIRIOFlux;
-using BRIVIRIOFlux.Models;
-using BRIVIRIOFlux.Models.CodeBehind;
-using BRIVIRIOFlux.Models.SideKick;
-using BRIVIRIOFlux.Stores;
-using BRIVIRIOFlux.Stores.Cached;
-using AlvaRix.Core.Stores;
-using AlvaRix.Core.Dispatchers;
-using AlvaRix.Domain.Models;
-using AlvaRix.Domain.Models.React;
-using AlvaRix.Domain.Repos.Static;
-using AlvaRix.Domain.Stores;
-using AlvaRix.Domain.Stores.Static;
-using AlvaRix.Models;
-using BRIVIRIOService;
-using BRIVIRIOService.Models;
-using BRIVIRIOService.Stores;
-using BRIVIRIOService.Stores.Static;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Text;
+using System.Text.RegularExpressions;
 
 namespace AlvaRix.Domain
 {
     internal partial class IDKJSONConvertPatternControlCommand
     {
+        // Regex reusable pattern matching
+        private static Regex AsciiPattern { get; } = new Regex(@"[A-Z0-9]{2}");
+
+        // Number-style reusable object
+        private static System.Globalization.NumberStyles NumberStyle { get; } = System.Globalization.NumberStyles.HexNumber;
+
+        // Static ASCII encoding singleton reference
+        private static ASCIIEncoding AsciiEncoding { get; } = new ASCIIEncoding();
+
+        // Control-Equipment-Command (CEC) regex pattern
+        private static Regex CECPattern { get; } = new Regex(@"[^_]+_");
+
         private static BRIVIRIOPropertyAPIData GetContactClosureAPIData(dynamic jsonData, string memoID, string memoCurrentValue, string portID, string portCurrentValue)
         {
             string delayCurrentValue = jsonData.Delay.Param.Current;

@@ -9,11 +9,9 @@ namespace AlvaRix.Domain
         {
             return new
             (
-                currenValueToJSON:
                 (dynamic jsonData, int portIndex, BRIVIRIOPropertyAPIData propertyData)
                     => CurrenValueToJSON(jsonData, portIndex, propertyData, defaultJson),
 
-                jsonToAPIData:
                 (string[] ports, dynamic jsonData) =>
                 {
                     BRIVIRIOPropertyAPIData[] result = JsonToAPIData(ports, jsonData, getReplyCheckJsonFunc);

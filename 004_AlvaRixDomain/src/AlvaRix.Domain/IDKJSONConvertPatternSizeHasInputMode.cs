@@ -8,16 +8,9 @@ using AngleSharp.Common;
 using static System.Net.Mime.MediaTypeNames;
 using System.Diagnostics.Metrics;
 using System.Web;
-using static BRIVIRIOFlux.Const.BRIVIRIOFluxPropertyContent;
 using System.Dynamic;
-using BRIVIRIOFlux.Utility;
-using BRIVIRIOFlux.Model;
-using BRIVIRIO.Product.Utility.DB;
-using BRIVIRIOFlux.Model.PropertyData;
 using AlvaRix.Domain;
-using BRIVIRIO.Utility.JSON;
 using BRIVIRIO.Utility;
-using BRIVIRIO.Product.Const;
 using Newtonsoft.Json;
 using AlvaRix.Utilities;
 

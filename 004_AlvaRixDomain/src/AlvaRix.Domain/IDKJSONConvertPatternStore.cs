@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AlvaRix.Domain;
-using BRIVIRIO.Product.Flux;
 using AlvaRix.Utilities;
 using BRIVIRIO.Utility;
 

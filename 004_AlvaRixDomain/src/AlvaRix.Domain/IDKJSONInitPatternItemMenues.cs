@@ -1,6 +1,5 @@
 using System;
 
-using BRIVIRIO.Product.Request;
 
 namespace AlvaRix.Domain
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Reactive.Subjects;
-using BRIVIRIO.Flux.Component.Operation;
 using AlvaRix.Utilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -36,7 +36,7 @@ namespace AlvaRix.Domain
                 port.Menu = jArray;
             }
 
-            productModelUnit.DispatchFromProprtyName(dispatcher, path, outputImage);
+            productModelUnit.DispatchFromProprtyName(dispatcher, path, (object)outputImage);
         }
 
     }
@@ -70,7 +70,7 @@ namespace AlvaRix.Domain
                 port.Menu = jArray;
             }
 
-            productModelUnit.DispatchFromProprtyName(dispatcher, path, outputImage);
+            productModelUnit.DispatchFromProprtyName(dispatcher, path, (object)outputImage);
         }
 
     }

@@ -1,4 +1,3 @@
-using BRIVIRIO.Product.Cimarron;
 using AlvaRix.Utilities;
 using System;
 using System.Collections.Generic;

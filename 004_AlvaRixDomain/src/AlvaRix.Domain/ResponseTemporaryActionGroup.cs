@@ -14,7 +14,7 @@ namespace AlvaRix.Domain
             string model = productModelUnit.ProductModel;
             string key = GetKey(model);
             return TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IResponseTemporaryActionGroup>
-                (nameof(ResponseTemporaryActionGroup.Key), key, new object?[] { productModelUnit }).Create();
+                (nameof(IResponseTemporaryActionGroup.Key), key, new object?[] { productModelUnit }).Create();
         }
 
         public void SetDependency(object productAndKeyPairs)

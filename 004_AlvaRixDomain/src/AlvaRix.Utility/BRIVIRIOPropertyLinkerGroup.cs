@@ -1,4 +1,3 @@
-using BRIVIRIO.Utility.ConsoleTool;
 using BRIVIRIOFlux;
 using System.Collections;
 using System.Collections.Generic;

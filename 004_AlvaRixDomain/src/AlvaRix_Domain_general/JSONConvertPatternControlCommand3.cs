@@ -1,15 +1,5 @@
-using CEC.DataModel.Products;
-using BRIVIRIO.Library.Command;
-using BRIVIRIO.Library.ModelIO;
-using BRIVIRIO.Library.Utility;
-using AlvaRix.Domain.Data.ArxmlLine;
-using AlvaRix.Domain.Data.CPort;
-using AlvaRix.Domain.Data.EquipUnit;
-using AlvaRix.Domain.Data.VirtualPort;
-using AlvaRix.NewCommands.PropertyAPI;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
-using AlvaRix.NewData.CPortInUnit.CPortExtension;
 using System.Reflection.Emit;
 
 namespace AlvaRix.Domain

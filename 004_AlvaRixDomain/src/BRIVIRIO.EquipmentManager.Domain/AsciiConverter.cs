@@ -1,3 +1,4 @@
+using AlvaRix.Utilities;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;

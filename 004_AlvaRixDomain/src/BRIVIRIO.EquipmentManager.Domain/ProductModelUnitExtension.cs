@@ -5,7 +5,7 @@ namespace AlvaRix.Domain
 {
 	public static class ProductModelUnitExtension
 	{
-		public static object GetValueFromProprtyName
+		public static dynamic GetValueFromProprtyName
 			(this ProductModelUnit productModelUnit,
 			string propertyName)
 		{
@@ -18,7 +18,7 @@ namespace AlvaRix.Domain
 			Dispatcher dispatcher,
 			string propertyName, object value)
 		{
-			var path = BRIVIRIO.Product.PropertyPath.CreatePath(productModelUnit.ProductID, propertyName);
+			var path = PropertyPath.CreatePath(productModelUnit.ProductID, propertyName);
 			dispatcher.Dispatch(path, value);
 		}
 	}

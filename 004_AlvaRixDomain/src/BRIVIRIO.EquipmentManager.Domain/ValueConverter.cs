@@ -1,3 +1,4 @@
+using AlvaRix.Utilities;
 namespace AlvaRix.Domain
 {
 	internal static class ValueConverter
@@ -5,7 +6,7 @@ namespace AlvaRix.Domain
 		/// <summary>基準値に対しての乗数を用いて、小数～固定長値に変換した値を取得する。</summary>
 		/// <param name="baseValue">基準値</param>
 		/// <param name="scale">乗数</param>
-		public static int ScalingBaseValue(string baseValue, int scale)
+		public static int ScalingBaseValue(this string baseValue, int scale)
 		{
 			var regex = new System.Text.RegularExpressions.Regex("[0-9]");
 

@@ -1,8 +1,5 @@
 #pragma warning disable CS8618
-using FluxDotNet;
 using AlvaRix.Utilities;
-using AlvaRix.Utilities.Classes;
-using AlvaRix.Utilities.Extensions;
 using System;
 
 namespace AlvaRix.Domain

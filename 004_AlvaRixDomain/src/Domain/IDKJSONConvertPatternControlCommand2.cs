@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using BRIVIRIO;
-using BRIVIRIOUtility.Arrays;
 namespace AlvaRix.Domain
 {
     internal partial class IDKJSONConvertPatternControlCommand2

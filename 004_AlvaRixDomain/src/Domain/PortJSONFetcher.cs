@@ -84,7 +84,7 @@ namespace AlvaRix.Domain
                 return SpecificPorts.First().Value;
             }
 
-            string[] pathParts = propertyName.Split("/");
+            string[] pathParts = propertyName.Split('/');
             var jsonFilePath = string.Join("/", pathParts.Take(pathParts.Length - 1)) + "/port.json";
 
             dynamic jsonObject = this.JSONFetcher.GetJson(jsonFilePath);

@@ -1,9 +1,6 @@
-using BRIVIRIO.Common.Utility;
 
 using AlvaRix.Utilities;
-using BRIVIRIOFlux.Events;
 using BRIVIRIOFlux;
-using BRIVIRIOFlux.Stores;
 
 namespace AlvaRix.Domain
 {

@@ -1,5 +1,4 @@
 using AlvaRix.Domain;
-using AlvaRix.Utilities.Json;
 
 namespace AlvaRix.Domain
 {

@@ -23,7 +23,7 @@ namespace AlvaRix.Infrastructure
             if (!version.IsSuccess){
                 return false;
             }
-            var deviceInfomation = version.Message.Split(",");
+            var deviceInfomation = version.Message.Split(',');
             var productModel = deviceInfomation[1];
             var firmVersion = deviceInfomation[2];
             versionInformation = new VersionInformation(productModel, firmVersion);
@@ -37,7 +37,7 @@ namespace AlvaRix.Infrastructure
             {
                 return false;
             }
-            var powerInformation = message.Message.Split(",");
+            var powerInformation = message.Message.Split(',');
             return int.Parse(powerInformation[1]) == 1;
         }
     }

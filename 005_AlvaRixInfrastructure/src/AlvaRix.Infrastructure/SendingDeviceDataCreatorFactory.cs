@@ -53,7 +53,7 @@ namespace AlvaRix.Infrastructure
             {
                 return SpecificPorts.First(pair => pair.Key == converterURL).Value;
             }
-            var urlSplited = converterURL.Split("/");
+            var urlSplited = converterURL.Split('/');
             var key = string.Join("/", urlSplited.Take(urlSplited.Length - 1)) + "/port.json";
             var portsKey = string.Join(",", new[] { productModelUnit.ProductID, key });
             dynamic ports = productModelUnit.GetValue(portsKey);

@@ -21,17 +21,17 @@ namespace AlvaRix.Infrastructure
         /// <summary>
         /// モデルデータ
         /// </summary>
-        public static string ModelDataDirectory => Path.Combine(ApplicationDirectory, @"wwwroot\html\brivirio_js\model_data");
+        public static string ModelDataDirectory => Path.Combine(ApplicationDirectory, "wwwroot/html/brivirio_js/model_data");
 
         /// <summary>
         /// 機種シリーズWebページディレクトリ
         /// </summary>
-        public static string ModelSeriesWebPagesDirectory => Path.Combine(ApplicationDirectory, @"wwwroot\BrowserPages");
+        public static string ModelSeriesWebPagesDirectory => Path.Combine(ApplicationDirectory, "wwwroot/BrowserPages");
 
         /// <summary>
         /// Webアプリ設定ディレクトリ
         /// </summary>
-        public static string WebAppSettingsDirectory => Path.Combine(ApplicationDirectory, @"wwwroot\html\brivirio_js\property\webappsettings");
+        public static string WebAppSettingsDirectory => Path.Combine(ApplicationDirectory, "wwwroot/html/brivirio_js/property/webappsettings");
 
         /// <summary>
         /// デバッグファイルディレクトリ

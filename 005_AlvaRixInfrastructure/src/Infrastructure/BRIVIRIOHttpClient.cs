@@ -48,14 +48,14 @@ namespace AlvaRix.Infrastructure
         private void Connect(ClientSocketStateObject stateObject, string requestUri)
         {
             IPAddress ipAddress = new IPAddress
-                    (requestUri.Replace("http://", "").Split("/").First().Split(".").Select(s => byte.Parse(s)).ToArray());
+                    (requestUri.Replace("http://", "").Split('/').First().Split('.').Select(s => byte.Parse(s)).ToArray());
                 stateObject.ClientSocket.Connect(ipAddress, 80);
 
         }
         private void BeginConnect(ClientSocketStateObject stateObject, string requestUri)
         {
             IPAddress ipAddress = new IPAddress
-                    (requestUri.Replace("http://", "").Split("/").First().Split(".").Select(s => byte.Parse(s)).ToArray());
+                    (requestUri.Replace("http://", "").Split('/').First().Split('.').Select(s => byte.Parse(s)).ToArray());
             stateObject.ClientSocket.BeginConnect(ipAddress, 80, new AsyncCallback(ConnectCallback), stateObject);
         }
 
@@ -177,7 +177,7 @@ namespace AlvaRix.Infrastructure
         }
         private string GetHostName(string requestUri)
         {
-            return requestUri.Replace("http://", "").Split("/").First() ;
+            return requestUri.Replace("http://", "").Split('/').First() ;
         }
 
         private Socket GetSocket()

@@ -47,7 +47,7 @@ namespace AlvaRix.Infrastructure
         {
             var connection = new BRIVIRIO.IO.LANConnection(device.IPAddress, 1100);
             string memoryCommandText = "@SCM," + number.ToString() + (string.IsNullOrEmpty(name) ? "" : "," + name);
-            var commandSendResult = connection.SendMessage(memoryCommandText, true, timeoutSecound: TimeoutSecound);
+            var commandSendResult = connection.SendMessage(memoryCommandText, true, timeoutSecound: TimeoutSecound, pChkFlag: true);
             if (commandSendResult.IsSuccess)
             {
                 return true;

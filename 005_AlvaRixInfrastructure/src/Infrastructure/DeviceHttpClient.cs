@@ -11,14 +11,16 @@ namespace AlvaRix.Infrastructure
     {
 
         public string TargetHostName { get; set; } = "192.168.1.199";
+        public string DeviceID { get; private set; }
         private readonly int MessageBodyMaxLength = 1200;
         private static HttpClient Client { get; set; } = new HttpClient();
         private static BRIVIRIOHttpClient BRIVIRIOHttpClient { get; set; } = new BRIVIRIOHttpClient();
         private Encoding Encoding { get; } = BRIVIRIOPropertyEncording.GetEncoding();
         private string MediaType { get; } = "application/x-www-form-urlencoded";
 
-        public void Post(string propertyName, string dataString, Action completeAction = null)
+        public string Post(string propertyName, string dataString, Action completeAction = null, bool isReceiveMessageWait = false)
         {
+            string receiveMessage = string.Empty;
             try
             {
                 HttpContent content = new StringContent(dataString, Encoding, MediaType);
@@ -30,7 +32,11 @@ namespace AlvaRix.Infrastructure
                 }
                 else
                 {
-                    Client.PostAsync(uri, content).Wait();
+                    var response = Client.PostAsync(uri, content).Result;
+                    if (isReceiveMessageWait)
+                    {
+                        receiveMessage = response.Content.ReadAsStringAsync().Result;
+                    }
                 }
 
                 if (completeAction != null)
@@ -42,6 +48,7 @@ namespace AlvaRix.Infrastructure
             {
                 System.Console.WriteLine(ex.Message);
             }
+            return receiveMessage;
         }
         public string Get(string propertyName)
         {
@@ -68,7 +75,7 @@ namespace AlvaRix.Infrastructure
             }
             else
             {
-                deviceHttpClient = new DeviceHttpClient();
+                deviceHttpClient = new DeviceHttpClient() { DeviceID = device.ID };
                 Table.Add(device.ID, deviceHttpClient);
             }
             deviceHttpClient.TargetHostName = device.IPAddress;

@@ -12,10 +12,10 @@ namespace AlvaRix.Infrastructure
         }
         public static string ConvertPathFromPropertyID(string temporaryFileDirectory, string path)
         {
-            var pathStartsProductID = string.Join("\\", path.Split("/").
+            var pathStartsProductID = string.Join(Path.DirectorySeparatorChar.ToString(), path.Split('/').
                                   Skip(1));            // 最初のパートは型式であるため除く。
 
-            return string.Join("\\", temporaryFileDirectory, pathStartsProductID);
+            return Path.Combine(temporaryFileDirectory, pathStartsProductID);
         }
     }
 }

@@ -1,14 +1,5 @@
-using AlvaRix.Domain.Control.Theme;
-using AlvaRix.Domain.Factory.Transformation;
-using AlvaRix.Domain.Factory.UsrControl;
-using AlvaRix.Domain.Factory.Validation;
-using AlvaRix.Domain.Serialisation;
 using System.Drawing;
 using System;
-using AlvaRix.Controls;
-using AlvaRix.Domain.AssemblyControl;
-using AlvaRix.Domain.AssemblyControl.JSONLink;
-using AlvaRix.Domain.AssemblyControl.JSONLink.Factory;
 
 namespace AlvaRix.Domain
 {

@@ -1,4 +1,4 @@
-using BRIVIRIO;
+using BRIVIRIO.Product;
 using BRIVIRIOFlux;
 
 namespace AlvaRix.Domain

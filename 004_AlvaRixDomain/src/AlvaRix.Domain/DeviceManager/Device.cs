@@ -1,9 +1,7 @@
 using System.Runtime.Serialization;
 using AlvaRix.Utilities;
 using BRIVIRIO.Utility;
-using BRIVIRIO.Straight.LogWriter;
 using Newtonsoft.Json;
-using BRIVIRIO.ExecutionQueue;
 
 namespace AlvaRix.Domain;
 

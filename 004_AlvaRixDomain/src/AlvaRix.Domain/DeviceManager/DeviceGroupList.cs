@@ -1,5 +1,3 @@
-using BRIVIRIO.ExecutionQueue;
-using BRIVIRIO.IntervalTimer;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;

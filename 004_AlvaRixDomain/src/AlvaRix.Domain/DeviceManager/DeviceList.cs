@@ -1,4 +1,3 @@
-using BRIVIRIO.ExecutionQueue;
 using AlvaRix.Utilities;
 using Newtonsoft.Json;
 using System.Collections;

@@ -1,6 +1,4 @@
-using BRIVIRIO.Basic;
 using BRIVIRIO.Utility;
-using AlvaRix.Domain.POCO;
 using AlvaRix.Utilities;
 using Newtonsoft.Json.Linq;
 using System;

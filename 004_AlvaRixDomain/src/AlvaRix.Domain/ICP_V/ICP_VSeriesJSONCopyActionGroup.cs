@@ -59,7 +59,7 @@ namespace AlvaRix.Domain
         private object GetJson(string url)
         {
             // URL の名前の頭に、productIDと管理Productを特定する “,” が付くのでつける。
-            var kvpUrl = string.Join(',', new[]{ProductModelUnit.ProductID, url});
+            var kvpUrl = string.Join(",", new[]{ProductModelUnit.ProductID, url});
             // JSON 取得して入れる。
             return ProductModelUnit.GetValue(kvpUrl);
         }
@@ -74,7 +74,7 @@ namespace AlvaRix.Domain
 
             // Port オブジェクトを取得。
             // URL の名前の頭に、productIDと管理Productを特定する “,” が付くのでつける。
-            var portKvpUrl = string.Join(',', new[]{ProductModelUnit.ProductID, portPath});
+            var portKvpUrl = string.Join(",", new[]{ProductModelUnit.ProductID, portPath});
             // JSON 取得して入れる。
             dynamic portObjects = ProductModelUnit.GetValue(portKvpUrl);
             Func<dynamic, bool> predicate = item => item.id == port;

@@ -1,9 +1,6 @@
 using System.Linq;
 using BRIVIRIO;
-using BRIVIRIO_Utility.Serialize;
-using SettingItems_v11_V;
 using Newtonsoft.Json.Linq;
-using AlvaRix.Utility;
 
 namespace AlvaRix.Domain
 {

@@ -36,7 +36,7 @@ namespace AlvaRix.Domain
             PropertyPatternTable = fetchTargetGroup.PropertyPatternTable;
         }
 
-        public object GetJson(string url)
+        public dynamic GetJson(string url)
         {
             return ProductJSONFetcher.GetJson(url);
         }
@@ -61,7 +61,7 @@ namespace AlvaRix.Domain
             return PortJSONFetcher.GetPorts(propertyName, portTypeIndex);
         }
 
-        public object GetJsonFromKey(string key)
+        public dynamic GetJsonFromKey(string key)
         {
             var url = PropertyTable.First(s => s.Key == key).Value;
             return ProductJSONFetcher.GetJson(url);

@@ -1,4 +1,3 @@
-using BRIVIRIO.ExecutionQueue;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;

@@ -18,7 +18,7 @@ namespace AlvaRix.Domain
             var newValue = newValues.Concat(data.CurrentValue.Skip(2)).ToArray();
 
             var newPort = data.Port;
-            var isSendingEmptyPort = data.IsSendingEmptyPort;
+            var isSendingEmptyPort = data.IsSendingemptyPort;
 
             var result = new BRIVIRIOPropertyAPIData(id, newValue, newPort, isSendingEmptyPort);
 

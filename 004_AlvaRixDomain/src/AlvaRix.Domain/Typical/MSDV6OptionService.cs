@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using BRIVIRIO.Utility;
-using AlvaRix.Model;
 using BRIVIRIO.Product;
 using System;
 using System.Collections.Generic;

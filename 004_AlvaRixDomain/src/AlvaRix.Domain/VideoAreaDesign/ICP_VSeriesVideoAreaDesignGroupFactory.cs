@@ -1,9 +1,4 @@
 using System.Linq;
-using AlvaRix.Domain.Collections;
-using AlvaRix.Domain.Json.ApiModel;
-using AlvaRix.Domain.Json.DesignerModel;
-using AlvaRix.Domain.Json.FileModel;
-using AlvaRix.Domain.Models;
 
 namespace AlvaRix.Domain
 {

@@ -1,15 +1,5 @@
-using System.Runtime.Intrinsics.X86;
 #nullable disable
-using BRIVIRIOPropertyTypeSpecifyNamespace;
-using BRIVIRIOUtility;
 using System.Text;
-using AlvaRix.Utilities.LogString.LogMessage;
-using static AlvaRix.Infrastructure.Container.BRIVIRIOMethodToJsonByteCommand;
-using AlvaRix.Utilities.LogString;
-using static AlvaRix.Infrastructure.Container.BRIVIRIOMethodToString;
-using AlvaRix.Infrastructure.Container;
-using BRIVIRIODll;
-using BRIVIRIORepeatAPI4;
 using System.Reflection.Metadata.Ecma335;
 
 namespace AlvaRix.Domain

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using AlvaRix.Models;
 using BRIVIRIO.Product;
 using BRIVIRIOFlux;
 using Newtonsoft.Json.Linq;
-using BRIVIRIO.Utility.Extentions;
 using System.Linq;
 using AlvaRix.Utilities;
 

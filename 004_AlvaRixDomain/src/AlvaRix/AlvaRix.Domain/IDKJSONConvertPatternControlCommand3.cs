@@ -11,7 +11,7 @@ namespace AlvaRix.Domain
     /// JSONからAPI用のデータに変換します。	
     /// パターン：制御コマンド
     /// </summary>	 
-    internal class IDKJSONConvertPatternControlCommand3
+    internal partial class IDKJSONConvertPatternControlCommand3
     {
         #region □ メソッド
         #region ○ GetRS232CLANAPIData

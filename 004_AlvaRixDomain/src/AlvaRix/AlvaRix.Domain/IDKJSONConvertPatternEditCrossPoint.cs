@@ -5,7 +5,7 @@ using System.Text;
 
 namespace AlvaRix.Domain
 {
-    internal class IDKJSONConvertPatternEditCrossPoint
+    internal partial class IDKJSONConvertPatternEditCrossPoint
     {
         private static BRIVIRIOPropertyAPIData[] JsonToAPIData(dynamic jsonData)
         {

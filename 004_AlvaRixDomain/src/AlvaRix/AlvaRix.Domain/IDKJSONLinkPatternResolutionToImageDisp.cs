@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace AlvaRix.Domain
 {
-    internal class IDKJSONLinkPatternResolutionToImageDisp
+    internal partial class IDKJSONLinkPatternResolutionToImageDisp
     {
         public static IDKJSONLinkPattern Create3(
             Func<int, ResolutionPixel> getResolutionFunc,

@@ -1,6 +1,4 @@
-using BRIVIRIO.Utility.Implements;
-using BRIVIRIO.Utility.Interfaces;
-using BRIVIRIO.Utility.CommandHandlers;
+using AlvaRix.Utilities;
 using AlvaRix.Domain;
 using System.Linq;
 using Microsoft.CSharp;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BRIVIRIO.Utility._Double;
 using AlvaRix.Utilities;
 
 namespace AlvaRix.Domain

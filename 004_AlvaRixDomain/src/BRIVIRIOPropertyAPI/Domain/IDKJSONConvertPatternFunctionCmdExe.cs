@@ -7,13 +7,13 @@ namespace AlvaRix.Domain
         public static IDKJSONConvertPattern Create()
         {
             return new IDKJSONConvertPattern(
-                decodeJSON: (dynamic jsonData, int portIndex, BRIVIRIOPropertyAPIData propertyData) =>
+                (dynamic jsonData, int portIndex, BRIVIRIOPropertyAPIData propertyData) =>
                 {
                     jsonData.CommandParam.Param[int.Parse(propertyData.CurrentValue[0])].Current = int.Parse(propertyData.CurrentValue[1]);
 
                     return jsonData;
                 },
-                extractJSON: (string[] ports, dynamic json) =>
+                (string[] ports, dynamic json) =>
                 {
                     List<BRIVIRIOPropertyAPIData> properties = new List<BRIVIRIOPropertyAPIData>();
                     int count = (int)json.CommandPort.Data.Count;

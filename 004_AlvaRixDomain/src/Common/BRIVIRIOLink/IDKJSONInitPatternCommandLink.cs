@@ -1,5 +1,4 @@
 using System;
-using AlvaRix.Utilities.Helps;
 using Newtonsoft.Json;
 
 namespace AlvaRix.Domain

@@ -1,6 +1,6 @@
+using AlvaRix.Utilities;
 using System.Linq;
 using AlvaRix.Domain;
-using static AlvaRix.Domain.IDKJSONConvertPatternControlCommandConst;
 
 namespace AlvaRix.Domain
 {

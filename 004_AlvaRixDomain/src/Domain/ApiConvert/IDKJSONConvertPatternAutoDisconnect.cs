@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AlvaRix.Utilities;
-using Product;
-using Utility.Helpers;
 
 namespace AlvaRix.Domain
 {

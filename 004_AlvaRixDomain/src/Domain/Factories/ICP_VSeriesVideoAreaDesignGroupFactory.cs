@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using AlvaRix.Utilities;
-using IDKJSON;
 
 namespace AlvaRix.Domain
 {

@@ -1,6 +1,4 @@
 using BRIVIRIO;
-using AlvaRix.Domain.Entity;
-using BRIVIRIOUtility;
 using Newtonsoft.Json;
 using System.Collections.Immutable;
 
@@ -9,7 +7,7 @@ namespace AlvaRix.Domain
     /// <summary>
     /// Converts pattern size JSON data in input mode
     /// </summary>
-    internal class IDKJSONConvertPatternSizeHasInputMode
+    internal partial class IDKJSONConvertPatternSizeHasInputMode
     {
         /// <summary>
         /// Sets the link information of a port

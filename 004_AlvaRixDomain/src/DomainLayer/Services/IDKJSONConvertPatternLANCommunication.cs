@@ -1,5 +1,3 @@
-using BRIVIRIO.Communications.DeviceData;
-using BRIVIRIO.Workstation.ControlFactory;
 using System;
 using System.Dynamic;
 using System.Linq;

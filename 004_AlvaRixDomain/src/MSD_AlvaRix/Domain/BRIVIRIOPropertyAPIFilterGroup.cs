@@ -7,7 +7,6 @@ using BRIVIRIO.Product;
 using System.Text.Json;
 using System.Web;
 using System.Collections.ObjectModel;
-using AlvaRix.Interfaces;
 
 namespace AlvaRix.Domain
 {

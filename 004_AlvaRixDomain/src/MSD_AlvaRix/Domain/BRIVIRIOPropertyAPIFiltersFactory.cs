@@ -1,5 +1,4 @@
 using BRIVIRIO.Utility;
-using AlvaRix.Interfaces;
 using AlvaRix.Utilities;
 using System;
 using System.Linq;

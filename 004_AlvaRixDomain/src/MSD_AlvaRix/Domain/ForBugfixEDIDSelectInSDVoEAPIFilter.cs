@@ -1,5 +1,4 @@
 using BRIVIRIO.Product;
-using AlvaRix.Interfaces;
 using System;
 using System.Text.RegularExpressions;
 

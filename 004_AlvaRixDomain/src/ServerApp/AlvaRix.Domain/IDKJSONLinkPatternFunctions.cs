@@ -1,12 +1,8 @@
 using System;
 using AlvaRix.Utilities;
-using AlvaRix.Domain.DTO;
-using AlvaRix.Domain.DataInterfaces;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using AlvaRix.Domain.Dialects;
-using AlvaRix.Utilities.Extensions;
 
 namespace AlvaRix.Domain
 {

@@ -67,7 +67,7 @@ namespace AlvaRix.Infrastructure
 
         private string GetModelDirectoryPath(string model) {
             var modelSeriesWebPagesDirectory = ModelSeriesWebPagesDirectory.GetDirectory(model);
-            return Path.Combine(modelSeriesWebPagesDirectory, "wwwroot\\html\\brivirio_js\\model_data", model);
+            return Path.Combine(modelSeriesWebPagesDirectory, "wwwroot/html/brivirio_js/model_data", model);
         }
 
         private int ConvertDirectoryPathToVersionSortCompareValue(string path) {

@@ -21,8 +21,8 @@ namespace AlvaRix.Infrastructure
                 var modelDataDirectory = modelDataDirs[i];
 
                 var versionDirs = Directory.GetDirectories(modelDataDirectory, "*", SearchOption.AllDirectories)
-                    .Select(s => s.Replace(modelDataDirectory + "\\", ""))
-                    .Select(s => s.Split("\\"))
+                    .Select(s => s.Replace(modelDataDirectory + Path.DirectorySeparatorChar, ""))
+                    .Select(s => s.Split(Path.DirectorySeparatorChar))
                     .Where(s => s.Length == 2)
                     .Select(s => new KeyValuePair<string, string>(s[0], s[1]))
                     .GroupBy(s => s.Key);

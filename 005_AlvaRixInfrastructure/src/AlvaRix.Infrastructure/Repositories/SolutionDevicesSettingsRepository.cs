@@ -56,6 +56,11 @@ namespace AlvaRix.Infrastructure
             return SolutionDevicesSettings;
         }
 
+        public Device GetDevice(string id)
+        {
+            return SolutionDevicesSettings.Devices.Search(id);
+        }
+
         public string GetDirectory()
         {
             return DestinationDirectory;

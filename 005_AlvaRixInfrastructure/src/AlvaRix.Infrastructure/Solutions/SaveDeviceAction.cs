@@ -21,13 +21,6 @@ namespace AlvaRix.Infrastructure
             }
         }
 
-        private void WriteDeviceXlsxFile(string directoryName, Device device) {
-            var writer = new XlsxFileWriteService();
-            var filePath = Path.Combine(directoryName, GetDefaultFileName(device));
-            writer.Write(filePath, device.DeviceSettings);
-
-        }
-
 
         private void WritePropertyFile(string directoryName, Device device) {
 
@@ -44,7 +37,7 @@ namespace AlvaRix.Infrastructure
                 if (v == d) {
                     continue;
                 }
-                var key = path.Split(",")[1];
+                var key = path.Split(',')[1];
                 writer.Write(key, value);
             }
 

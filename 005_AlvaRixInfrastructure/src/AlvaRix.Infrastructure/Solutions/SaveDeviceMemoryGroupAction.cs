@@ -48,7 +48,7 @@ namespace AlvaRix.Infrastructure
             TemporaryFileWriter writer = new TemporaryFileWriter(directoryName);
             foreach (var path in GetPathes(pathes, deviceMemory.PropertyNames)) {
                 var value = memory.GetValue(path);
-                var key = path.Split(",")[1];
+                var key = path.Split(',')[1];
                 writer.Write(key, value);
             }
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 internal static class MatchCollectionExtension
 {
-    public static System.Collections.Generic.IEnumerable<TResult> Select<Match, TResult>(this MatchCollection matchCollection,
+    public static System.Collections.Generic.IEnumerable<TResult> Select<TResult>(this MatchCollection matchCollection,
                                                 Func<System.Text.RegularExpressions.Match, TResult> func)
     {
         List<TResult> toReturn = new List<TResult>();

@@ -2,7 +2,6 @@ using AlvaRix.Utilities;
 
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
-using System.Net.Http.Json;
 using System.Net.WebSockets;
 using System.Net.Sockets;
 using System.Security.AccessControl;
@@ -23,15 +22,8 @@ using AngleSharp.Html.Parser;
 using AngleSharp.Text;
 
 using BRIVIRIOFlux;
-using BRIVIRIOFlux.Common;
-using BRIVIRIOFlux.Resolvers;
-using BRIVIRIOFlux.String;
-using BRIVIRIOFlux.TypeExtensions;
 
-using BRIVIRIOProduct.Setup;
-using BRIVIRIOProduct;
 
-using BRIVIRIOUtility;
 
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -46,7 +46,7 @@ namespace AlvaRix.Domain
             {
                 // OUT 입력 포트 검출
                 var regex = new Regex(@"[0-9]+_[0-9]+$");
-                string[] strOutPort = regex.Match(propertyData.Command_id[0]).Value.Split("_");
+                string[] strOutPort = regex.Match(propertyData.Command_id[0]).Value.Split('_');
                 int inputPortIndex = int.Parse(strOutPort[0]);
                 int outputPortIndex = int.Parse(strOutPort[1]);
 
@@ -106,13 +106,13 @@ namespace AlvaRix.Domain
 
             int arrLength = (int)jsonData.Output.Data.Count;
 
-            apiDataList.Add(new BRIVIRIOPropertyAPIData("SWITCHING_MODE_VIDEO", "1"));
+            apiDataList.Add(new BRIVIRIOPropertyAPIData("SWITCHING_MODE_VIDEO", "1", ""));
             for (int index = 0; index <= arrLength - 1; index++)
             {
                 string command_id = string.Join("_", "CHANNEL_SELECT_OUT", index, jsonData.Output.Param_Video[index].Current);
                 apiDataList.Add(new BRIVIRIOPropertyAPIData(new string[] { command_id }, new string[] { "" }, ""));
             }
-            apiDataList.Add(new BRIVIRIOPropertyAPIData("SWITCHING_MODE_AUDIO", "2"));
+            apiDataList.Add(new BRIVIRIOPropertyAPIData("SWITCHING_MODE_AUDIO", "2", ""));
             for (int index = 0; index <= arrLength - 1; index++)
             {
                 if (!invalidSelectAudioOutputs.Contains(index) && (string)jsonData.Output.Param_Audio[index].Current != "255")

@@ -1,4 +1,3 @@
-using AlvaRix.Domain.Storage;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

@@ -5,9 +5,6 @@ using Newtonsoft.Json.Linq;
 using Microsoft.CSharp.RuntimeBinder;
 
 using Newtonsoft.Json;
-using static AlvaRix.Utilities.Utils;
-using static AlvaRix.Domain.BRIVIRIOEquipmentHelper;
-using static AlvaRix.Utilities.ErrorCommand;
 
 namespace AlvaRix.Domain
 {

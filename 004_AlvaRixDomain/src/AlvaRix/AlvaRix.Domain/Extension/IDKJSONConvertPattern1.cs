@@ -1,4 +1,3 @@
-using AlvaRix.Context.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

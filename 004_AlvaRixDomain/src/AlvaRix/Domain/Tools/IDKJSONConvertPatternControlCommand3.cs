@@ -4,16 +4,11 @@ using AngleSharp.Io;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.IO.Compression;
-using BRIVIRIOFlux.Bist.Stimulus;
-using BRIVIRIOFlux.AppAgent;
-using static BRIVIRIOFlux.Common.BuiltInType;
 using System.Net.Security;
-using BRIVIRIOFlux.Xml;
-using BRIVIRIOUtility;
 
 namespace AlvaRix.Domain
 {
-    class IDKJSONConvertPatternControlCommand3
+    partial class IDKJSONConvertPatternControlCommand3
     {
         private static BRIVIRIOPropertyAPIData GetContactClosureAPIData(dynamic jsonData, string memoID, string memoCurrentValue, string portID, string portCurrentValue)
         {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace AlvaRix.Domain
 {
-    internal class IDKJSONConvertPatternControlCommand2
+    internal partial class IDKJSONConvertPatternControlCommand2
     {
         private static BRIVIRIOPropertyAPIData GetRS232CLANAPIData(dynamic jsonData
         , string memoID, string memoCurrentValue

@@ -1,4 +1,3 @@
-using BRIVIRIOUtil;
 using System;
 using System.Security.Cryptography;
 

@@ -1,4 +1,3 @@
-using AlvaRix.Domain.Product.MDC;
 using System;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using AlvaRix.Domain.BRIVIRIOEquipmentControlJSON;
 using AlvaRix.Domain;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using AlvaRix.Domain;
 using AlvaRix.Utilities;
 using Newtonsoft.Json.Linq;
 using System.Text.Json;
-using static AlvaRix.Domain.BRIVIRIOEquipmentDetailConfig;
 
 namespace AlvaRix.Domain
 {

@@ -1,8 +1,3 @@
-using BRIVIRIO.Product.BRIVIRIOFlar.Json.Extensions;
-using BRIVIRIO.Product.BRIVIRIOFlar.Json.Extensions.Internal;
-using BRIVIRIO.Utility.Enums.MutallyExclusiveEnums;
-using BRIVIRIO.Utility.Extensions;
-using AlvaRix.Model;
 using AlvaRix.Utilities;
 using Newtonsoft.Json.Linq;
 using System;

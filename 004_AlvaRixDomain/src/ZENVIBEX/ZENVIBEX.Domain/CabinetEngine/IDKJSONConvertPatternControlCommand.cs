@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using BRIVIRIOUtility;
 using AlvaRix.Utilities;
 
 namespace AlvaRix.Domain

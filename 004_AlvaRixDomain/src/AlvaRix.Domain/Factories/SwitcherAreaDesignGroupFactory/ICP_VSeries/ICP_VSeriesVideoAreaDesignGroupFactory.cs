@@ -1,6 +1,6 @@
 namespace AlvaRix.Domain
 {
-    internal class ICP_VSeriesVideoAreaDesignGroupFactory : IVideoAreaDesignGroupFactory
+    internal partial class ICP_VSeriesVideoAreaDesignGroupFactory : IVideoAreaDesignGroupFactory
     {
         /// <summary>
         /// 取得視訊視窗資訊內容(內部使用)

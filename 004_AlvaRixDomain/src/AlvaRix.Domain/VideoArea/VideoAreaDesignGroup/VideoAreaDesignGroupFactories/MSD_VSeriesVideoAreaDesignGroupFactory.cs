@@ -1,13 +1,5 @@
-using Domain;
-using AlvaRix.Domain.Device;
-using AlvaRix.Domain.VideoArea.VideoAreaInput;
-using AlvaRix.Domain.VideoArea.VideoAreaInput.LayerInputs;
-using AlvaRix.Domain.VideoArea.VideoAreaLayouts;
-using AlvaRix.Utilities.Enums;
 using Newtonsoft.Json;
-using SoloWindows;
 using System.Drawing;
-using static SoloWindows.Helpers.Models.WoodConstants;
 
 namespace AlvaRix.Domain
 {

@@ -13,7 +13,7 @@ internal class IDKJSONCopyPatternCommandEdit
             {
                 string[] split = ((string)ids[1]).Split('_');
 
-                var headIndex = int.Parse(split[^2]) - 1;
+                var headIndex = int.Parse(split[split.Length - 2]) - 1;
 
                 var numberedPropertyName = basePropertyName + headIndex.ToString() + ".json";
 

@@ -1,4 +1,3 @@
-using BRIVIRIOFlux.Enums;
 using System;
 using System.Linq;
 using AlvaRix.Utilities;
@@ -16,7 +15,7 @@ namespace AlvaRix.Domain
             {
                 string[] command_id = propertyData.Command_id;
                 string[] currentValue = propertyData.CurrentValue;
-                string[] port = propertyData.Port;
+                string port = propertyData.Port;
                 Func<dynamic, bool> containsKey = data => data.id == propertyData.Command_id[0];
                 if (propertyData.Command_id[0] == "BUTTON_LOCK_ALL")
                 {

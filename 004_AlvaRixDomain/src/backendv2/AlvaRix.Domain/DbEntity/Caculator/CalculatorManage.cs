@@ -1,14 +1,11 @@
 using System;
 using System.Linq.Expressions;
-using BRIVIRIO.Flux.Entity;
-using BRIVIRIO.Flux.Json;
-using BRIVIRIO.Utility.Caculator;
 using AlvaRix.Utilities;
 using Newtonsoft.Json;
 
 namespace AlvaRix.Domain;
 
-internal class IDKJSONLinkPatternResolutionToImageDisp
+internal partial class IDKJSONLinkPatternResolutionToImageDisp
 {
     public static IDKJSONLinkPattern Create(Func<int,ResolutionPixel> getResolutionFunc,Func<dynamic> getPositionFunc,Func<dynamic> getSizeFunc,Func<dynamic> getCropFunc)
     {

@@ -1,5 +1,3 @@
-using AlvaRix.Domain.Presentation;
-using AlvaRix.Domain.Projector;
 using AlvaRix.Utilities;
 using BRIVIRIOFlux;
 using Newtonsoft.Json;

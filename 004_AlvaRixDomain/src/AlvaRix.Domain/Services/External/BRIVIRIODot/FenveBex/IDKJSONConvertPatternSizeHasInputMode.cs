@@ -1,7 +1,7 @@
 #nullable disable
 namespace AlvaRix.Domain
 {
-  internal class IDKJSONConvertPatternSizeHasInputMode
+  internal partial class IDKJSONConvertPatternSizeHasInputMode
   {
     private static BRIVIRIOPropertyAPIData GetBRIVIRIOPropertyAPIDataHVLink(
       dynamic jsonData,

@@ -1,4 +1,3 @@
-using AlvaRix_Domain.CoreSettingGroup;
 using System.Linq;
 
 namespace AlvaRix.Domain

@@ -41,7 +41,7 @@ namespace AlvaRix.Domain
             get
             {
                 byte[] bitmapTotalByteCountBytes = Body.Skip(StartPosition).Take(4).Reverse().ToArray();
-                return BitConverter.ToUInt32(bitmapTotalByteCountBytes);
+                return BitConverter.ToUInt32(bitmapTotalByteCountBytes, 0);
             }
         }
 
@@ -66,7 +66,7 @@ namespace AlvaRix.Domain
             get 
             {
                 byte[] horizontalBytes = Body.Skip(StartPosition + 6).Take(2).Reverse().ToArray();
-                return BitConverter.ToUInt16(horizontalBytes);
+                return BitConverter.ToUInt16(horizontalBytes, 0);
             }
         }
 
@@ -75,7 +75,7 @@ namespace AlvaRix.Domain
             get
             {
                 byte[] horizontalBytes = Body.Skip(StartPosition + 8).Take(2).Reverse().ToArray();
-                return BitConverter.ToUInt16(horizontalBytes);
+                return BitConverter.ToUInt16(horizontalBytes, 0);
             }
         }
 
@@ -156,8 +156,8 @@ namespace AlvaRix.Domain
             var byte11 = new byte[4];
             var imageData = GetCorrectedImageDataParts();
 
-            int heightValue = BitConverter.ToInt32(height);
-            int widthValue = BitConverter.ToInt32(width);
+            int heightValue = BitConverter.ToInt32(height, 0);
+            int widthValue = BitConverter.ToInt32(width, 0);
 
             var byte25 = BitConverter.GetBytes(54 + heightValue * widthValue * bgrLength).ToArray();
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Formats.Asn1;
 using System.Web;
 using AlvaRix.Utilities;
 

@@ -3,7 +3,7 @@ using System.Dynamic;
 namespace AlvaRix.Domain;
 internal class IDKJSONLinkPatternCrossPointPinP {
     public static IDKJSONLinkPattern Create() =>
-        (IDKJSONLinkPattern)((port, baseJson, targetJson) => {
+        new IDKJSONLinkPattern((port, baseJson, targetJson) => {
             int paramCount = baseJson.Window.Param.Count;
             for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
                 dynamic jsonPro = targetJson.Param[JSONIndex * 2 + 1];
@@ -13,7 +13,7 @@ internal class IDKJSONLinkPatternCrossPointPinP {
             return targetJson;
         });
     public static IDKJSONLinkPattern CreateVideoWindowPattern() =>
-        (IDKJSONLinkPattern)((port, baseJson, targetJson) => {
+        new IDKJSONLinkPattern((port, baseJson, targetJson) => {
             int paramCount = baseJson.Window.Param.Count;
             for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
                 dynamic jsonPro = targetJson.Param[JSONIndex + 1];

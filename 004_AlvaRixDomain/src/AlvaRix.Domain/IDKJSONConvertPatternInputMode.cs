@@ -1,0 +1,10 @@
+namespace AlvaRix.Domain
+{
+    internal class IDKJSONConvertPatternInputMode
+    {
+        public static IDKJSONConvertPattern Create()
+        {
+            return IDKJSONConvertPatternItemMenu.Create();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using BRIVIRIO.Product;
+
+namespace AlvaRix.Domain
+{
+    public interface IDefaultDeviceSettingsCreatable
+    {
+        ProductModelUnit CreateDefault();
+    }
+}

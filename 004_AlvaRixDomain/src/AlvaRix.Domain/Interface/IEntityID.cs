@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IEntityID
+    {
+        string NewID(IEntityList entityList);
+    }
+}

@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IEntityList
+    {
+        int LastID { get; }
+    }
+}

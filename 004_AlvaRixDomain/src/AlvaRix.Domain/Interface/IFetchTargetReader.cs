@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IFetchTargetReader
+    {
+        FetchTargetGroup Read(string key);
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IJSONConverterGroupFactory
+    {
+        string Key { get; }
+        IDKJSONConverterGroup Create();
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IJSONCopyActionGroup
+    {
+        string Key { get; }
+        BRIVIRIOPropertyCopyActionGroup Create();
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IJSONInitializerGroupFactory
+    {
+        string Key { get; }
+        IDKJSONInitializerGroup Create();
+    }
+}

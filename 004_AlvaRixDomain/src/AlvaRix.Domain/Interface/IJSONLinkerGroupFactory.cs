@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IJSONLinkerGroupFactory
+    {
+        string Key { get; }
+        BRIVIRIOPropertyLinkerGroup Create();
+    }
+}

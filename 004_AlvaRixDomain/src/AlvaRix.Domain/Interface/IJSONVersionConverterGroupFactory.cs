@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IJSONVersionConverterGroupFactory
+    {
+        string Key { get; }
+        VersionConverterGroup Create();
+    }
+}

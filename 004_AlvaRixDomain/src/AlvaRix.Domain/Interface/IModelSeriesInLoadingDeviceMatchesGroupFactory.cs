@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IModelSeriesInLoadingDeviceMatchesGroupFactory
+    {
+        string Key { get; }
+        InLoadingDeviceNeededMatchPatternGroup Create();
+    }
+}

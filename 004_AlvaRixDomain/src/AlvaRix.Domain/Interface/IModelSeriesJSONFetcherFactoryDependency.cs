@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IModelSeriesJSONFetcherFactoryDependency
+    {
+        void SetModelSeriesJSONFetcherFactory(ModelSeriesJSONFetcherFactory modelSeriesJSONFetcherFactory);
+    }
+}

@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IModelSeriesJSONFetcherFactoryDtoDependency
+    {
+        void SetFetcherFactoryDto(ModelSeriesJSONFetcherFactoryDto dto);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+
+namespace AlvaRix.Domain
+{
+    public interface IProductPropertyAPIFilterFactory
+    {
+        string Key { get; }
+        ReadOnlyCollection<string> CatcheTargetPropertyNames { get; }
+
+        BRIVIRIOPropertyAPIFilterGroup Create();
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IResolutionFetcher
+    {
+        ResolutionPixel GetResolution(int index);
+        int GetResolutionIndexMax();
+    }
+}

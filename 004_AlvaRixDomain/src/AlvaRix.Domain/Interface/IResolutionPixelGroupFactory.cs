@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IResolutionPixelGroupFactory
+    {
+        string Key { get; }
+        ResolutionPixelGroup Create();
+    }
+}

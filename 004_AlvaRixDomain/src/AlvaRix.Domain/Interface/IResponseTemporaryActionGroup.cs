@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IResponseTemporaryActionGroup
+    {
+        string Key { get; }
+        ResponseTemporaryActionGroup Create();
+    }
+}

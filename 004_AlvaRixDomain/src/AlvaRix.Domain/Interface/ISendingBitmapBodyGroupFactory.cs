@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface ISendingBitmapBodyGroupFactory
+    {
+        bool ContainsKey(string productName);
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface ISolutionDevicesSettingsEventRegister
+    {
+        void Register(SolutionDevicesSettings solutionDevicesSettings);
+        void AddEventRegisterAction(Action<SolutionDevicesSettings> action);
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public enum OptionConnectorType
+    {
+        In,
+        Out
+    }
+}

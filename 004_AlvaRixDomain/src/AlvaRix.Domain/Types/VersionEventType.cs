@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public enum VersionEventType
+    {
+        Replace
+    }
+}

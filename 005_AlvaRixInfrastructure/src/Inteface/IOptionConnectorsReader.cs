@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IOptionConnectorsReader
+    {
+        dynamic Read();
+    }
+}

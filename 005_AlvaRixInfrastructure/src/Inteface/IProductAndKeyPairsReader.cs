@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IProductAndKeyPairsReader
+    {
+        dynamic Read();
+    }
+}

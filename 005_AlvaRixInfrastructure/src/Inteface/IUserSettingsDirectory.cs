@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IUserSettingsDirectory
+    {
+        UserSettings Load();
+        void Save(UserSettings userSettings);
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvaRix.Domain
+{
+    public interface IUserSettingsRepository
+    {
+        UserSettings GetUserSettings();
+        void Save();
+    }
+}

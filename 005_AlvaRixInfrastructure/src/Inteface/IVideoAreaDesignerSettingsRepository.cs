@@ -1,0 +1,7 @@
+namespace AlvaRix.Domain
+{
+    public interface IVideoAreaDesignerSettingsRepository
+    {
+        void Update(VideoAreaDesignerSettings videoAreaDesignerSettings);
+    }
+}
