@@ -46,6 +46,16 @@ namespace AlvaRix.Domain
             return OptionConnectors.Where(s => s.Type == OptionConnectorType.Out).Count();
         }
 
+        public int GetAudioCount()
+        {
+            return OptionConnectors.Where(s => s.Type == OptionConnectorType.Audio).Count();
+        }
+
+        public OptionConnectorKeyGroup GetAudioOnly()
+        {
+            return new OptionConnectorKeyGroup(OptionConnectors.Where(s => s.Type == OptionConnectorType.Audio).ToList());
+        }
+
         public OptionConnectorKeyGroup GetInputOnly()
         {
             return new OptionConnectorKeyGroup(OptionConnectors.Where(s => s.Type == OptionConnectorType.In).ToList());

@@ -5,7 +5,9 @@ namespace AlvaRix.Domain
         event EventHandler Updated;
 
         SolutionDevicesSettings GetSolutionDevicesSettings();
-        Device GetDevice(string id);
+        void Load(string solutionDirectoryPath);
+        void Save();
+        void ChangeDirectory(string destinationDirectory);
         void RegisterDeviceMemoryInitializer(DeviceMemoryInitializer deviceMemoryInitializer);
     }
 }

@@ -21,6 +21,11 @@ public class OptionPatternInformationGroup : IEnumerable<OptionPatternInformatio
         return this.OptionPatterns.Where((s) => s.Type == OptionConnectorType.Out).First();
     }
 
+    public OptionPatternInformation GetAudio()
+    {
+        return this.OptionPatterns.Where((s) => s.Type == OptionConnectorType.Audio).First();
+    }
+
     public IEnumerator<OptionPatternInformation> GetEnumerator() => OptionPatterns.GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => OptionPatterns.GetEnumerator();
 }

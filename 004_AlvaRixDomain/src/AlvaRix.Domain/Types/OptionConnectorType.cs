@@ -3,6 +3,7 @@ namespace AlvaRix.Domain
     public enum OptionConnectorType
     {
         In,
-        Out
+        Out,
+        Audio
     }
 }

@@ -56,11 +56,6 @@ namespace AlvaRix.Infrastructure
             return SolutionDevicesSettings;
         }
 
-        public Device GetDevice(string id)
-        {
-            return SolutionDevicesSettings.Devices.Search(id);
-        }
-
         public string GetDirectory()
         {
             return DestinationDirectory;

@@ -1,0 +1,6 @@
+namespace AlvaRix.Server;
+
+public interface IWithProgressBarReadFromToDeviceStarter
+{
+    void StartReadfromDevice(string id);
+}

@@ -1,0 +1,6 @@
+namespace AlvaRix.Server;
+
+public interface IWithProgressBarWriteToDeviceStarter
+{
+    void StartWriteToDevice(string id);
+}

@@ -1,0 +1,9 @@
+using AlvaRix.Domain;
+
+namespace AlvaRix.Application
+{
+    public interface IDeviceQuery
+    {
+        Device GetDevice(string id);
+    }
+}
