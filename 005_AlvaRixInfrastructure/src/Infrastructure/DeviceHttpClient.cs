@@ -17,6 +17,32 @@ namespace AlvaRix.Infrastructure
         private static BRIVIRIOHttpClient BRIVIRIOHttpClient { get; set; } = new BRIVIRIOHttpClient();
         private Encoding Encoding { get; } = BRIVIRIOPropertyEncording.GetEncoding();
         private string MediaType { get; } = "application/x-www-form-urlencoded";
+        private static IDeviceLogin DeviceLoginService { get; set; }
+        private static ConnectionDestinationInfoStoreGroup ConnectionDestinationInfoStores { get; set; }
+
+        public static void RegisterDeviceLoginService(IDeviceLogin deviceLoginService)
+        {
+            DeviceLoginService = deviceLoginService;
+        }
+
+        public static void RegisterConnectionDestinationInfoStores(ConnectionDestinationInfoStoreGroup connectionDestinationInfoStores)
+        {
+            ConnectionDestinationInfoStores = connectionDestinationInfoStores;
+        }
+
+        /// <summary>
+        /// A request that carries the session of the device's login, if any.
+        /// </summary>
+        private HttpRequestMessage CreateRequest(HttpMethod method, string uri)
+        {
+            var request = new HttpRequestMessage(method, uri);
+            var sessionID = ConnectionDestinationInfoStores?.FirstOrDefault(s => s.DeviceID == DeviceID)?.SessionID;
+            if (!string.IsNullOrEmpty(sessionID))
+            {
+                request.Headers.Add("Cookie", "SessionID=" + sessionID);
+            }
+            return request;
+        }
 
         public string Post(string propertyName, string dataString, Action completeAction = null, bool isReceiveMessageWait = false)
         {
@@ -32,7 +58,9 @@ namespace AlvaRix.Infrastructure
                 }
                 else
                 {
-                    var response = Client.PostAsync(uri, content).Result;
+                    var request = CreateRequest(HttpMethod.Post, uri);
+                    request.Content = content;
+                    var response = Client.SendAsync(request).Result;
                     if (isReceiveMessageWait)
                     {
                         receiveMessage = response.Content.ReadAsStringAsync().Result;
@@ -56,11 +84,17 @@ namespace AlvaRix.Infrastructure
             try
             {
                 string uri = "http://" + TargetHostName + "/" + propertyName;
-                dataString = Client.GetAsync(uri).Result.Content.ReadAsStringAsync().Result;
+                dataString = Client.SendAsync(CreateRequest(HttpMethod.Get, uri)).Result.Content.ReadAsStringAsync().Result;
             }
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+            }
+            if (DeviceLoginService != null && propertyName.StartsWith("property/") && DeviceLoginService.ValidateHtmlText(this, dataString))
+            {
+                // The device's session has ended: log in again.
+                DeviceLoginService.Login(this);
+                return Get(propertyName);
             }
             return dataString;
         }

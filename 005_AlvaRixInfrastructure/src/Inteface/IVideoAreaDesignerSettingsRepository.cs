@@ -2,6 +2,7 @@ namespace AlvaRix.Domain
 {
     public interface IVideoAreaDesignerSettingsRepository
     {
+        VideoAreaDesignerSettings GetVideoAreaDesignerSettings();
         void Update(VideoAreaDesignerSettings videoAreaDesignerSettings);
     }
 }

@@ -10,10 +10,7 @@ namespace AlvaRix.Server
             try
             {
                 var startInfo = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName);
-                foreach (var arg in args)
-                {
-                    startInfo.ArgumentList.Add(arg);
-                }
+                startInfo.Arguments = string.Join(" ", args.Select(arg => "\"" + arg + "\""));
                 startInfo.UseShellExecute = true;
                 startInfo.Verb = "runas";
                 Process.Start(startInfo);

@@ -21,6 +21,7 @@ public class SetValueWebApiAction{
     private ConnectionDestinationInfoStoreGroup ConnectionDestinationInfoStores{ get;init;}
 
     private BRIVIRIOPropertyAPIFiltersFactory BRIVIRIOPropertyAPIFiltersFactory { get;init;}
+    private BRIVIRIOFlux.Dispatcher Dispatcher { get;init;}
 
     private Dictionary<string,ISetValueWebApiActionHandler> HandlerTable{ get; set;} = new Dictionary<string, ISetValueWebApiActionHandler>();
 
@@ -34,6 +35,7 @@ public class SetValueWebApiAction{
         ProductModelUnitGroupServiceFactory productModelUnitGroupServiceFactory = new ProductModelUnitGroupServiceFactory(dependencies.ConverterGroupFactory, dependencies.InitializerGroupFactory, dependencies.LinkerGroupFactory);
         this.ProductModelUnitGroupService = productModelUnitGroupServiceFactory.Create(this.SolutionDevicesSettingsRepository, entities.Dispatcher, eventRegister);
         VideoAreaDesignerSettingsRepository = entities.VideoAreaDesignerSettingsRepository;
+        Dispatcher = entities.Dispatcher;
         WebAppSettings = entities.WebAppSettings; 
         ConnectableDeviceValidater ConnectableDeviceValidater = new ConnectableDeviceValidater(dependencies.OptionServiceFactory); 
         ConnectionModeUpdater = new ConnectionModeUpdater(SolutionDevicesSettingsRepository, WebAppSettings, ConnectableDeviceValidater);
@@ -47,11 +49,11 @@ public class SetValueWebApiAction{
         string[] actionNames = path.Split('/');
         string pathSuffix = String.Join("/", actionNames.Where(s => !string.IsNullOrEmpty(s)).Skip(1));
         BRIVIRIOPropertyAPIData propertyData = BRIVIRIOPropertyAPIData.Create(dataString);
-        foreach((string? handlerName, ISetValueWebApiActionHandler? handler) in HandlerTable)
+        foreach(var handler in HandlerTable)
         {
-            if(Regex.IsMatch(pathSuffix,handlerName))
+            if(Regex.IsMatch(pathSuffix,handler.Key))
             {
-                handler.Handle(id,pathSuffix,propertyData);
+                handler.Value.Handle(id,pathSuffix,propertyData);
                 break;
             }
         }
@@ -70,6 +72,10 @@ public class SetValueWebApiAction{
         AddHandler("property/videoareadesignersettings",new VideoAreaDesignerSettingsPropertyActionHandler(VideoAreaDesignerSettingsRepository));
 
         AddHandler("property/bitmap/divide_memory.json",new DivideMemoryWebApiActionHandler(SolutionDevicesSettingsRepository,deviceSettingsActionHandler));
+
+        DeviceMemoriesWebApiActionHandler deviceMemoriesHandler = new DeviceMemoriesWebApiActionHandler(SolutionDevicesSettingsRepository,Dispatcher,deviceSettingsActionHandler);
+        AddHandler("property/userpreset/(store|recall|edit)_",deviceMemoriesHandler);
+        AddHandler("property/crosspoint/(recall_crosspoint|pinp_pattern_select).json",deviceMemoriesHandler);
 
         AddHandler("property/",deviceSettingsActionHandler);
     }

@@ -2,6 +2,7 @@ using System;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using AlvaRix.Domain;
+using AlvaRix.Infrastructure;
 using System.IO;
 using System.Linq;
 
@@ -21,7 +22,7 @@ namespace AlvaRix.Server
 
         private static BitmapRegister BitmapRegister { get; set; }
 
-        private static ResponseTemporaryJsonRequest ResponseTemporaryJsonResult { get; set; }
+        private static ResponseTemporaryJsonResult ResponseTemporaryJsonResult { get; set; }
 
         private static LoginWebApiAction LoginWebApiAction { get; set; }
 

@@ -29,6 +29,10 @@ namespace AlvaRix.Server
 
         private ConnectionDestinationInfoStoreGroup ConnectionDestinationInfoStores { get; set; }
 
+        private ProductModelUnitGroupService ProductModelUnitGroupService { get; set; }
+
+        private DeviceMemoryInitializer DeviceMemoryInitializer { get; set; }
+
         public WebAppObject Create()
         {
             InitObjects();
@@ -59,6 +63,9 @@ namespace AlvaRix.Server
             InitWebAppSettings();
             InitFirmwareList();
             InitConnectionDestinationInfoStores();
+            InitProductModelGroupService();
+            InitDeviceMemoryInitializer();
+            RegisterDeviceMemory();
         }
 
         private void InitSolutionDevicesSettingsRepository()
@@ -80,7 +87,7 @@ namespace AlvaRix.Server
             int localhostServerPort = Settings.Default.LocalhostServerPort;
             string destinationDirectory = Properties.Settings.Default.DestinationDirectory;
             string wwwRootDirectory = Settings.Default.WWWRootDirectory;
-            UserSettings defaultUserSettings = new("1", localhostServerPort, destinationDirectory, wwwRootDirectory);
+            UserSettings defaultUserSettings = new("1", localhostServerPort, destinationDirectory, Settings.Default.LastProduct);
             UserSettingsRepository = new UserSettingsRepository(defaultUserSettings, new UserSettingDirectory());
         }
 
@@ -138,6 +145,34 @@ namespace AlvaRix.Server
         {
             ConnectionDestinationInfoStores = new ConnectionDestinationInfoStoreGroup(
                 SolutionDevicesSettingsRepository, SolutionDevicesSettingsEventRegister);
+        }
+
+        private void InitProductModelGroupService()
+        {
+            var productModelUnitGroupFactory = (IDKJSONConverterGroupFactory)ProductAndKeyPairsDependencyInstanceContainer.GetInstance(typeof(IDKJSONConverterGroupFactory));
+            var productModelUnitGroupInitializerFactory = (IDKJSONInitializerGroupFactory)ProductAndKeyPairsDependencyInstanceContainer.GetInstance(typeof(IDKJSONInitializerGroupFactory));
+            var brivirioJsonLinkerGroupFactory = (IDKJSONLinkerGroupFactory)ProductAndKeyPairsDependencyInstanceContainer.GetInstance(typeof(IDKJSONLinkerGroupFactory));
+            var productModelUnitGroupServiceFactory = new ProductModelUnitGroupServiceFactory(productModelUnitGroupFactory, productModelUnitGroupInitializerFactory, brivirioJsonLinkerGroupFactory);
+
+            this.ProductModelUnitGroupService = productModelUnitGroupServiceFactory.Create(
+                this.SolutionDevicesSettingsRepository,
+                this.Dispatcher,
+                this.SolutionDevicesSettingsEventRegister);
+        }
+
+        private void InitDeviceMemoryInitializer()
+        {
+            var factory = (IDKJSONConverterGroupFactory)this.ProductAndKeyPairsDependencyInstanceContainer.GetInstance(typeof(IDKJSONConverterGroupFactory));
+            var modelSeriesJSONFetcherFactory = (ModelSeriesJSONFetcherFactory)this.ProductAndKeyPairsDependencyInstanceContainer.GetInstance(typeof(ModelSeriesJSONFetcherFactory));
+            var invoker = new DeviceMemoriesInitializerCreater(this.Dispatcher, this.ProductModelUnitGroupService, factory, modelSeriesJSONFetcherFactory, this.ProductModelUnitFactory);
+            this.DeviceMemoryInitializer = invoker.Create();
+        }
+
+        private void RegisterDeviceMemory()
+        {
+            var solutionDevicesSettings = this.SolutionDevicesSettingsRepository.GetSolutionDevicesSettings();
+            solutionDevicesSettings.RegisterDeviceMemoryInitializer(this.DeviceMemoryInitializer);
+            this.SolutionDevicesSettingsRepository.RegisterDeviceMemoryInitializer(this.DeviceMemoryInitializer);
         }
 
         private void SetPropertyProduct(BRIVIRIO.Product.ProductModelUnit productModelUnit)

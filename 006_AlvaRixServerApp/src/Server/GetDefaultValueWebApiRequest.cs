@@ -40,7 +40,7 @@ namespace AlvaRix.Server
                 return;
             }
 
-            DefaultSettings = ProductModelUnitCreatable.Create(deviceSettings.ProductModel, deviceSettings.Version, optionConnectorGroup: null);
+            DefaultSettings = ProductModelUnitCreatable.Create(deviceSettings.ProductModel, deviceSettings.Version, optionConnectors: null);
         }
 
         bool ValidateUpdateDefaultSettings(ProductModelUnit deviceSettings)

@@ -8,7 +8,7 @@ namespace AlvaRix.Server
     internal class SetValueWebApiActionFactory
     {
         public static SetValueWebApiAction Create(SetValueWebApiEntityGroup entities, ProductAndKeyPairsDependencyInstanceContainer dependencyInstanceContainer,
-            SolutionDevicesSettingsEventRegister solutionDevicesSettingsEventRegister, ProductModelUnitGroupService productModelUnitGroupService, BRIVIRIOFlux.Dispatcher dispatcher)
+            SolutionDevicesSettingsEventRegister solutionDevicesSettingsEventRegister, ConnectionDestinationInfoStoreGroup connectionDestinationInfoStores)
         {
             IDKJSONConverterGroupFactory iDKJSONConverterGroupFactory = (IDKJSONConverterGroupFactory)dependencyInstanceContainer.GetInstance(typeof(IDKJSONConverterGroupFactory));
             IDKJSONInitializerGroupFactory iDKJSONInitializerGroupFactory = (IDKJSONInitializerGroupFactory)dependencyInstanceContainer.GetInstance(typeof(IDKJSONInitializerGroupFactory));
@@ -16,10 +16,9 @@ namespace AlvaRix.Server
             OptionServiceFactory optionServiceFactory = (OptionServiceFactory)dependencyInstanceContainer.GetInstance(typeof(OptionServiceFactory));
             SetValueWebApiProductAndKeyPairsDependencyGroup dependencies = new SetValueWebApiProductAndKeyPairsDependencyGroup(iDKJSONConverterGroupFactory, iDKJSONInitializerGroupFactory, iDKJSONLinkerGroupFactory, optionServiceFactory);
 
-            EditCrossPointAppler editCrossPointAppler = new EditCrossPointAppler(dispatcher);
-            RecallPresetMemoryAppler recallPresetMemoryAppler = new RecallPresetMemoryAppler(dispatcher);
+            BRIVIRIOPropertyAPIFiltersFactory briviRioPropertyAPIFiltersFactory = (BRIVIRIOPropertyAPIFiltersFactory)dependencyInstanceContainer.GetInstance(typeof(BRIVIRIOPropertyAPIFiltersFactory));
 
-            return new SetValueWebApiAction(entities, dependencies, solutionDevicesSettingsEventRegister, productModelUnitGroupService, editCrossPointAppler, recallPresetMemoryAppler);
+            return new SetValueWebApiAction(entities, dependencies, solutionDevicesSettingsEventRegister, connectionDestinationInfoStores, briviRioPropertyAPIFiltersFactory);
         }
     }
 }

@@ -23,6 +23,14 @@ public class OptionConnectorValidater
         GetTargetJsonFunc = getTargetJsonFunc;
     }
 
+    /// <summary>
+    /// Validates the device's settings against the connectors of the device itself (whose firmware is versionInformation).
+    /// </summary>
+    public bool Validate(Device device, VersionInformation versionInformation)
+    {
+        return Validate(device.DeviceSettings);
+    }
+
     public bool Validate(ProductModelUnit deviceSettings)
     {
         if (!ValidateInputConnecor.Invoke(deviceSettings, GetTargetJsonFunc)) { return false; }

@@ -12,6 +12,7 @@ namespace AlvaRix.Infrastructure
         delegate void SetProgressbarForm();
         private SendingDeviceDataCreatorGroup SendingDeviceDataCreators { get; set; }
         private DeviceHttpClient Client { get; set; }
+        private FilteredBRIVIRIOPropertyAPIPostAction PostAction { get; set; }
         public string HostName
         {
             get { return Client.TargetHostName; }
@@ -22,6 +23,15 @@ namespace AlvaRix.Infrastructure
         {
             SendingDeviceDataCreators = sendingDeviceDataCreators;
             Client = client;
+        }
+
+        /// <summary>
+        /// A writer whose posts go through the device's API filters.
+        /// </summary>
+        public DeviceWriter(SendingDeviceDataCreatorGroup sendingDeviceDataCreators, DeviceHttpClient client, FilteredBRIVIRIOPropertyAPIPostAction postAction)
+            : this(sendingDeviceDataCreators, client)
+        {
+            PostAction = postAction;
         }
 
         public void Write(ProductModelUnit productModelUnit, IProgressBarFormProcessClient progressBarFormProcessClient, params string[] avoidPropery)
@@ -52,7 +62,7 @@ namespace AlvaRix.Infrastructure
                     continue;
                 }
 
-                Client.Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString,() =>
+                Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString,() =>
                 {
                     if (!progressBarFormProcessClient.IsTimeout)
                     {
@@ -72,13 +82,28 @@ namespace AlvaRix.Infrastructure
                 {
                     continue;
                 }
-                Client.Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString);
+                Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString);
             }
         }
 
         public void WriteProperty(SendingDeviceData sendingDeviceData)
         {
-            Client.Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString);
+            Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString);
+        }
+
+        public void WriteProperty(SendingDeviceData sendingDeviceData, Action completeAction, bool isReceiveMessageWait)
+        {
+            Post(sendingDeviceData.PropertyName, sendingDeviceData.DataString, completeAction, isReceiveMessageWait);
+        }
+
+        private void Post(string propertyName, string dataString, Action completeAction = null, bool isReceiveMessageWait = false)
+        {
+            if (PostAction == null)
+            {
+                Client.Post(propertyName, dataString, completeAction, isReceiveMessageWait);
+                return;
+            }
+            PostAction.Post(Client, propertyName, dataString, completeAction, isReceiveMessageWait);
         }
     }
 }

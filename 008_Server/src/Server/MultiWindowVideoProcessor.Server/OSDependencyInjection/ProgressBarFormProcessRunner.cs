@@ -23,10 +23,7 @@ namespace AlvaRix.Server
 
             ProcessStartInfo processStartInfo = new ProcessStartInfo(fileName);
 
-            foreach (var arg in args)
-            {
-                processStartInfo.ArgumentList.Add(arg);
-            }
+            processStartInfo.Arguments = string.Join(" ", args.Select(arg => "\"" + arg + "\""));
 
             Process.Start(processStartInfo);
 

@@ -1,6 +1,5 @@
 using AlvaRix.Domain;
 using BRIVIRIOFlux;
-using BRIVIRIOFlux.Impulses;
 
 namespace AlvaRix.Server
 {

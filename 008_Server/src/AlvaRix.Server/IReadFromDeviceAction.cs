@@ -1,0 +1,9 @@
+using AlvaRix.Domain;
+
+namespace AlvaRix.Server
+{
+    public interface IReadFromDeviceAction
+    {
+        void Handle(string id, IProgressBarFormProcessClient progressBarClient);
+    }
+}
