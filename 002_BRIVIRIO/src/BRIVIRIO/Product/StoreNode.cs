@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 
 namespace BRIVIRIO.Product
 {
@@ -13,7 +14,8 @@ namespace BRIVIRIO.Product
             ID = iD;
             Value = value;
             Validate = validate;
-            DefaultValue = defaultValue;
+            // The value is changed in place by those who read it: the default keeps its own copy.
+            DefaultValue = defaultValue is JToken json ? json.DeepClone() : defaultValue;
             Nodes = nodes ?? new StoreNodeCollection();
         }
 

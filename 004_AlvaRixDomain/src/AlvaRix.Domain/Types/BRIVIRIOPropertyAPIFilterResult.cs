@@ -2,11 +2,11 @@ namespace AlvaRix.Domain
 {
     public enum BRIVIRIOPropertyAPIFilterResultType
     {
-        /// <summary>The device's firmware does not take the value: it is posted as it is.</summary>
+        /// <summary>The device's firmware does not take the value.</summary>
         InCompatible,
-        /// <summary>The data is posted in the filter's form.</summary>
+        /// <summary>The filter gives the data in another form.</summary>
         Formatted,
-        /// <summary>Nothing is posted.</summary>
+        /// <summary>The data is not to be posted.</summary>
         Block
     }
 

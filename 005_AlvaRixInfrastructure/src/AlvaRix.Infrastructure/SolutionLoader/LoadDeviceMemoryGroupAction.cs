@@ -47,7 +47,7 @@ namespace AlvaRix.Infrastructure
 
                 var propertyUpdaters = PropertyUpdaterGroupFactory.Create(productModelUnit.ProductID, Dispatcher, converterGroup);
 
-                LoadDeviceSettings(path, productModelUnit, propertyUpdaters);
+                LoadDeviceSettings(pathToTemporaryFile, productModelUnit, propertyUpdaters);
                 memory.Save(productModelUnit, memoryInformation.Name, memoryInformation.Tag);
 
                 fileIndex++;
