@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Routing;
 using Microsoft.AspNetCore.Routing.Constraints;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 
 namespace AlvaRix.Server;
 
@@ -28,6 +29,7 @@ internal class WebServer : IHostedService
     {
         WebHost = new WebHostBuilder()
             .UseKestrel()
+            .ConfigureLogging(logging => logging.AddConsole())
             .UseUrls($"http://127.0.0.1:{Port}")
             .UseContentRoot(ProgramFolder.ApplicationDirectory)
             .UseWebRoot(ProgramFolder.WWWRootDirectory)
