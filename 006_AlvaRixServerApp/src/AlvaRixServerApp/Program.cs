@@ -29,6 +29,7 @@ internal static class Program
 
         var hostController = new HostController(arguments => CreateHostBuilder(arguments, port), args);
         hostController.Start();
+        Console.WriteLine($"AlvaRix server on http://127.0.0.1:{port}");
         new ConfigurationFormStarter().Start(webAppObject, hostController.Start, hostController.Shutdown);
         hostController.Shutdown();
         portPool.ReleaseObject();

@@ -1,0 +1,116 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace AlvaRix.Tests;
+
+/// <summary>The server as a user starts it (its own settings folder), offline with its default device 0001.</summary>
+public sealed class RunningServer : IDisposable
+{
+    private readonly Process process;
+    public HttpClient Client { get; } = new HttpClient();
+
+    public RunningServer()
+    {
+        var info = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AlvaRix.Server.exe"))
+            { UseShellExecute = false, RedirectStandardOutput = true };
+        info.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
+        process = Process.Start(info);
+        string line;
+        while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("AlvaRix server on ")) { }
+        Client.BaseAddress = new Uri(line.Substring("AlvaRix server on ".Length));
+        Task.Run(() => process.StandardOutput.ReadToEnd());
+    }
+
+    public string Get(string path) => Client.GetStringAsync(path).Result;
+
+    public string SetValue(string property, string dataString) => Client.PostAsync($"/SetValue/{property}?id=0001",
+        new FormUrlEncodedContent(new Dictionary<string, string> { ["dataString"] = dataString })).Result.Content.ReadAsStringAsync().Result;
+
+    public void Dispose() => process.Kill();
+}
+
+public class ServerTests : IClassFixture<RunningServer>
+{
+    private readonly RunningServer server;
+
+    public ServerTests(RunningServer server) => this.server = server;
+
+    [Fact]
+    public void GetApplicationAbout_names_the_application()
+    {
+        Assert.Equal("AlvaRix", (string)JObject.Parse(server.Get("/APIPayload2/GetApplicationAbout"))["Name"]);
+    }
+
+    [Fact]
+    public void A_value_set_offline_comes_back_from_GetValue_while_GetDefaultValue_keeps_the_model_data()
+    {
+        var answer = JObject.Parse(server.SetValue("property/outputimage/resolution.json", "id%5B%5D=RESOLUTION_XGA&value%5B%5D=1&port=out1"));
+
+        Assert.Equal(2, (int)answer["Param"][0]["Current"]);
+        Assert.Equal(2, (int)JObject.Parse(server.Get("/GetValue/property/outputimage/resolution.json?id=0001"))["Param"][0]["Current"]);
+        Assert.Equal(3, (int)JObject.Parse(server.Get("/APIPayload2/GetDefaultValue/property/outputimage/resolution.json?id=0001"))["Param"][0]["Current"]);
+    }
+
+    [Fact]
+    public void The_about_property_sets_the_device_address()
+    {
+        server.SetValue("property/about/about.json", "id%5B%5D=WEB_APP_IPADDRESS_1&id%5B%5D=WEB_APP_IPADDRESS_2&id%5B%5D=WEB_APP_IPADDRESS_3&id%5B%5D=WEB_APP_IPADDRESS_4" +
+            "&id%5B%5D=WEB_APP_PORT_NUMBER&value%5B%5D=127&value%5B%5D=0&value%5B%5D=0&value%5B%5D=1&value%5B%5D=8080");
+
+        var about = JObject.Parse(server.Get("/GetValue/property/about/about.json?id=0001"));
+        Assert.Equal("127.0.0.1", (string)about["IPAddress"]);
+        Assert.Equal(8080, (int)about["Port"]);
+    }
+
+    [Fact]
+    public void Designer_settings_are_kept_only_within_their_limits()
+    {
+        string Settings(int width, int horizontal) => "id%5B%5D=DESIGNER_SETTINGS_BORDER_COLOR&id%5B%5D=DESIGNER_SETTINGS_ATATTCH_WIDTH&id%5B%5D=DESIGNER_SETTINGS_DIVISION_NUMBER_H" +
+            $"&id%5B%5D=DESIGNER_SETTINGS_DIVISION_NUMBER_V&value%5B%5D=#00FF00&value%5B%5D={width}&value%5B%5D={horizontal}&value%5B%5D=3";
+        const string property = "property/videoareadesignersettings/settings.json";
+
+        server.SetValue(property, Settings(15, 10));
+        var refusedWidth = JObject.Parse(server.SetValue(property, Settings(16, 4)));
+        var refusedDivision = JObject.Parse(server.SetValue(property, Settings(5, 11)));
+
+        Assert.Equal(15, (int)refusedWidth["AttachedLineWidth"]);
+        Assert.Equal(10, (int)refusedDivision["HorizontalBorderLineCount"]);
+        Assert.Equal(3, (int)refusedDivision["VerticalBorderLineCount"]);
+    }
+
+    [Fact]
+    public void A_registered_bitmap_is_given_back_and_a_new_divide_memory_clears_the_bitmaps()
+    {
+        var body = Encoding.ASCII.GetBytes("--B\r\nContent-Type: image/bmp\r\n\r\n").Concat(new byte[] { 0, 0, 0, 22, 10, 1, 0, 2, 0, 2 })
+            .Concat(Enumerable.Range(0, 12).Select(s => (byte)s)).ToArray();
+        var content = new ByteArrayContent(body);
+        content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+
+        Assert.Equal(HttpStatusCode.OK, server.Client.PostAsync("/converted2.bmp/?id=0001", content).Result.StatusCode);
+        Assert.Equal(Encoding.UTF8.GetString(body), server.Get("/converted2.bmp/?id=0001"));
+        Assert.True((bool)JObject.Parse(server.Get("/GetValue/property/bitmap/save_info.json?id=0001"))["Data"][2]["Active"]);
+
+        var divided = JObject.Parse(server.SetValue("property/bitmap/divide_memory.json", "id%5B%5D=DIVIDE_MEMORY_4&id%5B%5D=DIVIDE_MEMORY_SET&value%5B%5D=2&value%5B%5D=1&port=out1"));
+
+        Assert.Equal(2, (int)divided["Param"]["Current"]);
+        Assert.False((bool)JObject.Parse(server.Get("/GetValue/property/bitmap/save_info.json?id=0001"))["Data"][2]["Active"]);
+        Assert.Equal(4, (int)JObject.Parse(server.Get("/GetValue/property/bitmap/bitmap_area.json?id=0001"))["DivideNum"]["Current"]);
+    }
+
+    [Fact]
+    public void Index_opens_the_page_of_the_device_and_Loopback_answers()
+    {
+        var noRedirect = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = server.Client.BaseAddress };
+        var index = noRedirect.GetAsync("/APIPayload2/Index?id=0001").Result;
+
+        Assert.Equal(HttpStatusCode.Redirect, index.StatusCode);
+        Assert.Equal("/html/?id=0001", index.Headers.Location.ToString());
+        Assert.Contains("<title>AlvaRix</title>", server.Get("/html/?id=0001"));
+        Assert.Equal(HttpStatusCode.OK, server.Client.PostAsync("/URLEncodedAPI/Loopback",
+            new FormUrlEncodedContent(new Dictionary<string, string> { ["dataString"] = "" })).Result.StatusCode);
+    }
+}
