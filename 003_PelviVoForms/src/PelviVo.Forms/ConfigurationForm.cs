@@ -1,4 +1,5 @@
 using AlvaRix.Domain;
+using BRIVIRIO.Product;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +33,8 @@ namespace PelviVo.Forms
             modelComboBox.Items.AddRange(firmwares.GetProductModels().ToArray());
             modelComboBox.SelectedItem = device.ProductModel;
             ShowModel();
-            versionComboBox.SelectedItem = device.Version;
+            versionComboBox.SelectedItem = Firmwares.GetVersions(SelectedModel)
+                .FirstOrDefault(s => VersionHelper.ConvertValue(s) == VersionHelper.ConvertValue(device.Version)) ?? SelectedVersion;
             IfNeededSetOptionConnectors(controller.GetOptionConnectors());
 
             modelComboBox.SelectedIndexChanged += (sender, e) => ShowModel();
