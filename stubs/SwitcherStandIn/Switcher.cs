@@ -173,6 +173,7 @@ public sealed class Switcher
     public HttpAnswer Handle(string method, string target, byte[] body)
     {
         var path = Uri.UnescapeDataString(target.Split('?')[0]).TrimStart('/');
+        Console.WriteLine($"{method} /{path} {(path.EndsWith(".bmp") ? body.Length + " bytes" : Encoding.UTF8.GetString(body))}");
         if (method == "GET" && path == "main.html")
         {
             return HttpAnswer.Text(MainPage(), "text/html; charset=utf-8");
