@@ -113,4 +113,28 @@ public class ServerTests : IClassFixture<RunningServer>
         Assert.Equal(HttpStatusCode.OK, server.Client.PostAsync("/URLEncodedAPI/Loopback",
             new FormUrlEncodedContent(new Dictionary<string, string> { ["dataString"] = "" })).Result.StatusCode);
     }
+    [Fact]
+    public void Cross_point_preset_and_pattern_memories_are_stored_and_recalled()
+    {
+        const string channels = "property/crosspoint/channel_select.json";
+        int Out1() => (int)JObject.Parse(server.Get($"/GetValue/{channels}?id=0001"))["Output"]["Param_Video"][0]["Current"];
+        void Select(int input) => server.SetValue(channels, $"id%5B%5D=CHANNEL_SELECT_OUT0_{input}&value%5B%5D=1");
+        var memories = new[]
+        {
+            ("store_cross_point", "STORE_CROSS_POINT_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=48414C4C", "recall_cross_point", "RECALL_CROSS_POINT_No_1&value%5B%5D=1"),
+            ("store_preset_settings", "STORE_PRESET_SETTINGS_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=5354414745",
+                "recall_preset_settings", "RECALL_PRESET_SETTINGS_No_1&id%5B%5D=RECALL_PRESET_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1"),
+            ("store_pinp_pattern", "STORE_PINP_PATTERN_OUT1&id%5B%5D=STORE_PINP_PATTERN_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=1&value%5B%5D=50",
+                "recall_pinp_pattern", "RECALL_PINP_PATTERN_OUT1&id%5B%5D=RECALL_PINP_PATTERN_NO_1&id%5B%5D=RECALL_PATTERN_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1&value%5B%5D=1"),
+        };
+        foreach (var (store, stored, recall, recalled) in memories)
+        {
+            Select(2);
+            server.SetValue($"property/userpreset/{store}.json", "id%5B%5D=" + stored);
+            Select(4);
+            server.SetValue($"property/userpreset/{recall}.json", "id%5B%5D=" + recalled);
+            Assert.Equal(2, Out1());
+        }
+        Assert.Equal("HALL", (string)JObject.Parse(server.Get("/GetValue/property/userpreset/recall_cross_point.json?id=0001"))["Param"][0]["Current"]);
+    }
 }
