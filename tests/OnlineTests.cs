@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Http;
+using AlvaRix.Infrastructure;
 using Newtonsoft.Json.Linq;
 using SwitcherStandIn;
 using Xunit;
@@ -20,10 +21,10 @@ public class OnlineTests : IClassFixture<RunningServer>
             "&id%5B%5D=WEB_APP_IPADDRESS_4&value%5B%5D=127&value%5B%5D=0&value%5B%5D=0&value%5B%5D=1");
     }
 
-    private static Switcher StartSwitcher()
+    private static Switcher StartSwitcher(string user = null, string password = null)
     {
         var switcher = new Switcher("ICP-V41U", "1.00", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wwwroot/BrowserPages/ICP-V4/wwwroot/html/brivirio_js/model_data"),
-            null, null, 1100, 80);
+            user, password, 1100, 80);
         switcher.Start();
         return switcher;
     }
@@ -68,15 +69,17 @@ public class OnlineTests : IClassFixture<RunningServer>
         }
     }
     [Fact]
-    public void Writing_sends_the_settings_set_offline_and_the_LAN_settings_after_them()
+    public void Writing_sends_the_settings_and_bitmaps_set_offline_and_the_LAN_settings_after_them()
     {
         var switcher = StartSwitcher();
         try
         {
             server.SetValue(Resolution, "id%5B%5D=RESOLUTION_XGA&value%5B%5D=1&port=out1");
+            server.RegisterBitmap(2);
             server.SetValue(ApplicationMode, "id%5B%5D=APPLICATION_MODE&value%5B%5D=1");
 
             Assert.Equal(HttpStatusCode.OK, Post("WriteToDevice"));
+            Assert.Equal(new[] { 2 }, switcher.Bitmaps.Keys);
 
             Assert.Equal(2, (int)JObject.Parse(switcher.GetProperty(Resolution))["Param"][0]["Current"]);
             var properties = switcher.Posts.Select(s => s.Property).ToList();
@@ -90,5 +93,20 @@ public class OnlineTests : IClassFixture<RunningServer>
             server.SetValue(ApplicationMode, "id%5B%5D=APPLICATION_MODE&value%5B%5D=0");
             switcher.Stop();
         }
+    }
+    [Fact]
+    public void A_device_that_wants_a_login_gives_its_session_only_for_the_right_password()
+    {
+        var switcher = StartSwitcher("admin", "secret");
+        try
+        {
+            var client = new DeviceHttpClient { TargetHostName = "127.0.0.1" };
+
+            Assert.Equal("", new LoginRunner(client).Login("admin", "wrong"));
+            var session = new LoginRunner(client).Login("admin", "secret");
+            Assert.NotEmpty(session);
+            Assert.Equal(switcher.SessionId, session);
+        }
+        finally { switcher.Stop(); }
     }
 }

@@ -30,6 +30,20 @@ public sealed class RunningServer : IDisposable
     public string SetValue(string property, string dataString) => Client.PostAsync($"/SetValue/{property}?id=0001",
         new FormUrlEncodedContent(new Dictionary<string, string> { ["dataString"] = dataString })).Result.Content.ReadAsStringAsync().Result;
 
+    /// <summary>A converted bitmap as the page posts it: its part header, then a 2x2 bitmap in the switcher's format.</summary>
+    public static readonly byte[] Bitmap = Encoding.ASCII.GetBytes("--B\r\nContent-Type: image/bmp\r\n\r\n")
+        .Concat(new byte[] { 0, 0, 0, 22, 10, 1, 0, 2, 0, 2 }).Concat(Enumerable.Range(0, 12).Select(s => (byte)s)).ToArray();
+
+    public HttpStatusCode RegisterBitmap(int number)
+    {
+        var content = new ByteArrayContent(Bitmap);
+        content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+        var request = new HttpRequestMessage(HttpMethod.Post, $"/converted{number}.bmp/?id=0001") { Content = content };
+        request.Headers.Add("Accept", "*/*"); // the server hands a browser's headers on to the device
+        request.Headers.Add("User-Agent", "Mozilla/5.0");
+        return Client.SendAsync(request).Result.StatusCode;
+    }
+
     public void Dispose() => process.Kill();
 }
 
@@ -85,13 +99,8 @@ public class ServerTests : IClassFixture<RunningServer>
     [Fact]
     public void A_registered_bitmap_is_given_back_and_a_new_divide_memory_clears_the_bitmaps()
     {
-        var body = Encoding.ASCII.GetBytes("--B\r\nContent-Type: image/bmp\r\n\r\n").Concat(new byte[] { 0, 0, 0, 22, 10, 1, 0, 2, 0, 2 })
-            .Concat(Enumerable.Range(0, 12).Select(s => (byte)s)).ToArray();
-        var content = new ByteArrayContent(body);
-        content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
-
-        Assert.Equal(HttpStatusCode.OK, server.Client.PostAsync("/converted2.bmp/?id=0001", content).Result.StatusCode);
-        Assert.Equal(Encoding.UTF8.GetString(body), server.Get("/converted2.bmp/?id=0001"));
+        Assert.Equal(HttpStatusCode.OK, server.RegisterBitmap(2));
+        Assert.Equal(Encoding.UTF8.GetString(RunningServer.Bitmap), server.Get("/converted2.bmp/?id=0001"));
         Assert.True((bool)JObject.Parse(server.Get("/GetValue/property/bitmap/save_info.json?id=0001"))["Data"][2]["Active"]);
 
         var divided = JObject.Parse(server.SetValue("property/bitmap/divide_memory.json", "id%5B%5D=DIVIDE_MEMORY_4&id%5B%5D=DIVIDE_MEMORY_SET&value%5B%5D=2&value%5B%5D=1&port=out1"));
