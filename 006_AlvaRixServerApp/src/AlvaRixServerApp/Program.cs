@@ -27,7 +27,8 @@ internal static class Program
         var port = portPool.GetPort(ApplicationName);
         var webAppObject = ApplicationInitializer.Initialize(port);
 
-        var hostController = new HostController(arguments => CreateHostBuilder(arguments, port), args);
+        // Each start listens on the port of the user settings: the one found free here, or the one chosen in the form since.
+        var hostController = new HostController(arguments => CreateHostBuilder(arguments, Properties.Settings.Default.LocalhostServerPort), args);
         hostController.Start();
         Console.WriteLine($"AlvaRix server on http://127.0.0.1:{port}");
         new ConfigurationFormStarter().Start(webAppObject, hostController.Start, hostController.Shutdown);

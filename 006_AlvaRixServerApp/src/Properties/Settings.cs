@@ -9,6 +9,16 @@ namespace AlvaRix.Server.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>Mono stores a string setting still at its default as empty: each is given its value before it is saved.</summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         public string DestinationDirectory
         {
