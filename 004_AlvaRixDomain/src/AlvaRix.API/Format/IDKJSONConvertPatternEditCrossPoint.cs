@@ -10,7 +10,14 @@ namespace AlvaRix.Domain
 {
     partial class IDKJSONConvertPatternEditCrossPoint
     {
+        private static dynamic CurrenValueToJSON(dynamic jsonData, BRIVIRIOPropertyAPIData propertyData)
+            => CurrenValueToJSON(jsonData, propertyData, false);
+
         private static dynamic CurrenValueToJSONVideoWindow(dynamic jsonData, BRIVIRIOPropertyAPIData propertyData)
+            => CurrenValueToJSON(jsonData, propertyData, true);
+
+        /// <summary>The video window form keeps one audio selection per memory; the other form one per output.</summary>
+        private static dynamic CurrenValueToJSON(dynamic jsonData, BRIVIRIOPropertyAPIData propertyData, bool oneAudio)
         {
             var IDArray = propertyData.Command_id;
             var nameHex = propertyData.CurrentValue[1];
@@ -45,7 +52,7 @@ namespace AlvaRix.Domain
 
                 if (key == "AUDIO")
                 {
-                    jsonData.AudioParam[id - 1].Current[0] = dataFound;
+                    jsonData.AudioParam[id - 1].Current[oneAudio ? 0 : index] = dataFound;
                 }
 
                 if (key == "PINP")
