@@ -27,20 +27,8 @@ public class ApplicationServiceTests
     private static string Ports(params int[] patterns) =>
         new JObject { ["PortType"] = new JArray(new JObject { ["Port"] = new JArray(patterns.Select((s, i) => new JObject { ["id"] = "port" + i, ["pattern"] = s })) }) }.ToString();
 
-    private static SolutionDevicesSettingsRepository Repository(string folder)
-    {
-        var dispatcher = new Dispatcher();
-        var creatable = new Creatable(dispatcher, ("property/inputsettings/port.json", Ports(0, 0, 0, 0, 0, 1)), ("property/outputsettings/port.json", Ports(0, 1, 0, 1)));
-        var defaults = new DefaultDeviceSettingsCreatable(creatable);
-        var memories = new DeviceMemoryInitializer(creatable, new DeviceMemoryGroupDtoGroup(new[] { DeviceMemoryType.CrossPoint, DeviceMemoryType.Preset, DeviceMemoryType.Pattern }
-            .Select(s => new DeviceMemoryGroupDto(s, new[] { "property/crosspoint/" }, _ => { }, 2)).ToList()));
-        var settings = SolutionDevicesSettings.CreateDefault(defaults, creatable, Devices.Get<OptionServiceFactory>());
-        settings.RegisterDeviceMemoryInitializer(memories);
-        var repository = new SolutionDevicesSettingsRepository(folder, settings,
-            new SolutionDirectory(defaults, creatable, dispatcher, Devices.Get<IDKJSONConverterGroupFactory>(), Devices.Get<OptionServiceFactory>()));
-        repository.RegisterDeviceMemoryInitializer(memories);
-        return repository;
-    }
+    private static SolutionDevicesSettingsRepository Repository() => Devices.Repository("", new Dispatcher(),
+        ("property/inputsettings/port.json", Ports(0, 0, 0, 0, 0, 1)), ("property/outputsettings/port.json", Ports(0, 1, 0, 1)));
 
     [Fact]
     public void UserSettingsService_saves_a_changed_port_and_last_product()
@@ -58,7 +46,7 @@ public class ApplicationServiceTests
     [Fact]
     public void DeviceUpdater_renames_and_gives_new_settings_only_for_another_firmware_or_other_option_boards()
     {
-        var repository = Repository("");
+        var repository = Repository();
         var query = new DeviceQuery(repository);
         var updater = new DeviceUpdater(repository);
         var options = new OptionConnectorGroupQuery(query, Devices.Get<OptionServiceFactory>());
@@ -100,7 +88,7 @@ public class ApplicationServiceTests
     public void SolutionFileService_saves_to_the_chosen_folder_and_opens_it_again_and_reports_a_folder_it_cannot_open()
     {
         var folder = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
-        var repository = Repository("");
+        var repository = Repository();
         var offline = new WebAppSettingList(new List<WebAppSetting> { new("property/webappsettings/application_mode.json", JObject.Parse("{'Param':[{'Current':0}]}")) });
         var chosen = folder;
         var service = new SolutionFileService(repository, offline, null!, null!, () => chosen);

@@ -77,6 +77,24 @@ internal static class Devices
 
     internal static T Get<T>() => Get<T>(Container);
 
+    /// <summary>
+    /// The repository of a default solution of one device kept in a solution folder, with its device memories, as the
+    /// server's WebAppObjectCreator joins them, over the test's own source of device settings.
+    /// </summary>
+    internal static SolutionDevicesSettingsRepository Repository(string folder, Dispatcher dispatcher, params (string, string)[] properties)
+    {
+        var creatable = new Creatable(dispatcher, properties);
+        var defaults = new DefaultDeviceSettingsCreatable(creatable);
+        var memories = new DeviceMemoryInitializer(creatable, new DeviceMemoryGroupDtoGroup(new[] { DeviceMemoryType.CrossPoint, DeviceMemoryType.Preset, DeviceMemoryType.Pattern }
+            .Select(s => new DeviceMemoryGroupDto(s, new[] { "property/crosspoint/" }, _ => { }, 2)).ToList()));
+        var settings = SolutionDevicesSettings.CreateDefault(defaults, creatable, Get<OptionServiceFactory>());
+        settings.RegisterDeviceMemoryInitializer(memories);
+        var repository = new SolutionDevicesSettingsRepository(folder, settings,
+            new SolutionDirectory(defaults, creatable, dispatcher, Get<IDKJSONConverterGroupFactory>(), Get<OptionServiceFactory>()));
+        repository.RegisterDeviceMemoryInitializer(memories);
+        return repository;
+    }
+
     /// <summary>What the server updates when a device's property API data comes in, over the devices of one solution.</summary>
     internal static ProductModelUnitGroupService Service(Dispatcher dispatcher, params ProductModelUnit[] units)
     {

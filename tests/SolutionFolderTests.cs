@@ -24,21 +24,13 @@ public class SolutionFolderTests
     {
         const string menu = "property/systemsettings/advanced_menu.json";
         var dispatcher = new Dispatcher();
-        var creatable = new Creatable(dispatcher, (menu, "{'Data':[{'id':'ADVANCED_MENU_OFF'},{'id':'ADVANCED_MENU_ON'}],'Param':[{'Current':0}]}"));
-        var defaults = new DefaultDeviceSettingsCreatable(creatable);
-        var memories = new DeviceMemoryInitializer(creatable, new DeviceMemoryGroupDtoGroup(new[] { DeviceMemoryType.CrossPoint, DeviceMemoryType.Preset, DeviceMemoryType.Pattern }
-            .Select(s => new DeviceMemoryGroupDto(s, new[] { "property/crosspoint/" }, _ => { }, 2)).ToList()));
-        var settings = SolutionDevicesSettings.CreateDefault(defaults, creatable, Devices.Get<OptionServiceFactory>());
-        settings.RegisterDeviceMemoryInitializer(memories);
-        var device = settings.Devices.Single();
+        var folder = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
+        var repository = Devices.Repository(folder, dispatcher, (menu, "{'Data':[{'id':'ADVANCED_MENU_OFF'},{'id':'ADVANCED_MENU_ON'}],'Param':[{'Current':0}]}"));
+        var device = repository.GetSolutionDevicesSettings().Devices.Single();
         device.UpdateName("Hall");
         device.UpdateIPAddress("127.0.0.2");
         dispatcher.Dispatch(device.ProductID + "," + menu, JObject.Parse("{'Data':[{'id':'ADVANCED_MENU_OFF'},{'id':'ADVANCED_MENU_ON'}],'Param':[{'Current':1}]}"));
 
-        var folder = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
-        var repository = new SolutionDevicesSettingsRepository(folder, settings,
-            new SolutionDirectory(defaults, creatable, dispatcher, Devices.Get<IDKJSONConverterGroupFactory>(), Devices.Get<OptionServiceFactory>()));
-        repository.RegisterDeviceMemoryInitializer(memories);
         try
         {
             repository.Save();
