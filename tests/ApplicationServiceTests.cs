@@ -10,7 +10,7 @@ namespace AlvaRix.Tests;
 /// <summary>The application layer as ConfigurationFormStarter joins it, over the real repositories.</summary>
 public class ApplicationServiceTests
 {
-    private sealed class UserSettingsFile : IUserSettingsDirectory
+    internal sealed class UserSettingsFile : IUserSettingsDirectory
     {
         internal UserSettings? Saved;
 

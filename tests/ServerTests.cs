@@ -2,6 +2,9 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using AlvaRix.Application;
+using AlvaRix.Domain;
+using AlvaRix.Infrastructure;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -13,11 +16,13 @@ public sealed class RunningServer : IDisposable
     private readonly Process process;
     public HttpClient Client { get; } = new HttpClient();
 
-    public RunningServer()
+    public RunningServer() : this(Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"))) { }
+
+    internal RunningServer(string settingsFolder)
     {
         var info = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AlvaRix.Server.exe"))
             { UseShellExecute = false, RedirectStandardOutput = true };
-        info.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
+        info.EnvironmentVariables["XDG_DATA_HOME"] = settingsFolder;
         process = Process.Start(info);
         string line;
         while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("AlvaRix server on ")) { }
@@ -122,6 +127,44 @@ public class ServerTests : IClassFixture<RunningServer>
         Assert.Equal(HttpStatusCode.OK, server.Client.PostAsync("/URLEncodedAPI/Loopback",
             new FormUrlEncodedContent(new Dictionary<string, string> { ["dataString"] = "" })).Result.StatusCode);
     }
+    [Fact]
+    public void The_port_chosen_in_the_form_is_kept_after_a_restart()
+    {
+        var settingsFolder = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
+        int port;
+        using (var first = new RunningServer(settingsFolder))
+        {
+            port = first.Client.BaseAddress.Port + 21;
+        }
+        // The form's port box stores the port in the user settings.
+        var settings = Directory.GetFiles(settingsFolder, "user.config", SearchOption.AllDirectories).Single();
+        File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings),
+            @"(""LocalhostServerPort"" serializeAs=""String"">\s*<value>)\d+", "${1}" + port));
+
+        using var second = new RunningServer(settingsFolder);
+        Assert.Equal(port, second.Client.BaseAddress.Port);
+        Assert.Equal("AlvaRix", (string)JObject.Parse(second.Get("/APIPayload2/GetApplicationAbout"))["Name"]);
+    }
+
+    [Fact]
+    public void Open_in_browser_restarts_the_server_and_opens_the_page_of_the_device_in_the_system_browser()
+    {
+        var page = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+        Environment.SetEnvironmentVariable("BROWSER", $"curl -sL -o {page} %s"); // the browser that xdg-open starts
+        var restarts = 0;
+        var userSettings = new UserSettingsService(new UserSettingsRepository(
+            new UserSettings("1", server.Client.BaseAddress.Port, "", "ICP-V41U"), new ApplicationServiceTests.UserSettingsFile()));
+
+        new DeviceSettingsBrowserService(userSettings, () => restarts++, () => { }).OpenBrowser("0001", "ICP-V41U", true);
+
+        for (var i = 0; i < 100 && !(File.Exists(page) && File.ReadAllText(page).Contains("</html>")); i++)
+        {
+            Thread.Sleep(100);
+        }
+        Assert.Equal(1, restarts);
+        Assert.Contains("<title>AlvaRix</title>", File.ReadAllText(page));
+    }
+
     [Fact]
     public void Cross_point_preset_and_pattern_memories_are_stored_and_recalled()
     {

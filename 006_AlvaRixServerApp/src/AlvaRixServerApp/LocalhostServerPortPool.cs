@@ -9,7 +9,7 @@ internal class LocalhostServerPortPool
         if (Port == -1)
         {
             var searcher = new UnUsedPortSearcher();
-            var unUsedPort = searcher.Search();
+            var unUsedPort = searcher.Search(Properties.Settings.Default.LocalhostServerPort);
             TryRegisterPort(applicationName, unUsedPort);
         }
         return Port;

@@ -35,7 +35,9 @@ namespace AlvaRix.Application
                 ShutdownAction();
                 StartServerAction();
             }
-            Process.Start($"http://localhost:{UserSettingsService.GetLocalhostServerPort()}/APIPayload2/Index?id={id}");
+            var page = $"http://localhost:{UserSettingsService.GetLocalhostServerPort()}/APIPayload2/Index?id={id}";
+            // Mono's shell execute does not hand an address on to xdg-open (the system's opener on Linux): it is started itself there.
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", page) : new ProcessStartInfo(page));
         }
     }
 }
