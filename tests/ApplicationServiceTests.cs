@@ -1,6 +1,7 @@
 using AlvaRix.Application;
 using AlvaRix.Domain;
 using AlvaRix.Infrastructure;
+using AlvaRix.Server;
 using BRIVIRIOFlux;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -22,6 +23,13 @@ public class ApplicationServiceTests
     private sealed class OptionConnectorsFile(string json) : IOptionConnectorsReader
     {
         public dynamic Read() => JObject.Parse(json);
+    }
+
+    private sealed class Starters(List<string> steps) : IWithProgressBarWriteToDeviceStarter, IWithProgressBarReadFromToDeviceStarter
+    {
+        public void StartWriteToDevice(string id) => steps.Add("write " + id);
+
+        public void StartReadfromDevice(string id) => steps.Add("read " + id);
     }
 
     private static string Ports(params int[] patterns) =>
@@ -109,5 +117,23 @@ public class ApplicationServiceTests
 
         Assert.Equal(new[] { "saved", "loaded", "error" }, results);
         Assert.Equal("Hall", new DeviceQuery(repository).GetDevice("0001").Name);
+    }
+
+    [Fact]
+    public void Online_SolutionFileService_reads_the_devices_before_saving_and_writes_them_after_opening()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "alvarix-" + Guid.NewGuid().ToString("N"));
+        var chosen = new Queue<string>(new[] { folder, Path.Combine(folder, "0001") });
+        var steps = new List<string>();
+        var online = new WebAppSettingList(new List<WebAppSetting> { new("property/webappsettings/application_mode.json", JObject.Parse("{'Param':[{'Current':1}]}")) });
+        var service = new SolutionFileService(Repository(), online, new Starters(steps), new Starters(steps), () => { steps.Add("folder"); return chosen.Dequeue(); });
+        try
+        {
+            service.SaveFile(() => steps.Add("saved"));
+            service.OpenFile(() => steps.Add("opened"));
+        }
+        finally { Directory.Delete(folder, true); }
+
+        Assert.Equal(new[] { "read 0001", "folder", "saved", "folder", "write 0001", "opened" }, steps);
     }
 }
