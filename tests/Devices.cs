@@ -57,12 +57,12 @@ internal static class Devices
     }
 
     /// <summary>One instance of each class that depends on product_and_keys, set up as 008's InstanceContainerInitializer does.</summary>
-    private static readonly ProductAndKeyPairsDependencyInstanceContainer Container = CreateContainer();
+    private static readonly ProductAndKeyPairsDependencyInstanceContainer Container = CreateContainer(ProductAndKeys, new FetchTargets());
 
-    private static ProductAndKeyPairsDependencyInstanceContainer CreateContainer()
+    internal static ProductAndKeyPairsDependencyInstanceContainer CreateContainer(object productAndKeys, IFetchTargetReader fetchTargets)
     {
-        var container = new ProductAndKeyPairsDependencyInstanceContainer(ProductAndKeys);
-        var dto = new ModelSeriesJSONFetcherFactoryDto(new FetchTargets(), s => new ProductJSONFetcher(s), s => new PortJSONFetcher(s),
+        var container = new ProductAndKeyPairsDependencyInstanceContainer(productAndKeys);
+        var dto = new ModelSeriesJSONFetcherFactoryDto(fetchTargets, s => new ProductJSONFetcher(s), s => new PortJSONFetcher(s),
             (s, url, group) => new ResolutionFetcher(s, url, group), Get<BRIVIRIOResolutionPixelGroupFactory>(container));
         container.SetDependencyOptions(new DependencyOptionGroup(new List<DependencyOption>
         {
@@ -73,7 +73,7 @@ internal static class Devices
         return container;
     }
 
-    private static T Get<T>(ProductAndKeyPairsDependencyInstanceContainer container) => (T)container.GetInstance(typeof(T));
+    internal static T Get<T>(ProductAndKeyPairsDependencyInstanceContainer container) => (T)container.GetInstance(typeof(T));
 
     internal static T Get<T>() => Get<T>(Container);
 

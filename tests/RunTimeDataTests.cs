@@ -1,3 +1,4 @@
+using AlvaRix.Domain;
 using AlvaRix.Infrastructure;
 using Xunit;
 
@@ -14,7 +15,7 @@ public class RunTimeDataTests
 
         Assert.Equal(("ICP-V41U", "ICP-V4"), ((string)keys.Product, (string)keys.FetchTarget));
         Assert.Equal("property/outputimage/resolution.json", targets.PropertyTable["Resolution"]);
-        Assert.Empty(new OptionConnectorsReader().Read().Options);
+        Assert.True(new OptionConnectorKeyGroupFactory(new OptionConnectorsReader().Read()).Create("ICP-V41U").IsNothing);
         Assert.Equal(new[] { "1.00" }, new FirmwareListReader().Read().GetVersions("ICP-V41U"));
     }
 }

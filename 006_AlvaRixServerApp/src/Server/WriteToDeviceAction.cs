@@ -50,7 +50,7 @@ namespace AlvaRix.Server
             }
 
             var writeToDeviceDto = GetWriteToDeviceDto(targetVersionInfo, device);
-            var deviceWriter = GetDeviceWriter(device);
+            var deviceWriter = GetDeviceWriter(device, writeToDeviceDto.DeviceSettings);
 
             WriteNeedPresetSettings(writeToDeviceDto.DeviceSettings, deviceWriter);
             WriteBitmap(writeToDeviceDto);
@@ -142,9 +142,8 @@ namespace AlvaRix.Server
             return validater.Vaidate(client);
         }
 
-        DeviceWriter GetDeviceWriter(Device device)
+        DeviceWriter GetDeviceWriter(Device device, ProductModelUnit productMOdelUnit)
         {
-            var productMOdelUnit = device.DeviceSettings;
             var sendingDeviceDataCreatorGroup = SendingDeviceDataCreatorFactory.Create(productMOdelUnit);
             var client = DeviceHttpClient.GetClient(device);
             var postAction = new FilteredBRIVIRIOPropertyAPIPostAction(this.BRIVIRIOPropertyAPIFiltersFactory.Create(device.ProductModel), ConnectionDestinationInfoStores);

@@ -60,9 +60,9 @@ namespace AlvaRix.Infrastructure
             list.Sort((a, b) => {
                 var aValue = ConvertDirectoryPathToVersionSortCompareValue(a);
                 var bValue = ConvertDirectoryPathToVersionSortCompareValue(b);
-                return bValue - aValue;
+                return aValue - bValue;
             });
-            return versionDirectries;
+            return list.ToArray();
         }
 
         private string GetModelDirectoryPath(string model) {

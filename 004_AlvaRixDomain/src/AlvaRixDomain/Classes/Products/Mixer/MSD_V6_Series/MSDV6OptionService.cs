@@ -48,7 +48,7 @@ namespace AlvaRix.Domain
 
                 outputAudioPort.PortType[0].Port[3].name = ConvertBoardModelToNameInOutputSettings(rs232Out.BoardModel, 2);
 
-                rs232c.PortType[0].Port[rs232cCount - 2].name = ConvertBoardModelToNameInOutputSettings(outputOptionConnector.BoardModel, 2);
+                rs232c.PortType[0].Port[rs232cCount - 2].name = ConvertBoardModelToNameInOutputSettings(rs232Out.BoardModel, 2);
             }
 
             var cecControl = this.GetCECControlPorts(optionConnectors);
