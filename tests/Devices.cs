@@ -1,8 +1,11 @@
+using AlvaRix.Application;
 using AlvaRix.Domain;
 using AlvaRix.Infrastructure;
+using AlvaRix.Server;
 using BRIVIRIO.Product;
 using BRIVIRIOFlux;
 using Newtonsoft.Json.Linq;
+using SwitcherStandIn;
 
 namespace AlvaRix.Tests;
 
@@ -113,5 +116,64 @@ internal static class Devices
         var converter = Get<IDKJSONConverterGroupFactory>().Create(unit).GetConverter(name);
         var ports = new PortJSONFetcher(new ProductJSONFetcher(unit)).GetPorts(name, converter.PortTypeIndex);
         return new SendingDeviceDataCreator(unit.ProductID, converter, ports).Create(unit).Select(s => s.PropertyName + ": " + s.DataString).ToArray();
+    }
+}
+
+/// <summary>
+/// The default solution's device 0001 and the services over it, from the server's run-time data (product_and_keys.json,
+/// fetch_targets.json, option_connectors.json, the model data) joined as 006 WebAppObjectCreator joins them.
+/// </summary>
+internal sealed class ShippedSolution
+{
+    private sealed class NoProgressBar : IProgressBarFormProcessClient
+    {
+        public bool IsTimeout => false;
+        public void SetMaximum(int maximum) { }
+        public void AddCount() { }
+        public void CloseForm() { }
+    }
+
+    private readonly ProductAndKeyPairsDependencyInstanceContainer container = Devices.CreateContainer(new ProductAndKeysReader().Read(), new FetchTargetReader());
+    private readonly SolutionDevicesSettingsEventRegister register = new();
+    private readonly ProductModelUnitCreatable creatable;
+    private readonly ProductModelUnitGroupService service;
+
+    internal SolutionDevicesSettingsRepository Repository { get; }
+
+    internal ShippedSolution()
+    {
+        var dispatcher = new Dispatcher();
+        var options = Get<OptionServiceFactory>();
+        creatable = new ProductModelUnitCreatable(new ProductModelUnitPropertyLoader(), new ProductModelUnitFactory(dispatcher, options, Get<VideoAreaDesignService>()), options);
+        Repository = new SolutionDevicesSettingsRepository("", SolutionDevicesSettings.CreateDefault(new DefaultDeviceSettingsCreatable(creatable), creatable, options), null!, register);
+        service = new ProductModelUnitGroupServiceFactory(Get<IDKJSONConverterGroupFactory>(), Get<IDKJSONInitializerGroupFactory>(), Get<IDKJSONLinkerGroupFactory>())
+            .Create(Repository, dispatcher, register);
+    }
+
+    internal T Get<T>() => Devices.Get<T>(container);
+
+    /// <summary>The configuration form's choice of model, firmware and option boards for device 0001.</summary>
+    internal Device Choose(string model, string version, OptionConnectorGroup? boards = null)
+    {
+        new DeviceUpdater(Repository).UpdateTargetFirmware("0001", model, version, boards);
+        return new DeviceQuery(Repository).GetDevice("0001");
+    }
+
+    /// <summary>What the server's SetValue does with a device property (006 DeviceSettingsActionWebApiActionHandler).</summary>
+    internal void SetValue(Device device, string name, string dataString) =>
+        service.Update(device.DeviceSettings.ProductID, name, BRIVIRIOPropertyAPIData.Create(dataString));
+
+    /// <summary>The server's WriteToDevice of device 0001 to a switcher stand-in; gives back what the writer learnt of the device.</summary>
+    internal ConnectionDestinationInfoStoreGroup WriteTo(Switcher switcher)
+    {
+        var stores = new ConnectionDestinationInfoStoreGroup(Repository, register);
+        switcher.Start();
+        try
+        {
+            new WriteToDeviceAction(Repository, Get<IDKJSONConverterGroupFactory>(), Get<OptionServiceFactory>(), Get<IDKJSONRestorationGroupFactory>(), creatable, stores,
+                Get<BRIVIRIOPropertyAPIFiltersFactory>()).Handle("0001", new NoProgressBar());
+        }
+        finally { switcher.Stop(); }
+        return stores;
     }
 }
