@@ -27,10 +27,10 @@ public class MsdV4Tests
     }
 
     [Fact]
-    public void Writing_to_an_older_firmware_posts_an_auto_B_resolution_of_an_SDVoE_output_that_the_filters_mark_incompatible()
+    public void Writing_to_an_older_firmware_moves_the_settings_to_it_and_posts_an_auto_B_resolution_that_the_filters_mark_incompatible()
     {
         const string autoB = "id%5B%5D=RESOLUTION_AUTO_B&value%5B%5D=1&port=out1";
-        var device = solution.Choose(Model, Older);
+        var device = solution.Choose(Model, Newer);
         device.UpdateIPAddress("127.0.0.1");
         solution.SetValue(device, Resolution, autoB);
         var switcher = new Switcher(Model, Older, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wwwroot/BrowserPages/MSD-V4/wwwroot/html/brivirio_js/model_data"));
@@ -41,6 +41,7 @@ public class MsdV4Tests
         Assert.True(filters.Validate(stores["0001"].GetDto(), Resolution, autoB));
         Assert.Equal(BRIVIRIOPropertyAPIFilterResultType.InCompatible, filters.Filter(stores["0001"].GetDto(), Resolution, autoB).Type);
         Assert.Contains(switcher.Posts, s => s.Property == Resolution && s.Body == autoB && s.Applied);
+        Assert.DoesNotContain(switcher.Posts, s => s.Property == "property/image_input_mode.json");
     }
 
     [Fact]
