@@ -133,7 +133,7 @@ internal sealed class ShippedSolution
         public void CloseForm() { }
     }
 
-    private readonly ProductAndKeyPairsDependencyInstanceContainer container = Devices.CreateContainer(new ProductAndKeysReader().Read(), new FetchTargetReader());
+    private static readonly ProductAndKeyPairsDependencyInstanceContainer Container = Devices.CreateContainer(new ProductAndKeysReader().Read(), new FetchTargetReader());
     private readonly SolutionDevicesSettingsEventRegister register = new();
     private readonly ProductModelUnitCreatable creatable;
     private readonly ProductModelUnitGroupService service;
@@ -150,7 +150,7 @@ internal sealed class ShippedSolution
             .Create(Repository, dispatcher, register);
     }
 
-    internal T Get<T>() => Devices.Get<T>(container);
+    internal T Get<T>() => Devices.Get<T>(Container);
 
     /// <summary>The configuration form's choice of model, firmware and option boards for device 0001.</summary>
     internal Device Choose(string model, string version, OptionConnectorGroup? boards = null)
