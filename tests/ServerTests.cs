@@ -173,11 +173,11 @@ public class ServerTests : IClassFixture<RunningServer>
         void Select(int input) => server.SetValue(channels, $"id%5B%5D=CHANNEL_SELECT_OUT0_{input}&value%5B%5D=1");
         var memories = new[]
         {
-            ("store_cross_point", "STORE_CROSS_POINT_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=48414C4C", "recall_cross_point", "RECALL_CROSS_POINT_No_1&value%5B%5D=1"),
-            ("store_preset_settings", "STORE_PRESET_SETTINGS_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=5354414745",
-                "recall_preset_settings", "RECALL_PRESET_SETTINGS_No_1&id%5B%5D=RECALL_PRESET_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1"),
-            ("store_pinp_pattern", "STORE_PINP_PATTERN_OUT1&id%5B%5D=STORE_PINP_PATTERN_No_1&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=1&value%5B%5D=50",
-                "recall_pinp_pattern", "RECALL_PINP_PATTERN_OUT1&id%5B%5D=RECALL_PINP_PATTERN_NO_1&id%5B%5D=RECALL_PATTERN_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1&value%5B%5D=1"),
+            ("store_cross_point", "STORE_CROSS_POINT_No_8&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=48414C4C", "recall_cross_point", "RECALL_CROSS_POINT_No_8&value%5B%5D=1"),
+            ("store_preset_settings", "STORE_PRESET_SETTINGS_No_8&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=5354414745",
+                "recall_preset_settings", "RECALL_PRESET_SETTINGS_No_8&id%5B%5D=RECALL_PRESET_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1"),
+            ("store_pinp_pattern", "STORE_PINP_PATTERN_OUT1&id%5B%5D=STORE_PINP_PATTERN_No_8&id%5B%5D=NAME&value%5B%5D=1&value%5B%5D=1&value%5B%5D=50",
+                "recall_pinp_pattern", "RECALL_PINP_PATTERN_OUT1&id%5B%5D=RECALL_PINP_PATTERN_NO_8&id%5B%5D=RECALL_PATTERN_SETTINGS_CP_NON&value%5B%5D=1&value%5B%5D=1&value%5B%5D=1"),
         };
         foreach (var (store, stored, recall, recalled) in memories)
         {
@@ -187,6 +187,6 @@ public class ServerTests : IClassFixture<RunningServer>
             server.SetValue($"property/userpreset/{recall}.json", "id%5B%5D=" + recalled);
             Assert.Equal(2, Out1());
         }
-        Assert.Equal("HALL", (string)JObject.Parse(server.Get("/GetValue/property/userpreset/recall_cross_point.json?id=0001"))["Param"][0]["Current"]);
+        Assert.Equal("HALL", (string)JObject.Parse(server.Get("/GetValue/property/userpreset/recall_cross_point.json?id=0001"))["Param"][7]["Current"]);
     }
 }
