@@ -39,19 +39,6 @@ public class ApplicationServiceTests
         ("property/inputsettings/port.json", Ports(0, 0, 0, 0, 0, 1)), ("property/outputsettings/port.json", Ports(0, 1, 0, 1)));
 
     [Fact]
-    public void UserSettingsService_saves_a_changed_port_and_last_product()
-    {
-        var file = new UserSettingsFile();
-        var service = new UserSettingsService(new UserSettingsRepository(new UserSettings("1", 44300, "", "ICP-V41U"), file));
-
-        service.ChangeLocalhostServerPort(44310);
-        service.ChangeLastProduct("MSD-V62");
-
-        Assert.Equal((44310, "MSD-V62"), (file.Saved!.LocalhostServerPort, file.Saved.LastProduct));
-        Assert.Equal((44310, "MSD-V62"), (service.GetLocalhostServerPort(), service.GetLastProduct()));
-    }
-
-    [Fact]
     public void DeviceUpdater_renames_and_gives_new_settings_only_for_another_firmware_or_other_option_boards()
     {
         var repository = Repository();

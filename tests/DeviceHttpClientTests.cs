@@ -81,8 +81,11 @@ public class DeviceHttpClientTests
         finally { listener.Stop(); }
 
         Assert.True(completed);
-        Assert.StartsWith("POST /property/crosspoint/name_edit.json HTTP/1.1\r\nHost: 127.0.0.1\r\n", received.Result);
-        Assert.Contains("\r\nContent-Type: application/x-www-form-urlencoded; charset=utf-8\r\n", received.Result);
-        Assert.EndsWith("\r\n\r\n" + data, received.Result);
+        var first = received.Result.Substring(0, received.Result.IndexOf("\r\n\r\n") + 2);
+        Assert.StartsWith("POST /property/crosspoint/name_edit.json HTTP/1.1\r\nHost: 127.0.0.1\r\n", first);
+        Assert.Contains("\r\nContent-Type: application/x-www-form-urlencoded; charset=utf-8\r\n", first);
+        // The first segment (request line and headers) ends with the length of the second: the blank line and the body.
+        Assert.EndsWith($"\r\nContent-Length: {data.Length + 2}\r\n", first);
+        Assert.Equal("\r\n" + data, received.Result.Substring(first.Length));
     }
 }

@@ -95,12 +95,6 @@ public sealed class Switcher
 
     public IReadOnlyList<string> Commands { get { lock (gate) return commands.ToArray(); } }
     public IReadOnlyList<ReceivedPost> Posts { get { lock (gate) return posts.ToArray(); } }
-    /// <summary>Stored by @SCM: memory number to the parameters after the number.</summary>
-    public IReadOnlyDictionary<int, string[]> CrossPointMemories => Memories("@SCM");
-    /// <summary>Stored by @SPM: memory number to the parameters after the number.</summary>
-    public IReadOnlyDictionary<int, string[]> PresetMemories => Memories("@SPM");
-    /// <summary>Stored by @SWM: memory number to the parameters after the number.</summary>
-    public IReadOnlyDictionary<int, string[]> PatternMemories => Memories("@SWM");
     /// <summary>Bodies posted to /converted&lt;N&gt;.bmp, by N.</summary>
     public IReadOnlyDictionary<int, byte[]> Bitmaps { get { lock (gate) return new Dictionary<int, byte[]>(bitmaps); } }
     public IReadOnlyList<string> PropertyNames { get { lock (gate) return properties.Keys.OrderBy(k => k).ToArray(); } }
@@ -109,11 +103,6 @@ public sealed class Switcher
     public string? GetProperty(string name)
     {
         lock (gate) return properties.TryGetValue(name, out var json) ? json.ToString(Formatting.None) : null;
-    }
-
-    IReadOnlyDictionary<int, string[]> Memories(string command)
-    {
-        lock (gate) return new Dictionary<int, string[]>(memories[command]);
     }
 
     void LoadProperties(string propertyDirectory)

@@ -8,12 +8,12 @@ namespace AlvaRix.Domain
 {
     class IDKJSONInitPatternPort
     {
-        public static IDKJSONInitPattern Create(int initValue = 0)
+        public static IDKJSONInitPattern Create(int index = 0)
         {
             
             Func<string, int, dynamic, dynamic> init;
             init = (url, port, json) => {
-                json.Param[port].Current = initValue;
+                json.Param[port].Current = index;
 
                 return json;
             };
@@ -21,7 +21,7 @@ namespace AlvaRix.Domain
             Func<string, dynamic, dynamic> disp;
             disp = (url, json) => {
                 Action<dynamic> set = (param) => {
-                    param.Current = initValue;
+                    param.Current = index;
                 };
 
                 DynamicHelper.ForEach(json.Param, set);

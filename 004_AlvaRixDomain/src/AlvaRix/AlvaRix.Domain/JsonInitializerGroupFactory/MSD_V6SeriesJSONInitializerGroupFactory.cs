@@ -46,8 +46,8 @@ namespace AlvaRix.Domain
         public IDKJSONInitializerGroup Create()
         {
             List<IDKJSONInitializer> initializerList = new List<IDKJSONInitializer>();
-            AddIDKJSONInitializer(initializerList, "property/crosspoint/standby_mode.json"         , IDKJSONInitPattern1.Create(1));
-            AddIDKJSONInitializer(initializerList, "property/crosspoint/switching_mode.json"       , IDKJSONInitPattern1.Create(0));
+            AddIDKJSONInitializer(initializerList, "property/crosspoint/standby_mode.json"         , IDKJSONInitPattern1.Create(index: 1 ));
+            AddIDKJSONInitializer(initializerList, "property/crosspoint/switching_mode.json"       , IDKJSONInitPattern1.Create(index: 0 ));
             AddIDKJSONInitializer(initializerList, "property/crosspoint/channel_select.json"       , IDKJSONInitPatternChannelSelect.Create());
             AddIDKJSONInitializer(initializerList, "property/crosspoint/button_lock.json"          , IDKJSONInitPatternButtonLock.Create());
             AddIDKJSONInitializer(initializerList, "property/crosspoint/name_edit.json"            , IDKJSONInitPatternNameEdit.Create(this.JSONFetcher.GetDefaultJson("property/crosspoint/name_edit.json")));
@@ -62,14 +62,14 @@ namespace AlvaRix.Domain
             AddIDKJSONInitializer(initializerList, "property/outputimage/pinp_window_display.json" , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/outputimage/output_image_disp.json"   , IDKJSONInitPatternOutputImageDisp.Create(this.JSONFetcher.GetResolution, this.GetPosition, this.GetSize, GetCrop));
                                                                 
-            AddIDKJSONInitializer(initializerList, "property/outputsettings/output_signal.json"               , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/outputsettings/output_signal.json"               , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/outputsettings/video_mute.json"                  , IDKJSONInitPatternPort.Create());
-            AddIDKJSONInitializer(initializerList, "property/outputsettings/follow_sink_edid.json"            , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/outputsettings/follow_sink_edid.json"            , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/outputsettings/no_signal_output.json"            , IDKJSONInitPatternItemMenuOrValueMenu.Create("OffOn", "Count"));
-            AddIDKJSONInitializer(initializerList, "property/outputsettings/hdcp_output_mode.json"            , IDKJSONInitPatternPort.Create(3));
+            AddIDKJSONInitializer(initializerList, "property/outputsettings/hdcp_output_mode.json"            , IDKJSONInitPatternPort.Create(index:3 ));
             AddIDKJSONInitializer(initializerList, "property/outputsettings/hdcp_retry.json"                  , IDKJSONInitPatternItemMenuOrValueMenu.Create("Retry", "Count"));
             AddIDKJSONInitializer(initializerList, "property/outputsettings/output_signal_equalization.json"  , IDKJSONInitPatternPort.Create());
-            AddIDKJSONInitializer(initializerList, "property/outputsettings/signal_format.json"               , IDKJSONInitPatternPort.Create(3));
+            AddIDKJSONInitializer(initializerList, "property/outputsettings/signal_format.json"               , IDKJSONInitPatternPort.Create(index:3 ));
             AddIDKJSONInitializer(initializerList, "property/outputsettings/deep_color.json"                  , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/outputsettings/edid_err_output_mode.json"        , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/outputsettings/cec_connection.json"              , IDKJSONInitPatternPort.Create());
@@ -112,7 +112,7 @@ namespace AlvaRix.Domain
             AddIDKJSONInitializer(initializerList, "property/pictureadjustment/output_contrast.json"   , IDKJSONInitPatternColor.CreateLinkOn(100));
             AddIDKJSONInitializer(initializerList, "property/pictureadjustment/output_ganmma.json"      , IDKJSONInitPatternValue.Create(10));
 
-            AddIDKJSONInitializer(initializerList, "property/outputaudiosettings/output_signal.json"       , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/outputaudiosettings/output_signal.json"       , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/outputaudiosettings/output_level.json"        , IDKJSONInitPatternValue.Create());
             AddIDKJSONInitializer(initializerList, "property/outputaudiosettings/mute.json"                , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/outputaudiosettings/lip_sync.json"            , IDKJSONInitPatternValue.Create());
@@ -125,17 +125,17 @@ namespace AlvaRix.Domain
             AddIDKJSONInitializer(initializerList, "property/inputaudiosettings/input_signal.json"         , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/inputaudiosettings/input_level_offset.json"   , IDKJSONInitPatternValue.Create());
             AddIDKJSONInitializer(initializerList, "property/inputaudiosettings/lip_sync.json"             , IDKJSONInitPatternValue.Create());
-            AddIDKJSONInitializer(initializerList, "property/inputaudiosettings/audio_stable_wait.json"    , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/inputaudiosettings/audio_stable_wait.json"    , IDKJSONInitPatternPort.Create(index:1 ));
 
             AddIDKJSONInitializer(initializerList, "property/edidsettings/edid_selection.json"     , IDKJSONInitPatternPort.Create());
-            AddIDKJSONInitializer(initializerList, "property/edidsettings/resolution.json"         , IDKJSONInitPatternPort.Create(24));
+            AddIDKJSONInitializer(initializerList, "property/edidsettings/resolution.json"         , IDKJSONInitPatternPort.Create(index:24));
             AddIDKJSONInitializer(initializerList, "property/edidsettings/edid_signal_format.json" , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/edidsettings/frame_rate.json"         , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/edidsettings/edid_deep_color.json"    , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/edidsettings/audio_format.json"       , IDKJSONInitPatternAudioFormat.Create());
             AddIDKJSONInitializer(initializerList, "property/edidsettings/speaker_configuration.json", IDKJSONInitPatternSpeakerConfiguration.Create());
                                                                      
-            AddIDKJSONInitializer(initializerList, "property/rs232csettings/baud_rate.json"              , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/rs232csettings/baud_rate.json"              , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/rs232csettings/data_bit_length.json"        , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/rs232csettings/parity.json"                 , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/rs232csettings/stop_bit.json"               , IDKJSONInitPatternPort.Create());
@@ -181,9 +181,9 @@ namespace AlvaRix.Domain
             AddIDKJSONInitializer(initializerList, "property/systemsettings/window_input.json"      , IDKJSONInitPatternPort.Create());
             AddIDKJSONInitializer(initializerList, "property/systemsettings/button_lock_target.json", IDKJSONInitPatternButtonLockTarget.Create());
             AddIDKJSONInitializer(initializerList, "property/systemsettings/beep_sound.json"        , IDKJSONInitPatternPort.Create());
-            AddIDKJSONInitializer(initializerList, "property/systemsettings/alarm.json"             , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/systemsettings/alarm.json"             , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/systemsettings/advanced_menu.json"     , IDKJSONInitPatternPort.Create());
-            AddIDKJSONInitializer(initializerList, "property/systemsettings/power_save_mode.json"   , IDKJSONInitPatternPort.Create(1));
+            AddIDKJSONInitializer(initializerList, "property/systemsettings/power_save_mode.json"   , IDKJSONInitPatternPort.Create(index:1 ));
             AddIDKJSONInitializer(initializerList, "property/systemsettings/button_hold_time.json"  , IDKJSONInitPatternButtonHoldTime.Create());
             AddIDKJSONInitializer(initializerList, "property/systemsettings/auto_reload.json"       , IDKJSONInitPatternItemMenuOrValueMenu.Create("OffOn", "Count", 1, 5));
             AddIDKJSONInitializer(initializerList, "property/systemsettings/function_assign.json"   , IDKJSONInitPatternFunctionAsssign.Create());
