@@ -41,14 +41,10 @@ namespace BRIVIRIO
                         oneString = "";
                         continue;
                     case "\r":
-                        parameters[paramIndex] = oneString;
-                        paramIndex++;
-                        oneString = "";
+                        i = text.Length;
                         continue;
                     case "\n":
-                        parameters[paramIndex] = oneString;
-                        paramIndex++;
-                        oneString = "";
+                        i = text.Length;
                         continue;
                     case "":
                         parameters[paramIndex] = oneString;
@@ -75,7 +71,7 @@ namespace BRIVIRIO
         public static string ExtractParameterText(string text , string startDesignation , string lastDesignation)
         {
             var startIndex = text.IndexOf(startDesignation) + startDesignation.Length;
-            var length = text.IndexOf(lastDesignation) - startIndex;
+            var length = text.IndexOf(lastDesignation, startIndex) - startIndex;
             return text.Substring(startIndex, length);
         }
         /// <summary>
