@@ -59,12 +59,15 @@ namespace BRIVIRIO.IO
 
         public IEnumerator<MessageResult> GetEnumerator()
         {
-            return Logs.GetEnumerator();
+            lock (LockObject)
+            {
+                return new List<MessageResult>(Logs).GetEnumerator();
+            }
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return Logs.GetEnumerator();
+            return GetEnumerator();
         }
 
     }
