@@ -46,7 +46,8 @@ namespace BRIVIRIO.IO
                 }
                 catch(Exception ex)
                 {
-                    if (this.Policy.RetryCount <= i) throw;
+                    if (this.Policy.RetryCount <= i && compleateAction is null) throw;
+                    if (this.Policy.RetryCount <= i) break;
                     Thread.Sleep(Policy.WaitTime);                 
                 }
             }
@@ -92,7 +93,8 @@ namespace BRIVIRIO.IO
                 }
                 catch (Exception ex)
                 {
-                    if (this.Policy.RetryCount <= i) throw;
+                    if (this.Policy.RetryCount <= i && compleateAction is null) throw;
+                    if (this.Policy.RetryCount <= i) break;
 
                     Thread.Sleep(Policy.WaitTime);
                 }
@@ -113,7 +115,7 @@ namespace BRIVIRIO.IO
         /// <returns>処理の戻り値</returns>
         public async Task<T> ExecuteAsync<T>(Func<T> function, Predicate<T> predicate, Func<T> compleateAction = null)
         {
-            return await Task.Run(() => { return this.Execute(function, predicate, null); });
+            return await Task.Run(() => { return this.Execute(function, predicate, compleateAction); });
         }
     }
     /// <summary>
