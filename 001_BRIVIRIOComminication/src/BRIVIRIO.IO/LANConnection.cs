@@ -212,21 +212,17 @@ namespace BRIVIRIO.IO
                     {
                         var endIndex = recieveMassage.Substring(startIndex).IndexOf("\r\n");
 
-                        if (endIndex - startIndex > 0)
+                        if (endIndex > 0)
                         {                          
                             recieveMassage = recieveMassage.Substring(startIndex, endIndex);
-                            
-                            if (!pChkFlag || (recieveMassage.IndexOf(message) != 0))
-                            {
-                                break;
-                            }
+                            break;
                         }
                     }
 
                     // 受信データに\rが無い場合は未受信あるので再度受信
                 }
             }
-            while (recieveMassage.IndexOf("@") < 0 && recieveMassage.IndexOf("\r\n") < 0);
+            while (true);
 
             Console.WriteLine("ReceiveMessage!!! :" + recieveMassage);
             return MessageResult.CreateReceiveMessageResult(recieveMassage, true ,new LANConnectionSettings(this.HostName, this.PortNumber));
