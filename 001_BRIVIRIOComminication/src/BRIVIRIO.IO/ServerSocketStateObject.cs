@@ -56,7 +56,8 @@ namespace BRIVIRIO.IO
                 return false;
             }
             
-            message = Encoding.UTF8.GetString(ReceiveDataStream.ToArray(),0,readSize);
+            message = Encoding.UTF8.GetString(ReceiveDataStream.ToArray());
+            ReceiveDataStream.SetLength(0);
      
             return true;
         }
