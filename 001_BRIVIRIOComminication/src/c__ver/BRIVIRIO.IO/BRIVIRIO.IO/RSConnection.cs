@@ -173,7 +173,7 @@ namespace BRIVIRIO.IO
                         }
                     }
                 }
-            } while ((result.IndexOf("@") < 0) || (result.IndexOf("\r\n") < 0));
+            } while ((result.IndexOf("@") < 0) || (result.IndexOf("\r\n", result.IndexOf("@")) < 0));
 
             System.Console.WriteLine("@:" + result.IndexOf("@").ToString());
             System.Console.WriteLine("\r\n:" + result.IndexOf("\r\n").ToString());
