@@ -18,6 +18,7 @@ namespace BRIVIRIO.IO.Server
         private DateTime ActionTime { get; set; }
         private Socket EndPointSocket { get; set; }
         private ReceiveMessageProcess Process { get; set; }
+        private int pendingSends;
 
         public ConnectToClientSocket(ReceiveMessageProcess process)
         {
@@ -153,7 +154,7 @@ namespace BRIVIRIO.IO.Server
             try
             {
                 handler.EndSend(asyncResult);
-                if (state.IsSendSequenceEnd)
+                if (Interlocked.Decrement(ref pendingSends) == 0 && state.IsSendSequenceEnd)
                 {
                     handler.BeginReceive(state.Buffer, 0, 1024, SocketFlags.None, new AsyncCallback(ReadCallback), state);
                 }
@@ -177,6 +178,7 @@ namespace BRIVIRIO.IO.Server
             Socket handler = state.ServerSocket;
             IPEndPoint endPoint = (IPEndPoint)handler.RemoteEndPoint;
             state.IsSendSequenceEnd = false;
+            Interlocked.Increment(ref pendingSends);
 
             while(0 < MessageBuffer.Count)
             {
@@ -196,9 +198,16 @@ namespace BRIVIRIO.IO.Server
                         state.IsSendSequenceEnd = true;
                     }
 
+                    Interlocked.Increment(ref pendingSends);
                     handler.BeginSend(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(WriteCallback), state);
                     continue;
                 }
+            }
+
+            state.IsSendSequenceEnd = true;
+            if (Interlocked.Decrement(ref pendingSends) == 0)
+            {
+                handler.BeginReceive(state.Buffer, 0, 1024, SocketFlags.None, new AsyncCallback(ReadCallback), state);
             }
         }
 
