@@ -83,7 +83,7 @@ namespace BRIVIRIO.IO.Server
 
         public void Start()
         {
-            var uiThread = System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext();
+            var uiThread = SynchronizationContext.Current != null ? System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext() : System.Threading.Tasks.TaskScheduler.Default;
             CancellationTokenSource = new CancellationTokenSource();
             CancellationToken = CancellationTokenSource.Token;
             try
@@ -114,6 +114,7 @@ namespace BRIVIRIO.IO.Server
                 int remainTimeOut = timeOut - (int)(DateTime.Now - startTime).TotalMilliseconds;
                 item.DisposeSocket(remainTimeOut);
             }
+            System.Net.NetworkInformation.NetworkChange.NetworkAddressChanged -= new System.Net.NetworkInformation.NetworkAddressChangedEventHandler(NetwaorkAddressChanged);
             return true;
         }
 
@@ -125,6 +126,7 @@ namespace BRIVIRIO.IO.Server
                 return false;
             }
 
+            System.Net.NetworkInformation.NetworkChange.NetworkAddressChanged += new System.Net.NetworkInformation.NetworkAddressChangedEventHandler(NetwaorkAddressChanged);
             SetIPEndPoint(port);
             SetSocket();
             Start();
@@ -229,6 +231,10 @@ namespace BRIVIRIO.IO.Server
             catch (System.IO.IOException)
             {
                 System.Console.WriteLine("Socket_Disposed");
+            }
+            catch (SocketException e)
+            {
+                System.Console.WriteLine(e.Message);
             }
         }
 
