@@ -45,6 +45,7 @@ namespace BRIVIRIO.Product
             int eventNo = (int)args[0];
             LinkTargetCommandGroup linkTargets = new LinkTargetCommandGroup(
                 args.Skip(1)
+                .Where(s => s != null)
                 .Select(s => new LinkTargetCommand((int)s))
                 .ToList());
             return this.Create(eventNo, linkTargets);
