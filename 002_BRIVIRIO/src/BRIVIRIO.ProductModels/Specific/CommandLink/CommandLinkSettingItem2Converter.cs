@@ -34,7 +34,7 @@ namespace BRIVIRIO.Product
                 string pointT = type.Substring(8, 1); // 点  
                 var no = type.Substring(9, type.Length - 9);
                 executionConditionType = ExecutionConditionType.Command;
-                executionConditionTag = string.Join(pointT, no);
+                executionConditionTag = string.Concat(pointT, no);
 
             }
             else if (type.Contains("DISPLAY"))
@@ -57,14 +57,14 @@ namespace BRIVIRIO.Product
                 executionConditionType = ExecutionConditionType.Video;
                 var output = type.Substring(9, 1);
                 var window = type.Substring(type.IndexOf("_") + 1, 1);
-                executionConditionTag = string.Join(output, window);
+                executionConditionTag = string.Concat(output, window);
             }
             else if (type.Contains("AUDIO"))
             {
                 executionConditionType = ExecutionConditionType.Audio;
                 var output = type.Substring(9, 1);
                 var window = type.Substring(type.IndexOf("_") + 1, 1);
-                executionConditionTag = string.Join(output, window);
+                executionConditionTag = string.Concat(output, window);
             }
             return new ExecutionConditionTag(executionConditionType, executionConditionTag);
         }
