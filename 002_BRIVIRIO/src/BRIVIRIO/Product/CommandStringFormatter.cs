@@ -20,6 +20,10 @@ namespace BRIVIRIO.Product
             List<string> stringArray = new List<string>();
 
             int index = 0;
+            if (text.Length == 0)
+            {
+                return stringArray.ToArray();
+            }
             do
             {
                 string substring = string.Empty;
