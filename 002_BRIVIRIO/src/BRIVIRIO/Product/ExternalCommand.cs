@@ -22,7 +22,7 @@ namespace BRIVIRIO.Product
 
         public virtual object Clone()
         {
-            return new ExternalCommand() { Type = this.Type };
+            return this.MemberwiseClone();
         }
     }
 }
