@@ -21,7 +21,7 @@ namespace BRIVIRIO.Product
 
         public bool ContainsKey(string fullPath)
         {
-            return Nodes.GetValue(fullPath) != null;
+            return Nodes.FindNode(fullPath)?.GetValue() != null;
         }
 
         public List<string> GetPathes()
