@@ -54,6 +54,10 @@ namespace BRIVIRIO.Product
                         {
                             return (false);
                         }
+                        if (value < min)
+                        {
+                            return (false);
+                        }
                         return (true);
                     };
                     break;
