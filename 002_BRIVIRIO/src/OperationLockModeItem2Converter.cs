@@ -40,7 +40,7 @@ namespace BRIVIRIO.Product
                             return (false);
                         }
                         int value = (int)s;
-                        if (max < value)
+                        if (max < value || value < min)
                         {
                             return (false);
                         }
