@@ -75,6 +75,7 @@ namespace BRIVIRIO.Product
                         if (s is int value)
                         {
                             if (max < value) return false;
+                            if (value < min) return false;
                         }
                         else
                         {
