@@ -15,6 +15,7 @@ namespace BRIVIRIO.Product
 				throw new ArgumentNullException();
 			}
 			this.Initialize();
+			this.OutputPorts.AddRange(outputPorts);
 		}
 
 		public int PortNumber
@@ -78,7 +79,7 @@ namespace BRIVIRIO.Product
 			Dictionary<int, OutputPort> dictionary = new Dictionary<int, OutputPort>();
 			foreach (OutputPort current in this.OutputPorts)
 			{
-				if (current.Position >= -1)
+				if (current.Position >= 0)
 				{
 					dictionary.Add(current.Position, current);
 				}
