@@ -21,7 +21,7 @@ namespace BRIVIRIO.Product
 		{
 			List<OutputPort> infos = new List<OutputPort>();
 			int[] portNumber2 = OutputPortGroupFactory.GwtPortNumberBits(portNumber);
-			if (OutputPortGroupFactory.IsCanConvertToOutputort(portNumber))
+			if (!OutputPortGroupFactory.IsCanConvertToOutputort(portNumber))
 			{
 				throw new ArgumentException();
 			}
@@ -56,7 +56,7 @@ namespace BRIVIRIO.Product
 			}
 			for (int i = 0; i < portNumber2.Length - 1; i++)
 			{
-				if (portNumber2[i] == 1 && usedPosition.Contains(i))
+				if (portNumber2[i] == 1 && !usedPosition.Contains(i))
 				{
 					return false;
 				}
@@ -73,7 +73,7 @@ namespace BRIVIRIO.Product
 		{
 			return Enumerable.ToList<int>(Enumerable.Where<int>(Enumerable.Range(0, 22), (int s) =>
 			{
-				return s != 1 || s != 11 || s != 12 || s != 15;
+				return s != 1 && s != 11 && s != 12 && s != 15;
 			}));
 		}
 	}
