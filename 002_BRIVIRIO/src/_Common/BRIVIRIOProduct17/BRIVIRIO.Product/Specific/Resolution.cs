@@ -74,7 +74,7 @@ namespace BRIVIRIO.Product
 			DisplayRatio displayRatio = this.Type.GetAspect();
 			double horizontalInch = displayRatio.GetHorizontalInch((double)visulalSize);
 			double verticalInch = displayRatio.GetVerticalInch((double)visulalSize);
-			return new DPI(horizontalInch / (double)this.Type.GetHorizontal(), verticalInch / (double)this.Type.GetVertical());
+			return new DPI((double)this.Type.GetHorizontal() / horizontalInch, (double)this.Type.GetVertical() / verticalInch);
 		}
 	}
 }
