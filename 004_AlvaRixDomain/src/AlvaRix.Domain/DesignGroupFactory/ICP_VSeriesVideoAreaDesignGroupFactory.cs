@@ -16,15 +16,15 @@ namespace AlvaRix.Domain
             {
                 // BLUE
                 case 0:
-                    return Color.FromArgb(0, 0, 255).ToString();
+                    return ColorTranslator.ToHtml(Color.FromArgb(0, 0, 255));
 
                 // BLACK
                 case 1:
-                    return Color.FromArgb(0, 0, 0).ToString();
+                    return ColorTranslator.ToHtml(Color.FromArgb(0, 0, 0));
 
                 // BACKGROUND
                 case 2:
-                    return ExractBackgroundColor(backgroundColorJson, (output - 1)).ToString();
+                    return ColorTranslator.ToHtml(ExractBackgroundColor(backgroundColorJson, (output - 1)));
 
                 // BUILT IN
                 case 3:
