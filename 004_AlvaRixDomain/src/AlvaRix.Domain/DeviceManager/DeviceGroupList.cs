@@ -35,6 +35,7 @@ public class DeviceGroupList : IList<DeviceGroup>, INotifyCollectionChanged, IEn
     
     public DeviceGroupList(List<DeviceGroup> deviceGroups, IEntityID entityID)
     {
+        this.EntityID = entityID;
         if (deviceGroups == null) { return; }
         if (deviceGroups.Count == 0) { return; }
         if (entityID == null) { return; }
@@ -120,13 +121,12 @@ public class DeviceGroupList : IList<DeviceGroup>, INotifyCollectionChanged, IEn
 
     public void Insert(int index, DeviceGroup item)
     {
-        var oldItem = this.DeviceGroups[index];
         ((IList<DeviceGroup>)DeviceGroups).Insert(index, item);
 
         if (this.CollectionChanged != null)
         {
             this.CollectionChanged(this,
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
         }
     }
 
@@ -165,6 +165,7 @@ public class DeviceGroupList : IList<DeviceGroup>, INotifyCollectionChanged, IEn
         var number = DeviceGroups
             .Where((s) => Regex.IsMatch(s.Name, "DeviceGroup[0-9]+"))
             .Select((s) => int.Parse(Regex.Match(s.Name, "DeviceGroup[0-9]+").Value.Replace("DeviceGroup", "")))
+            .DefaultIfEmpty(0)
             .Max() + 1;
 
         return "DeviceGroup" + number.ToString();
