@@ -40,6 +40,8 @@ public class DeviceList : IList<Device>, INotifyCollectionChanged, IEntityList
 
     public DeviceList(List<Device> devices, IEntityID entityID, IDefaultDeviceSettingsCreatable defaultDeviceSettingsCreatable)
     {
+        this.EntityID = entityID;
+        this.DefaultDeviceSettingsCreatable = defaultDeviceSettingsCreatable;
         if (devices == null) { return; }
         if (devices.Count == 0) { return; }
         if (entityID == null) { return; }
@@ -72,7 +74,7 @@ public class DeviceList : IList<Device>, INotifyCollectionChanged, IEntityList
     public Device? Search(string id)
     {
         if (this.Devices.Any() == false) { return null; }
-        return Devices.First((s) => s.ID == id);
+        return Devices.FirstOrDefault((s) => s.ID == id);
     }
 
     public void Add()
@@ -97,6 +99,11 @@ public class DeviceList : IList<Device>, INotifyCollectionChanged, IEntityList
         item.DeviceInformationChanged += (sender, e) =>
         {
             if (this.ItemDeviceInformationChanged != null) { this.ItemDeviceInformationChanged(sender, e); }
+        };
+
+        item.ProductModelUnitProperyChanged += (sender, e) =>
+        {
+            if (this.ItemProductModelUnitPropertyChanged != null) { this.ItemProductModelUnitPropertyChanged(sender, e); }
         };
 
         if (this.CollectionChanged != null)
@@ -139,13 +146,12 @@ public class DeviceList : IList<Device>, INotifyCollectionChanged, IEntityList
 
     public void Insert(int index, Device item)
     {
-        var oldItem = this.Devices[index];
         ((IList<Device>)Devices).Insert(index, item);
 
         if (this.CollectionChanged != null)
         {
             this.CollectionChanged(this,
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
         }
     }
 
