@@ -34,6 +34,7 @@ public class ProjectList : IList<Project>, INotifyCollectionChanged, IEntityList
 
     public ProjectList(List<Project> projects, IEntityID entityID)
     {
+        this.EntityID = entityID;
         if (projects == null) { return; }
         if (projects.Count == 0) { return; }
         if (entityID == null) { return; }
@@ -70,6 +71,14 @@ public class ProjectList : IList<Project>, INotifyCollectionChanged, IEntityList
     public void Add(Project item)
     {
         ((ICollection<Project>)this.Projects).Add(item);
+
+        item.NameChanged += (sender, e) =>
+        {
+            if (this.ItemNameChanged != null)
+            {
+                this.ItemNameChanged(sender, e);
+            }
+        };
 
         if (CollectionChanged != null)
         {
@@ -111,13 +120,12 @@ public class ProjectList : IList<Project>, INotifyCollectionChanged, IEntityList
 
     public void Insert(int index, Project item)
     {
-        var oldItem = this.Projects[index];
         ((IList<Project>)Projects).Insert(index, item);
 
         if (this.CollectionChanged != null)
         {
             this.CollectionChanged(this,
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, oldItem));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
         }
     }
 
@@ -156,6 +164,7 @@ public class ProjectList : IList<Project>, INotifyCollectionChanged, IEntityList
         var number = Projects
             .Where((s) => Regex.IsMatch(s.Name, "Project[0-9]+"))
             .Select((s) => int.Parse(Regex.Match(s.Name, "Project[0-9]+").Value.Replace("Project", "")))
+            .DefaultIfEmpty(0)
             .Max() + 1;
 
         return "Project" + number.ToString();
