@@ -50,7 +50,7 @@ namespace AlvaRix.Domain
         {
             foreach(InLoadingDeviceNeededMatchPattern pattern in MatchPatterns)
             {
-                if(pattern.ProperyName != propetyName)
+                if(pattern.ProperyName == propetyName)
                 {
                     pattern.Apply(ParentLoader, device);
                 }
