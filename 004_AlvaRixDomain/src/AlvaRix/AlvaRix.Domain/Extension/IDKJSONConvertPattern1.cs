@@ -11,7 +11,7 @@ namespace AlvaRix.Domain
 
             Func<dynamic, int, BRIVIRIOPropertyAPIData, object> convertFunc = (jsonData, portIndex, propertyData) =>
             {
-                jsonData.Param[0].Current = int.Parse(propertyData.CurrentValue[0]);
+                jsonData.Param[portIndex].Current = int.Parse(propertyData.CurrentValue[0]);
 
                 return jsonData;
             };
