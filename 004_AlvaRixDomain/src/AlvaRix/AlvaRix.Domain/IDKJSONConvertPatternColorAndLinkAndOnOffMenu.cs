@@ -125,7 +125,7 @@ namespace AlvaRix.Domain
                         string baseCurrent = baseData.Param[portsIndex].Current;
 
                         string[] command_id1 = new string[2];
-                        command_id1[0] = baseData.Data[0].id;
+                        command_id1[0] = baseData.Data[int.Parse(baseCurrent)].id;
                         command_id1[1] = id;
                         string[] command_data1 = new string[] { baseCurrent, linkCurrent };
                         BRIVIRIOPropertyAPIData data2 = new BRIVIRIOPropertyAPIData(command_id1, command_data1, port, false);
