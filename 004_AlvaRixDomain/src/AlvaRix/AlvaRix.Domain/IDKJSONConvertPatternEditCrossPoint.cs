@@ -28,11 +28,11 @@ namespace AlvaRix.Domain
                     videoNames.Add(videoName);
                     videoIDs.Add(videoID);
                     string audioID = jsonData.AudioParam[index].Current[i];
-                    string audioName = "AUDIO" + i.ToString() + "_" + jsonData.VideoAudioData[int.Parse(videoID)].id;
+                    string audioName = "AUDIO" + i.ToString() + "_" + jsonData.VideoAudioData[int.Parse(audioID)].id;
                     videoNames.Add(audioName);
                     videoIDs.Add(audioID);
                     string pinpID = jsonData.PinPVideoParam[index].Current[i];
-                    string pinpName = "PINP" + i.ToString() + "_" + jsonData.VideoAudioData[int.Parse(videoID)].id;
+                    string pinpName = "PINP" + i.ToString() + "_" + jsonData.VideoAudioData[int.Parse(pinpID)].id;
                     videoNames.Add(pinpName);
                     videoIDs.Add(pinpID);
                 }
