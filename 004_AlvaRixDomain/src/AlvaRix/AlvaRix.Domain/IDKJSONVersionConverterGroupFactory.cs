@@ -37,7 +37,7 @@ namespace AlvaRix.Domain
         {
             Func<dynamic, bool> predicate = s => s.Product == product;
             dynamic data = ProductAndKeyPairs;
-            return DynamicHelper.FirstDynamic(data.Keys, predicate);
+            return DynamicHelper.FirstDynamic(data.Keys, predicate)[Tag];
         }
     }
 
