@@ -215,8 +215,7 @@ namespace AlvaRix.Domain
         /// <returns>結果の値。</returns>
         private object GetJson(string url)
         {
-            var key = String.Join(",", this.ProductModelUnit.ProductID, url);
-            return this.ProductModelUnit.GetValue(key);
+            return this.JSONFetcher.GetJson(url);
         }
 
         /// <summary>
