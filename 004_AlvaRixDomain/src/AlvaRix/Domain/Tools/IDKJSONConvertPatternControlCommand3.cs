@@ -30,7 +30,7 @@ namespace AlvaRix.Domain
                 {
                     string chamelValue = jsonData.ContactClosure.ContactClosureChammel.Param[l].Current[k];
                     string posstionValue = jsonData.ContactClosure.ContactClosurePulse.Param[l].Current[k];
-                    string delayValue = jsonData.ContactClosure.ContactClosureTime.Param[0].Current[k];
+                    string delayValue = jsonData.ContactClosure.ContactClosureTime.Param[l].Current[k];
 
                     string chamelValueID = string.Join("_", jsonData.ContactClosure.ContactClosureChammel.Data[int.Parse(chamelValue)].id, k.ToString());
                     string posstionValueID = string.Join("_", jsonData.ContactClosure.ContactClosurePulse.Data[int.Parse(posstionValue)].id, k.ToString());
