@@ -79,7 +79,7 @@ namespace AlvaRix.Domain
             {
                 List<BRIVIRIOPropertyAPIData> results = new List<BRIVIRIOPropertyAPIData>();
 
-                for (int i = 0; i <= ports.Length - unUsedPort.Length - 1; i++)
+                for (int i = 0; i <= ports.Length - 1; i++)
                 {
                     string portNumber = ports[i];
                     if (!unUsedPort.Contains(portNumber))
