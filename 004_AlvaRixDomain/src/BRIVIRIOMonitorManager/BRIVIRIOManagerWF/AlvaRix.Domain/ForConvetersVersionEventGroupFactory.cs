@@ -15,6 +15,7 @@ internal class ForConvetersVersionEventGroupFactory
         }
         catch (KeyNotFoundException)
         {
+            implementInstances = Array.Empty<IForConvetersVersionEvent>();
         }
 
         return new ForConvetersVersionEventGroup(implementInstances
