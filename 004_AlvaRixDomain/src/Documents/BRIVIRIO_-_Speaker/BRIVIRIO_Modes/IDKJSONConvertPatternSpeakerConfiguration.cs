@@ -36,7 +36,7 @@ namespace AlvaRix.Domain
                     for (int j = 0; j <= jsonData.Manual.Param[i].Current.Count - 1; j++)
                     {
                         string dataAvailable = jsonData.Manual.Param[i].Current[j];
-                        string dataId = jsonData.Manual.Data[i].id;
+                        string dataId = jsonData.Manual.Data[j].id;
                         availableValues.Add(dataAvailable);
                         ids.Add(dataId);
                     }
