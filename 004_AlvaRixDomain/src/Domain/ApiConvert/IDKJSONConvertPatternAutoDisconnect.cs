@@ -14,7 +14,7 @@ namespace AlvaRix.Domain
 				string[] param = propertyData.CurrentValue;
 				string valueType = commandIds[0];
 				int index = DynamicHelper.ForIndex(jsonData.Host.Data, (Func<dynamic, bool>)(data => data.id == propertyData.Command_id[0]));
-				int paramIndex = DynamicHelper.ForIndex(jsonData.AutoDisconnectParam.Data, (Func<dynamic, bool>)(data => data.id == propertyData.Command_id[1]));
+				int paramIndex = int.Parse(param[1]);
 				jsonData.AutoDisconnectParam.Param[index].Current = paramIndex;
 				jsonData.DisconnectTime.Param[index].Current = int.Parse(param[2]);
 				return jsonData;
