@@ -85,7 +85,7 @@ namespace AlvaRix.Domain
 
             foreach (var port in json.PortType[portTypeIndex].Port)
             {
-                if(!ValidateActivePort(port))
+                if(ValidateActivePort(port))
                 {
                     var id = GetID(port);
                     ret.Add(id);
