@@ -32,7 +32,7 @@ namespace AlvaRix.Domain
 
         public ImplemententedValidationResult ValidateKeys(string[] keys)
         {
-            var factories = TypeHelper.GetImplementInstances<IJSONConverterGroupFactory>();
+            var factories = TypeHelper.GetImplementInstances<IProductPropertyAPIFilterFactory>();
 
             var result = new ImplemententedValidationResult();
             foreach (var impletentedInstance in factories)
