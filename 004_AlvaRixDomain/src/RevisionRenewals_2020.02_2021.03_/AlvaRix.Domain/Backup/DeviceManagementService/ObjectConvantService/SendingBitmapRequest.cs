@@ -224,7 +224,7 @@ namespace AlvaRix.Domain
             //たぶん左右反転を実施しないと、描画がねじれて見える。
 
             //詰めが必要な数を算出
-            int missingCount = 256 - realExistsResolutionHorizontal % 256;
+            int missingCount = (256 - realExistsResolutionHorizontal % 256) % 256;
             //詰めを実施する配列の数
             int fillingPixelCount = realExistsResolutionHorizontal + missingCount;
             int alignmentPaddingColorLength = missingCount * 4;
