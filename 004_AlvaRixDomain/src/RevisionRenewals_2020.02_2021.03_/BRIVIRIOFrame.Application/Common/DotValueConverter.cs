@@ -64,7 +64,7 @@ namespace AlvaRix.Domain
 
         public string JsonValueaToPercentValue(int jsonValue) 
         {
-            return (jsonValue / ScaleByPercentToJson).ToString();
+            return ((decimal)jsonValue / ScaleByPercentToJson).ToString();
         }
 
         public int PercentValueToDotValue(string percentValue, int resolutionIndex, bool isVertical = false)
@@ -81,7 +81,7 @@ namespace AlvaRix.Domain
 
             int totalDot = isVertical ? vertical : horizontal;
 
-            int dotValue = jsonValue * totalDot / ScaleByPercentToJson;
+            int dotValue = jsonValue * totalDot / (100 * ScaleByPercentToJson);
             return dotValue;
 
         }
