@@ -14,11 +14,11 @@ namespace AlvaRix.Domain
             switch (CaseNumber)
             {
                 case 0:
-                    return Color.FromArgb(0, 0, 255).ToString();
+                    return ColorTranslator.ToHtml(Color.FromArgb(0, 0, 255));
                 case 1:
-                    return Color.FromArgb(0, 0, 0).ToString();
+                    return ColorTranslator.ToHtml(Color.FromArgb(0, 0, 0));
                 case 2:
-                    return ExractBackgroundColor(backgroundColorJson, output - 1).ToString();
+                    return ColorTranslator.ToHtml(ExractBackgroundColor(backgroundColorJson, output - 1));
                 default:
                     if (CaseNumber >= 3 && CaseNumber <= 6)
                     {
