@@ -66,7 +66,7 @@ namespace AlvaRix.Domain
 
                 int pjLinkIndex = DynamicHelper.ForIndex(jsonData.PjLinkCommand.Data, find);
                 if(0 <= pjLinkIndex) {
-                    jsonData.PjLinkCommand.Param[0].Current = currentValues;
+                    jsonData.PjLinkCommand.Param[0].Current = pjLinkIndex;
                 }
 
                 if(jsonData.ReplyButton.Data[0].id == lamp_ids[i]) {
