@@ -30,7 +30,7 @@ namespace AlvaRix.Domain
                 for (int i = 0; i <= ports.Length-1; i++)
                 {
                     string portName = ports[i];
-                    string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / scale)).ToString();
+                    string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / (decimal)scale)).ToString();
                     string id = json.Number[0].Data.id;
                     p.Add(new BRIVIRIOPropertyAPIData(id, value, portName));
                 }
@@ -62,7 +62,7 @@ namespace AlvaRix.Domain
                     string portName = ports[i];
                     if (!unUsedPorts.Contains(portName))
                     {
-                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / scale)).ToString();
+                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / (decimal)scale)).ToString();
                         string id = json.Number[0].Data.id;
                         p.Add(new BRIVIRIOPropertyAPIData(id, value, portName));
                     }                  
@@ -95,7 +95,7 @@ namespace AlvaRix.Domain
                     string portName = ports[i];
                     if (!unUsedPorts.Contains(portName))
                     {
-                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / scale)).ToString();
+                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / (decimal)scale)).ToString();
                         string id = json.Number[0].Data.id;
                         p.Add(new BRIVIRIOPropertyAPIData(id, value, portName));
                     }
@@ -133,7 +133,7 @@ namespace AlvaRix.Domain
                     if (!skipPortIndexes.Contains(i))
                     {
                         string portName = ports[portCount];
-                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / scale)).ToString();
+                        string value = ((int.Parse(json.Number[0].Param[i].Current.ToString()) / (decimal)scale)).ToString();
                         string id = json.Number[0].Data.id;
                         p.Add(new BRIVIRIOPropertyAPIData(id, value, portName,false));
                         portCount++;
