@@ -37,6 +37,7 @@ namespace AlvaRix.Infrastructure
 
         public void Load(string solutionDirectoryPath)
         {
+            DestinationDirectory = solutionDirectoryPath;
             var videoAreaDesignerSettings = JsonConvert.DeserializeObject<VideoAreaDesignerSettings>(File.ReadAllText(FilePath));
             VideoAreaDesignerSettings = videoAreaDesignerSettings;
         }
