@@ -76,7 +76,16 @@ namespace AlvaRix.Infrastructure
         {
             ClientSocketStateObject stateObject = (ClientSocketStateObject)asyncResult.AsyncState;
             Socket socket = stateObject.ClientSocket;
-            socket.EndConnect(asyncResult);
+            try
+            {
+                socket.EndConnect(asyncResult);
+            }
+            catch (SocketException)
+            {
+                socket.Close();
+                ManualResetEvent.Set();
+                return;
+            }
 
             int messageCount = stateObject.MessageQueue.Count();
             for (int i = 0; i <= messageCount - 1; i++)
