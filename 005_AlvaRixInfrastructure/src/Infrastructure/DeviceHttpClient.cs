@@ -19,6 +19,8 @@ namespace AlvaRix.Infrastructure
         private string MediaType { get; } = "application/x-www-form-urlencoded";
         private static IDeviceLogin DeviceLoginService { get; set; }
         private static ConnectionDestinationInfoStoreGroup ConnectionDestinationInfoStores { get; set; }
+        [ThreadStatic]
+        private static bool isLoginRetrying;
 
         public static void RegisterDeviceLoginService(IDeviceLogin deviceLoginService)
         {
@@ -90,11 +92,19 @@ namespace AlvaRix.Infrastructure
             {
                 System.Console.WriteLine(ex.Message);
             }
-            if (DeviceLoginService != null && propertyName.StartsWith("property/") && DeviceLoginService.ValidateHtmlText(this, dataString))
+            if (!isLoginRetrying && DeviceLoginService != null && propertyName.StartsWith("property/") && DeviceLoginService.ValidateHtmlText(this, dataString))
             {
                 // The device's session has ended: log in again.
                 DeviceLoginService.Login(this);
-                return Get(propertyName);
+                isLoginRetrying = true;
+                try
+                {
+                    return Get(propertyName);
+                }
+                finally
+                {
+                    isLoginRetrying = false;
+                }
             }
             return dataString;
         }
