@@ -13,7 +13,7 @@ namespace AlvaRix.Server
         public UserSettings Load()
         {
             RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(SubKey);
-            int localhostServerPort = (int)registryKey.GetValue("LocalhostServerPort");
+            int localhostServerPort = (int)registryKey.GetValue("LocalhostServerPort", Settings.Default.LocalhostServerPort);
             string destinationDirectory = (string)registryKey.GetValue("DestinationDirectory");
             string lastProduct = (string)registryKey.GetValue("LastProduct");
 
