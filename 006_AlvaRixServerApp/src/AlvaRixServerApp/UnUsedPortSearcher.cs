@@ -25,7 +25,11 @@ public class UnUsedPortSearcher
         var connections = ipProperties.GetActiveTcpConnections();
         foreach (var connection in connections)
         {
-            usedPorts.Add(connection.RemoteEndPoint.Port);
+            usedPorts.Add(connection.LocalEndPoint.Port);
+        }
+        foreach (var listener in ipProperties.GetActiveTcpListeners())
+        {
+            usedPorts.Add(listener.Port);
         }
         return usedPorts;
     }
