@@ -60,7 +60,11 @@ public static class DynamicHelper
         try
         {
             var temp = data[propertyName];
-            return true;
+            return (object?)temp != null;
+        }
+        catch (KeyNotFoundException)
+        {
+            return false;
         }
         catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
         {
