@@ -27,7 +27,7 @@ namespace AlvaRix.Server
             var registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(SubKey);
             registryKey.SetValue("LocalhostServerPort", userSettings.LocalhostServerPort);
             registryKey.SetValue("DestinationDirectory", userSettings.DestinationDirectory);
-            registryKey.SetValue("LastProduct", userSettings.DestinationDirectory);
+            registryKey.SetValue("LastProduct", userSettings.LastProduct);
             registryKey.Close();
         }
     }
