@@ -30,7 +30,11 @@ namespace AlvaRix.Server
             var ipPropertys = IPGlobalProperties.GetIPGlobalProperties();
             foreach (TcpConnectionInformation info in ipPropertys.GetActiveTcpConnections())
             {
-                usedPortList.Add(info.RemoteEndPoint.Port);
+                usedPortList.Add(info.LocalEndPoint.Port);
+            }
+            foreach (var endPoint in ipPropertys.GetActiveTcpListeners())
+            {
+                usedPortList.Add(endPoint.Port);
             }
             return usedPortList;
         }
