@@ -107,7 +107,7 @@ namespace BRIVIRIO.Product
                     {
                         if (s is int value)
                         {
-                            if (max < value) return false;
+                            if (max < value || value < min) return false;
                         }
                         else
                         {
