@@ -42,7 +42,7 @@ namespace AlvaRix.Domain
                 {
                     string aa = jsonData.ContactClosure.ContactClosureChammel.Param[i].Current[j];
                     string bb = jsonData.ContactClosure.ContactClosurePulse.Param[i].Current[j];
-                    string cc = jsonData.ContactClosure.ContactClosureTime.Param[0].Current[j];
+                    string cc = jsonData.ContactClosure.ContactClosureTime.Param[i].Current[j];
 
                     string add = String.Join("_", jsonData.ContactClosure.ContactClosureChammel.Data[int.Parse(aa)].id, j.ToString()); // 이름에 넘버링
                     string and = String.Join("_", jsonData.ContactClosure.ContactClosurePulse.Data[int.Parse(bb)].id, j.ToString()); // 이름에 넘버링
