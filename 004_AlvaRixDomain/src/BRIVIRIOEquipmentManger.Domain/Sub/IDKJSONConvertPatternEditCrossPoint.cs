@@ -41,7 +41,7 @@ namespace AlvaRix.Domain
                     if (j == 0)
                     {
                         string value1 = (string)jsonData.AudioParam[i].Current[0];
-                        string value2 = "AUDIO0_" + jsonData.VideoAudioData[int.Parse(key)].id;
+                        string value2 = "AUDIO0_" + jsonData.VideoAudioData[int.Parse(value1)].id;
 
                         rcvAPI.Add(value2);
                         reqAPI.Add(value1);
