@@ -13,7 +13,7 @@ namespace AlvaRix.Server
         public UserSettings Load()
         {
             var registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(SubKey);
-            var localhostServerPort = (int) registryKey.GetValue("LocalhostServerPort");
+            var localhostServerPort = (int) registryKey.GetValue("LocalhostServerPort", Settings.Default.LocalhostServerPort);
             var destinationDirectory = (string) registryKey.GetValue("DestinationDirectory");
             var lastProduct = (string)registryKey.GetValue("LastProduct");
 
