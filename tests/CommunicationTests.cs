@@ -58,6 +58,25 @@ public class CommunicationTests
             connection.Close();
         }
         finally { listener.Stop(); }
+
+        // An answer line that arrives in two parts is read up to its end.
+        var device = new TcpListener(IPAddress.Loopback, 0);
+        device.Start();
+        Task.Run(() =>
+        {
+            using var client = device.AcceptTcpClient();
+            var stream = client.GetStream();
+            stream.Read(new byte[64], 0, 64);
+            stream.Write(Encoding.ASCII.GetBytes("@GIV,ICP-V41U"), 0, 13);
+            Thread.Sleep(300);
+            stream.Write(Encoding.ASCII.GetBytes(",1.00\r\n"), 0, 7);
+            stream.Read(new byte[64], 0, 64);
+        });
+        try
+        {
+            Assert.Equal("@GIV,ICP-V41U,1.00", new LANConnection("127.0.0.1", PortOf(device)).SendMessage("@GIV", true, 3, true).Message);
+        }
+        finally { device.Stop(); }
     }
 
     [Fact]

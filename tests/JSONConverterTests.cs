@@ -89,4 +89,29 @@ public class JSONConverterTests
             name + ": id%5B%5D=NO_SIGNAL_IMAGE_BLACK&value%5B%5D=0&port=out2b",
         }, Devices.Sent(unit, name));
     }
+
+    [Fact]
+    public void ICP_V4_port_settings_are_taken_and_posted_for_each_of_their_ports()
+    {
+        const string standby = "property/crosspoint/standby_mode.json";
+        const string noSignal = "property/outputsettings/no_signal_output.json";
+        const string autoDisconnect = "property/lansettings/auto_disconnect.json";
+        var dispatcher = new Dispatcher();
+        var unit = Devices.Unit(dispatcher, "ICP-V41U", "1.00",
+            ("property/crosspoint/port.json", Devices.Ports("out1", "out2")),
+            ("property/outputsettings/port.json", Devices.Ports("out1a", "out1b", "out2a", "out2b")),
+            (standby, "{'Data':[{'id':'STANDBY_MODE'}],'Param':[{'Current':0},{'Current':0}]}"),
+            (noSignal, "{'OffOn':{'Data':[{'id':'NO_SIGNAL_OUTPUT_OFFON'}],'Param':[{'Current':0},{'Current':0},{'Current':0},{'Current':0}]}," +
+                       "'Count':{'Data':{'id':'NO_SIGNAL_OUTPUT_COUNT'},'Param':[{'Current':0},{'Current':0},{'Current':0},{'Current':0}]}}"),
+            (autoDisconnect, "{'Host':{'Data':[{'id':'AUTO_DISCONNECT_HOST1'}]},'AutoDisconnectParam':{'Data':[{'id':'AUTO_DISCONNECT'}],'Param':[{'Current':0}]}," +
+                             "'DisconnectTime':{'Data':{'id':'AUTO_DISCONNECT_TIME'},'Param':[{'Current':0}]}}"));
+        var service = Devices.Service(dispatcher, unit);
+
+        Update(service, unit, standby, "id%5B%5D=STANDBY_MODE&value%5B%5D=1&port=out2");
+        Update(service, unit, autoDisconnect, "id%5B%5D=AUTO_DISCONNECT_HOST1&id%5B%5D=AUTO_DISCONNECT&id%5B%5D=AUTO_DISCONNECT_TIME&value%5B%5D=0&value%5B%5D=1&value%5B%5D=30");
+
+        Assert.Equal(new[] { 0, 1 }, Devices.Value(unit, standby)["Param"]!.Select(s => (int)s["Current"]!));
+        Assert.Equal(1, (int)Devices.Value(unit, autoDisconnect)["AutoDisconnectParam"]!["Param"]![0]!["Current"]!);
+        Assert.Equal(new[] { "out1a", "out2a", "out2b" }, Devices.Sent(unit, noSignal).Select(s => s.Substring(s.LastIndexOf('=') + 1)));
+    }
 }

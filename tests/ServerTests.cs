@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
 using AlvaRix.Application;
 using AlvaRix.Domain;
@@ -144,6 +145,11 @@ public class ServerTests : IClassFixture<RunningServer>
         using var second = new RunningServer(settingsFolder);
         Assert.Equal(port, second.Client.BaseAddress.Port);
         Assert.Equal("AlvaRix", (string)JObject.Parse(second.Get("/APIPayload2/GetApplicationAbout"))["Name"]);
+        // A port that another program listens on is passed over.
+        var other = new TcpListener(IPAddress.Loopback, 0);
+        other.Start();
+        try { Assert.NotEqual(CommunicationTests.PortOf(other), new AlvaRix.Server.UnUsedPortSearcher().Search(CommunicationTests.PortOf(other))); }
+        finally { other.Stop(); }
     }
 
     [Fact]
