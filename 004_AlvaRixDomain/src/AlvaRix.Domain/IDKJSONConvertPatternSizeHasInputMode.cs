@@ -1,52 +1,46 @@
+using System;
 using System.Collections.Generic;
-using Newtonsoft.Json.Linq;
+using System.Linq;
 using System.Text.Json;
-using System.Text.Json.Serialization;
-using System.Diagnostics.CodeAnalysis;
-using System.Linq.Expressions;
-using AngleSharp.Common;
-using static System.Net.Mime.MediaTypeNames;
-using System.Diagnostics.Metrics;
-using System.Web;
-using System.Dynamic;
-using AlvaRix.Domain;
-using BRIVIRIO.Utility;
-using Newtonsoft.Json;
-using AlvaRix.Utilities;
 
 namespace AlvaRix.Domain
 {
-    partial class IDKJSONConvertPatternSizeHasInputMode
+    internal partial class IDKJSONConvertPatternSizeHasInputMode
     {
-        /// <summary>
-        /// PItem 取得
-        /// </summary>
-        /// <param name="ports"></param>
-        /// <returns></returns>
-        private static List<BRIVIRIOPropertyAPIData> GetBRIVIRIOPropertyAPIDataList(string[] ports, dynamic jsonData, int scale, dynamic imageDispJson)
+        public static IDKJSONConvertPattern Create(Func<int, ResolutionPixel> getResolutionFunc, Func<object> getInputModeFunc, Func<object> getImageDisp, int scale = 100)
         {
-            List<BRIVIRIOPropertyAPIData> designBRIVIRIOPropertyAPIDatas = new List<BRIVIRIOPropertyAPIData>();
-
-            // ラインごとに順番に
-            for (int i = 0; i < ports.Length; i++)
+            Func<dynamic, int, BRIVIRIOPropertyAPIData, dynamic> setPropertyFunc = (jsonData, portIndex, propertyData) =>
             {
-                var designPortNumber = ports[i];
+                //入力方式倍率
+                dynamic inputModeJson = getInputModeFunc();
+                SetSize(jsonData, portIndex, propertyData, scale, getResolutionFunc, inputModeJson);
+                return jsonData;
+            };
+            Func<string[], dynamic, BRIVIRIOPropertyAPIData[]> getPropertyFunc = (ports, jsonData) =>
+            {
+                //表示モード
+                dynamic showOp = getImageDisp();
+                int length = ports.Length;
+                int numberCount = jsonData.Number.Count;
 
-                if (jsonData.Link.Param.Count - 1 < i)
-                {
-                    break;
-                }
+                return ((List<BRIVIRIOPropertyAPIData>)GetBRIVIRIOPropertyAPIDataList(ports, jsonData, scale, showOp)).ToArray();
+            };
+            IDKJSONConvertPattern result = new IDKJSONConvertPattern(setPropertyFunc, getPropertyFunc, 0);
+            return result;
+        }
 
-                string linkValue = jsonData.Link.Param[i].Current;
+        private static void SetSize(dynamic jsonData, int portIndex, BRIVIRIOPropertyAPIData propertyData, int scale, Func<int, ResolutionPixel> getResolutionFunc, dynamic inputModeJson)
+        {
+            //サイズ編集
+            int refNo = 0;
+            SetSizeHOrV(jsonData, portIndex, propertyData, scale, getResolutionFunc, inputModeJson, out refNo);
 
-                designBRIVIRIOPropertyAPIDatas.Add(GetBRIVIRIOPropertyAPIDataHSize(jsonData, scale, imageDispJson, designPortNumber, i));
-                designBRIVIRIOPropertyAPIDatas.Add(GetBRIVIRIOPropertyAPIDataVSize(jsonData, scale, imageDispJson, designPortNumber, i));
-                if (linkValue == "1")
-                {
-                    designBRIVIRIOPropertyAPIDatas.Add(GetBRIVIRIOPropertyAPIDataHVLink(jsonData, scale, imageDispJson, designPortNumber, i));
-                }
+            //---2.リンク部サイズ修正
+            if (propertyData.Command_id.Length < 3) return;
+            if (jsonData.Link.Data.id == propertyData.Command_id[2])
+            {
+                SetLink(jsonData, portIndex, propertyData, scale, refNo);
             }
-            return designBRIVIRIOPropertyAPIDatas;
         }
     }
 }

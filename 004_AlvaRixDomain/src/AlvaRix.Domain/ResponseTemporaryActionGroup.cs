@@ -1,46 +1,60 @@
-using BRIVIRIO.Product;
-using BRIVIRIO.Utility;
-using AlvaRix.Utilities;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace AlvaRix.Domain
 {
-    public class ResponseTemporaryActionGroupFactory : IProductAndKeyPairsDependency
+    public class ResponseTemporaryActionGroup : IEnumerable<ResponseTemporaryAction>
     {
-        public string Tag { get; } = "ResponseTemporaryGroup";
-
-        private dynamic? ProductAndKeyPairs { get; set; }
-        public ResponseTemporaryActionGroup Create(ProductModelUnit productModelUnit)
+        List<ResponseTemporaryAction> Converters { get; set; }
+        string ProductID { get; set; }
+        public ResponseTemporaryActionGroup(List<ResponseTemporaryAction> converters, string productID)
         {
-            string model = productModelUnit.ProductModel;
-            string key = GetKey(model);
-            return TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IResponseTemporaryActionGroup>
-                (nameof(IResponseTemporaryActionGroup.Key), key, new object?[] { productModelUnit }).Create();
+            Converters = converters;
+            ProductID = productID;
         }
-
-        public void SetDependency(object productAndKeyPairs)
+        /// <summary>
+        /// 正しい応答に変換する
+        /// </summary>
+        public dynamic ResponseTemporary(string basePropertyName, string port, BRIVIRIOPropertyAPIData propertyAPIData)
         {
-            ProductAndKeyPairs = productAndKeyPairs;
+            var converters = GetConverters(basePropertyName);
+
+            if (converters is null) { throw new KeyNotFoundException(); }
+            if (converters.Count == 0) { throw new KeyNotFoundException(); }
+
+            return converters.First().Response(port, propertyAPIData);
         }
-
-        public ImpletentedValidationResult ValidateKeys(string[] keys)
+        ResponseTemporaryAction GetConverter(string basePropertyName, string targetPropertyName)
         {
-            var impletentedTypes = TypeHelper.GetImplementInstances<IResponseTemporaryActionGroup>();
-            var result = new ImpletentedValidationResult();
-            foreach (var impletentedInstance in impletentedTypes)
+            ResponseTemporaryAction resulist = null;
+
+            foreach (var item in Converters)
             {
-                string typeName = impletentedInstance.Key;
-                bool any = keys.Any(s => s == impletentedInstance.Key);
-                if (any == false)
+                if (item.PropertyName == basePropertyName)
                 {
-                    result.Add(typeName);
+                    resulist = item;
                 }
             }
-            return result;
+
+            return resulist;
         }
-        private string GetKey(string product)
+        List<ResponseTemporaryAction> GetConverters(string url)
         {
-            var predicate = new Func<dynamic, bool>(data => data.Product == product);
-            return DynamicHelper.FirstDynamic(ProductAndKeyPairs.Keys, predicate)[Tag];
+            var converters = new List<ResponseTemporaryAction>();
+
+            foreach (var item in Converters)
+            {
+                if (item.PropertyName == url)
+                {
+                    converters.Add(item);
+                }
+            }
+
+            return converters;
         }
+        public IEnumerator<ResponseTemporaryAction> GetEnumerator() => Converters.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => Converters.GetEnumerator();
     }
 }
