@@ -127,7 +127,7 @@ namespace BRIVIRIO.IO.Server
                 state.ReceiveDataStream = new System.IO.MemoryStream();
                 if(!IsHasDataNeededRunProcess())
                 {
-                    handler.BeginReceive(state.Buffer, 0, 1024, SocketFlags.None, new AsyncCallback(ReadCallback), state);
+                    handler.BeginReceive(state.Buffer, 0, ServerSocketStateObject.BUFFER_SIZE, SocketFlags.None, new AsyncCallback(ReadCallback), state);
                     return;
                 }
                 RunProcessToReceiveMessage(state);
@@ -156,7 +156,7 @@ namespace BRIVIRIO.IO.Server
                 handler.EndSend(asyncResult);
                 if (Interlocked.Decrement(ref pendingSends) == 0 && state.IsSendSequenceEnd)
                 {
-                    handler.BeginReceive(state.Buffer, 0, 1024, SocketFlags.None, new AsyncCallback(ReadCallback), state);
+                    handler.BeginReceive(state.Buffer, 0, ServerSocketStateObject.BUFFER_SIZE, SocketFlags.None, new AsyncCallback(ReadCallback), state);
                 }
             }
             catch (ObjectDisposedException)
@@ -207,7 +207,7 @@ namespace BRIVIRIO.IO.Server
             state.IsSendSequenceEnd = true;
             if (Interlocked.Decrement(ref pendingSends) == 0)
             {
-                handler.BeginReceive(state.Buffer, 0, 1024, SocketFlags.None, new AsyncCallback(ReadCallback), state);
+                handler.BeginReceive(state.Buffer, 0, ServerSocketStateObject.BUFFER_SIZE, SocketFlags.None, new AsyncCallback(ReadCallback), state);
             }
         }
 

@@ -20,15 +20,15 @@ namespace BRIVIRIO.Product
 		private static List<OutputPort> GetOutputPorts(int portNumber)
 		{
 			List<OutputPort> infos = new List<OutputPort>();
-			int[] portNumber2 = OutputPortGroupFactory.GwtPortNumberBits(portNumber);
-			if (!OutputPortGroupFactory.IsCanConvertToOutputort(portNumber))
+			int[] portNumberBits = OutputPortGroupFactory.GetPortNumberBits(portNumber);
+			if (!OutputPortGroupFactory.IsCanConvertToOutputPort(portNumber))
 			{
 				throw new ArgumentException();
 			}
-			for (int i = 0; i < portNumber2.Length - 1; i++)
+			for (int i = 0; i < portNumberBits.Length - 1; i++)
 			{
 				OutputPort info = null;
-				switch (portNumber2[i])
+				switch (portNumberBits[i])
 				{
 				case 0:
 				{
@@ -46,17 +46,17 @@ namespace BRIVIRIO.Product
 			return infos;
 		}
 
-		private static bool IsCanConvertToOutputort(int portNumber)
+		private static bool IsCanConvertToOutputPort(int portNumber)
 		{
-			int[] portNumber2 = OutputPortGroupFactory.GwtPortNumberBits(portNumber);
+			int[] portNumberBits = OutputPortGroupFactory.GetPortNumberBits(portNumber);
 			List<int> usedPosition = OutputPortGroupFactory.GetUsedPositons();
-			if (portNumber2.Length - 1 < usedPosition.Max())
+			if (portNumberBits.Length - 1 < usedPosition.Max())
 			{
 				return false;
 			}
-			for (int i = 0; i < portNumber2.Length - 1; i++)
+			for (int i = 0; i < portNumberBits.Length - 1; i++)
 			{
-				if (portNumber2[i] == 1 && !usedPosition.Contains(i))
+				if (portNumberBits[i] == 1 && !usedPosition.Contains(i))
 				{
 					return false;
 				}
@@ -64,7 +64,7 @@ namespace BRIVIRIO.Product
 			return true;
 		}
 
-		private static int[] GwtPortNumberBits(int portNumber)
+		private static int[] GetPortNumberBits(int portNumber)
 		{
 			return ((IEnumerable<int>)portNumber.ToBitArray()).Reverse().ToArray();
 		}
