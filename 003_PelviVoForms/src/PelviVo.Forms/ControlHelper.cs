@@ -20,16 +20,16 @@ namespace PelviVo.Forms
 
         public static int ControlsMaxBottom(this Control control)
         {
-            var right = 0;
+            var bottom = 0;
             foreach (Control childControl in control.Controls)
             {
-                if (right < childControl.Bottom)
+                if (bottom < childControl.Bottom)
                 {
-                    right = childControl.Bottom;
+                    bottom = childControl.Bottom;
                 }
             }
 
-            return right;
+            return bottom;
         }
     }
 }

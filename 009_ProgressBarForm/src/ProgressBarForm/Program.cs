@@ -15,25 +15,25 @@ namespace ProgressBarForm
 
             Form1 form = new Form1();
 
-            string visualConstructor = "";
+            string pipeName = "";
             if (arguments.Length >= 1)
             {
-                visualConstructor = arguments[0];
+                pipeName = arguments[0];
             }
 
-            string argument2 = "";
+            string title = "";
             if (arguments.Length >= 2)
             {
-                argument2 = arguments[1];
+                title = arguments[1];
             }
 
-            string argument3 = "";
+            string caption = "";
             if (arguments.Length >= 3)
             {
-                argument3 = arguments[2];
+                caption = arguments[2];
             }
 
-            form.Subscribe(visualConstructor, argument2, argument3);
+            form.Subscribe(pipeName, title, caption);
             Application.Run(form);
         }
     }
