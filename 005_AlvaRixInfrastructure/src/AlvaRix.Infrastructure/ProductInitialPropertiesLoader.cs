@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace AlvaRix.Infrastructure
 {
-    internal class gori
+    internal class ProductInitialPropertiesLoader
     {
         private DeviceHttpClient Client { get; set; }
         private ProductUnitPropertiesDirectory ProductUnitPropertiesDirectory { get; set; }
