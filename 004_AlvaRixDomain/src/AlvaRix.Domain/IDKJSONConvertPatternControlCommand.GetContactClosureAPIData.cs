@@ -40,21 +40,21 @@ namespace AlvaRix.Domain
                 int channelCount = jsonData.ContactClosure.ContactClosureChammel.Param[0].Current.Count;
                 for (int j = 0; j <= channelCount - 1; j++)
                 {
-                    string aa = jsonData.ContactClosure.ContactClosureChammel.Param[i].Current[j];
-                    string bb = jsonData.ContactClosure.ContactClosurePulse.Param[i].Current[j];
-                    string cc = jsonData.ContactClosure.ContactClosureTime.Param[i].Current[j];
+                    string channelValue = jsonData.ContactClosure.ContactClosureChammel.Param[i].Current[j];
+                    string pulseValue = jsonData.ContactClosure.ContactClosurePulse.Param[i].Current[j];
+                    string timeValue = jsonData.ContactClosure.ContactClosureTime.Param[i].Current[j];
 
-                    string add = String.Join("_", jsonData.ContactClosure.ContactClosureChammel.Data[int.Parse(aa)].id, j.ToString()); // 이름에 넘버링
-                    string and = String.Join("_", jsonData.ContactClosure.ContactClosurePulse.Data[int.Parse(bb)].id, j.ToString()); // 이름에 넘버링
-                    string dto = String.Join("_", jsonData.ContactClosure.ContactClosureTime.Data.id, j.ToString()); // 이름에 넘버링
+                    string channelID = String.Join("_", jsonData.ContactClosure.ContactClosureChammel.Data[int.Parse(channelValue)].id, j.ToString()); // 이름에 넘버링
+                    string pulseID = String.Join("_", jsonData.ContactClosure.ContactClosurePulse.Data[int.Parse(pulseValue)].id, j.ToString()); // 이름에 넘버링
+                    string timeID = String.Join("_", jsonData.ContactClosure.ContactClosureTime.Data.id, j.ToString()); // 이름에 넘버링
 
-                    commandNames.Add(add);
-                    commandNames.Add(and);
-                    commandNames.Add(dto);
+                    commandNames.Add(channelID);
+                    commandNames.Add(pulseID);
+                    commandNames.Add(timeID);
 
-                    commandParameters.Add(aa);
-                    commandParameters.Add(bb);
-                    commandParameters.Add(cc);
+                    commandParameters.Add(channelValue);
+                    commandParameters.Add(pulseValue);
+                    commandParameters.Add(timeValue);
                 }
             }
 

@@ -6,7 +6,7 @@ namespace AlvaRix.Domain
     {
         private static BRIVIRIOPropertyAPIData GetCECAPIData(dynamic jsonData, string memoID, string memoCurrentValue, string portID, string portCurrentValue)
         {
-            string delayOne = jsonData.Delay.Param.Current;
+            string delayValue = jsonData.Delay.Param.Current;
             string delayID = jsonData.Delay.Data[0].id;
             List<string> paramIDs = new List<string>();
             List<string> paramValues = new List<string>();
@@ -18,8 +18,8 @@ namespace AlvaRix.Domain
                 paramIDs.Add(id);
                 paramValues.Add(value);
             }
-            string delayTwo = jsonData.CECError.Param[0].Current;
-            string erorrID = jsonData.CECError.Data[int.Parse((string)delayTwo)].id;
+            string cecErrorValue = jsonData.CECError.Param[0].Current;
+            string erorrID = jsonData.CECError.Data[int.Parse((string)cecErrorValue)].id;
             List<string> mergeIDs = new List<string>();
             List<string> mergeValues = new List<string>();
             mergeIDs.Add(memoID);
@@ -30,9 +30,9 @@ namespace AlvaRix.Domain
             mergeIDs.Add("COMMAND_BUTTON_SAVE");
             mergeValues.Add(memoCurrentValue);
             mergeValues.Add(portCurrentValue);
-            mergeValues.Add(delayOne);
+            mergeValues.Add(delayValue);
             mergeValues.AddRange(paramValues);
-            mergeValues.Add(delayTwo);
+            mergeValues.Add(cecErrorValue);
             mergeValues.Add("1");
             return new BRIVIRIOPropertyAPIData(mergeIDs.ToArray(), mergeValues.ToArray(), "COMMAND_REGISTER_EDIT", false);
         }

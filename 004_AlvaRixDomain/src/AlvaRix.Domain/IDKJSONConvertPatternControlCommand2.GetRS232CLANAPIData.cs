@@ -11,7 +11,7 @@ namespace AlvaRix.Domain
         , string portID, string portCurrentValue
         , Func<object> getReplyCheckJsonFunc)
         {
-            string former_id = jsonData.Delay.Param.Current;
+            string delay_value = jsonData.Delay.Param.Current;
 
             int data_count = jsonData.RS232CLAN.Data.Count;
             int param_count = jsonData.RS232CLAN.Param.Count;
@@ -61,47 +61,47 @@ namespace AlvaRix.Domain
             string interval_name = jsonData.Interval.Data[0].id;
             string retryover_name = jsonData.RetryOver.Data[0].id;
 
-            List<string> cro2 = new List<string>();
-            List<string> cra2 = new List<string>();
-            cro2.Add(memoID);
-            cro2.Add(portID);
-            cro2.Add(delay_name);
-            cro2.AddRange(nameList);
-            cro2.Add(key);
-            cro2.Add("ASCII_DATAAREA_HIDE");
-            cro2.Add("HEX_DATAAREA_HIDE");
-            cro2.Add(length_name);
-            cro2.Add(reply_mode_name);
-            cro2.Add(reply_delim_name);
-            cro2.Add(reply_delim_data_name);
-            cro2.Add("REPLY_LIST");
-            cro2.Add(timeout_name);
-            cro2.Add(retry_name);
-            cro2.Add(interval_name);
-            cro2.Add(retryover_name);
-            cro2.Add("COMMAND_BUTTON_SAVE");
+            List<string> ids = new List<string>();
+            List<string> values = new List<string>();
+            ids.Add(memoID);
+            ids.Add(portID);
+            ids.Add(delay_name);
+            ids.AddRange(nameList);
+            ids.Add(key);
+            ids.Add("ASCII_DATAAREA_HIDE");
+            ids.Add("HEX_DATAAREA_HIDE");
+            ids.Add(length_name);
+            ids.Add(reply_mode_name);
+            ids.Add(reply_delim_name);
+            ids.Add(reply_delim_data_name);
+            ids.Add("REPLY_LIST");
+            ids.Add(timeout_name);
+            ids.Add(retry_name);
+            ids.Add(interval_name);
+            ids.Add(retryover_name);
+            ids.Add("COMMAND_BUTTON_SAVE");
 
-            cra2.Add(memoCurrentValue);
-            cra2.Add(portCurrentValue);
-            cra2.Add(former_id);
-            cra2.AddRange(valueList);
-            cra2.Add(input_mode);
-            cra2.Add(data_value);
-            cra2.Add(data_value);
-            cra2.Add(data_length);
-            cra2.Add(reply_mode);
-            cra2.Add(reply_delim);
-            cra2.Add(reply_delim_data);
-            cra2.Add(callback);
-            cra2.Add(timeout);
-            cra2.Add(retry);
-            cra2.Add(interval);
-            cra2.Add(retryover);
-            cra2.Add("1");
+            values.Add(memoCurrentValue);
+            values.Add(portCurrentValue);
+            values.Add(delay_value);
+            values.AddRange(valueList);
+            values.Add(input_mode);
+            values.Add(data_value);
+            values.Add(data_value);
+            values.Add(data_length);
+            values.Add(reply_mode);
+            values.Add(reply_delim);
+            values.Add(reply_delim_data);
+            values.Add(callback);
+            values.Add(timeout);
+            values.Add(retry);
+            values.Add(interval);
+            values.Add(retryover);
+            values.Add("1");
 
             BRIVIRIOPropertyAPIData result = new BRIVIRIOPropertyAPIData(
-                cro2.ToArray()
-                , cra2.ToArray()
+                ids.ToArray()
+                , values.ToArray()
                 , "COMMAND_REGISTER_EDIT"
                 , false
             );

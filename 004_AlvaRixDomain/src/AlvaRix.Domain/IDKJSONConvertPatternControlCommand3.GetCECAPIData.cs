@@ -9,8 +9,8 @@ namespace AlvaRix.Domain
         private static BRIVIRIOPropertyAPIData GetCECAPIData(dynamic jsonData,string memoID,string memoCurrentValue,string portID,string portCurrentValue)
         {
 
-            string delayFactor=(string)jsonData.Delay.Param.Current;
-            string capValue = (string)jsonData.Delay.Data[0].id;
+            string delayValue=(string)jsonData.Delay.Param.Current;
+            string delayID = (string)jsonData.Delay.Data[0].id;
             List<string> argsTemp = new List<string>();
             List<string> argsTempValue = new List<string>();
             int costomPartCount=jsonData.CECControl.Port.Count;
@@ -22,18 +22,18 @@ namespace AlvaRix.Domain
                 argsTempValue.Add(customTemp);
             }
             string errValue = (string)jsonData.CECError.Param[0].Current;
-            string isError = (string)jsonData.CECError.Data[int.Parse(errValue)].id;
+            string cecErrorID = (string)jsonData.CECError.Data[int.Parse(errValue)].id;
             List<string> args = new List<string>();
             List<string> argsValue = new List<string>();
             args.Add(memoID);
             args.Add(portID); 
-            args.Add(capValue); 
+            args.Add(delayID); 
             args.AddRange(argsTemp);
-            args.Add(isError);
+            args.Add(cecErrorID);
             args.Add("COMMAND_BUTTON_SAVE");
             argsValue.Add(memoCurrentValue); 
             argsValue.Add(portCurrentValue); 
-            argsValue.Add(delayFactor);
+            argsValue.Add(delayValue);
             argsValue.AddRange(argsTempValue);
             argsValue.Add(errValue);
             argsValue.Add("1"); 

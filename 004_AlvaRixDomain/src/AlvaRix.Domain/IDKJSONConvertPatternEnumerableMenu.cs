@@ -27,13 +27,13 @@ namespace AlvaRix.Domain
             {
                 List<BRIVIRIOPropertyAPIData> properties = new List<BRIVIRIOPropertyAPIData>();
 
-                foreach (var billett in json[menuName] as System.Collections.IEnumerable)
+                foreach (var menu in json[menuName] as System.Collections.IEnumerable)
                 {
-                    int count = (int)(((dynamic)billett).Param.Count - 1);
+                    int count = (int)(((dynamic)menu).Param.Count - 1);
                     for (int index = 0; index <= count; index++)
                     {
-                        int itemIndex = ((dynamic)billett).Param[index].Current;
-                        string propertyKey = ((dynamic)billett).Data[itemIndex].id;
+                        int itemIndex = ((dynamic)menu).Param[index].Current;
+                        string propertyKey = ((dynamic)menu).Data[itemIndex].id;
                         string propertyValue = itemIndex.ToString();
 
                         string portAlias = ports[index];

@@ -8,20 +8,20 @@ namespace AlvaRix.Domain
     {
         public static IDKJSONConvertPattern Create(Func<int, ResolutionPixel> getResolutionFunc, Func<dynamic> getInputModeFunc, Func<dynamic> getImageDisp, int scale = 100)
         {
-            Func<dynamic, int, BRIVIRIOPropertyAPIData, dynamic> cvf = (jsonData, portIndex, propertyData) =>
+            Func<dynamic, int, BRIVIRIOPropertyAPIData, dynamic> currentValueToJSONMethod = (jsonData, portIndex, propertyData) =>
             {
                 var inputMode = getInputModeFunc();
                 return CurrenValueToJSON(jsonData, portIndex, propertyData, getResolutionFunc, inputMode, scale);
             };
 
-            Func<string[], dynamic, BRIVIRIOPropertyAPIData[]> jtcf = (ports, jsonData) =>
+            Func<string[], dynamic, BRIVIRIOPropertyAPIData[]> jsonToAPIDataMethod = (ports, jsonData) =>
             {
                 var dispImage = getImageDisp();
                 int n = jsonData.Number.Count;
                 return GetBRIVIRIOPropertyAPIDataList(ports, jsonData, scale, dispImage).ToArray();
             };
 
-            return new IDKJSONConvertPattern(cvf, jtcf, 0);
+            return new IDKJSONConvertPattern(currentValueToJSONMethod, jsonToAPIDataMethod, 0);
         }
 
         static dynamic CurrenValueToJSON(dynamic jsonData, int portIndex, BRIVIRIOPropertyAPIData propertyData, Func<int, ResolutionPixel> getResolutionFunc, dynamic inputModeJson, int scale = 100)

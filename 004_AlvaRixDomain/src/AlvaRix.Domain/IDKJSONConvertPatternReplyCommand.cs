@@ -23,14 +23,14 @@ namespace AlvaRix.Domain
         }//Method
 
         private static dynamic CurrenValueToJSON(dynamic jsonData, BRIVIRIOPropertyAPIData propertyData, dynamic defaultJson) {
-            var lamp_ids = propertyData.Command_id;
+            var commandIDs = propertyData.Command_id;
             var currentValues = propertyData.CurrentValue; //대표값;
             
-            for(int i = 0; i <= lamp_ids.Length - 1; i++) {
+            for(int i = 0; i <= commandIDs.Length - 1; i++) {
                 Func<dynamic, bool> find = (dynamic data) => data.id == propertyData.Command_id[i];
 
                 //화면 표시
-                if(jsonData.Memo.Data.id == lamp_ids[i]) {
+                if(jsonData.Memo.Data.id == commandIDs[i]) {
                     Regex rx = new Regex(@"[A-Z0-9]{2}");
 
                     var asciiValue = rx.Matches(currentValues[i])
@@ -52,14 +52,14 @@ namespace AlvaRix.Domain
                     jsonData.InputMode.Param.Current = inputModeIndex;
                 }
 
-                if(jsonData.Data.Length.Data.id == lamp_ids[i]) {
+                if(jsonData.Data.Length.Data.id == commandIDs[i]) {
                     jsonData.Data.Length.Param.Current = int.Parse(currentValues[i]);
 
                     var stringComparison = jsonData.InputMode.Param.Current.ToString() == "0" ? i - 2 : i - 1;
                     jsonData.Data.Param.Current = currentValues[stringComparison];
                 }
 
-                if(jsonData.Mask.Data.id == lamp_ids[i])
+                if(jsonData.Mask.Data.id == commandIDs[i])
                 {
                     jsonData.Mask.Param.Current = currentValues[i]; 
                 }
@@ -69,7 +69,7 @@ namespace AlvaRix.Domain
                     jsonData.PjLinkCommand.Param[0].Current = pjLinkIndex;
                 }
 
-                if(jsonData.ReplyButton.Data[0].id == lamp_ids[i]) {
+                if(jsonData.ReplyButton.Data[0].id == commandIDs[i]) {
                     return defaultJson;
                 }
 
@@ -117,8 +117,8 @@ namespace AlvaRix.Domain
                 values.Add(mask);
             values.Add("1");
 
-            BRIVIRIOPropertyAPIData tap = new BRIVIRIOPropertyAPIData(ids.ToArray(), values.ToArray(), "REPLY_REGISTER_EDIT", false);
-            result.Add(tap);
+            BRIVIRIOPropertyAPIData apiData = new BRIVIRIOPropertyAPIData(ids.ToArray(), values.ToArray(), "REPLY_REGISTER_EDIT", false);
+            result.Add(apiData);
 
             
             return result.ToArray();  

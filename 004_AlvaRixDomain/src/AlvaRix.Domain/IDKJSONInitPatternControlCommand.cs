@@ -6,10 +6,10 @@ internal partial class IDKJSONInitPatternControlCommand
 {
     public static IDKJSONInitPattern Create()
     {
-        Func<string, int, object, object?> fcue = InitCurrentValue;
+        Func<string, int, object, object?> initCurrentValueMethod = InitCurrentValue;
 
-        Func<string, object, object?> fcra = InitCurrentValueAllPort;
+        Func<string, object, object?> initCurrentValueAllPortsMethod = InitCurrentValueAllPort;
 
-        return new IDKJSONInitPattern(fcue, fcra);
+        return new IDKJSONInitPattern(initCurrentValueMethod, initCurrentValueAllPortsMethod);
     }
 }

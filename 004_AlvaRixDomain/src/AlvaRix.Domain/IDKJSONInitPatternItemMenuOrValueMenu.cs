@@ -8,28 +8,28 @@ namespace AlvaRix.Domain
     {
         public static IDKJSONInitPattern Create(string patternMenu, string valueMenu, int patternMenuInitvalue = 0, int valueMenuInitValue = 0)
         { 
-            Func<string, int, dynamic, dynamic> patternMenuBinding = (url, port, json) =>
+            Func<string, int, dynamic, dynamic> initCurrentValueMethod = (url, port, json) =>
             {
                 json[patternMenu].Param[port].Current = patternMenuInitvalue;
                 json[valueMenu].Param[port].Current = valueMenuInitValue;
                 return json;
             };
 
-            Func<string, dynamic, dynamic> valueMenuBinding = (url, json) =>
+            Func<string, dynamic, dynamic> initCurrentValueAllPortsMethod = (url, json) =>
             {
-                foreach (dynamic patternMenuProvision in json[patternMenu].Param)
+                foreach (dynamic param in json[patternMenu].Param)
                 {
-                    patternMenuProvision.Current = patternMenuInitvalue;
+                    param.Current = patternMenuInitvalue;
                 }
 
-                foreach (dynamic valueMenuProvision in json[valueMenu].Param)
+                foreach (dynamic param in json[valueMenu].Param)
                 {
-                    valueMenuProvision.Current = valueMenuInitValue;
+                    param.Current = valueMenuInitValue;
                 }
                 return json;
             };
             
-            return new IDKJSONInitPattern(patternMenuBinding, valueMenuBinding);
+            return new IDKJSONInitPattern(initCurrentValueMethod, initCurrentValueAllPortsMethod);
         }
 
     }

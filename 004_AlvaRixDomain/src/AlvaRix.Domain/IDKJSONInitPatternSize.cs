@@ -21,7 +21,7 @@ namespace AlvaRix.Domain
         /// </returns>
         public static IDKJSONInitPattern Create(int initValue = 10000)
         {
-            Func<string, int, dynamic, dynamic> initBySomeParam = (url, port, json) =>
+            Func<string, int, dynamic, dynamic> initCurrentValueMethod = (url, port, json) =>
             {
                 foreach (var data in json.Number)
                 {
@@ -30,7 +30,7 @@ namespace AlvaRix.Domain
                 
                 return json;
             };
-            Func<string, dynamic, dynamic> initByParamOver0ToNotAvailable = (url, json) =>
+            Func<string, dynamic, dynamic> initCurrentValueAllPortsMethod = (url, json) =>
             {
                 foreach (var data in json.Number)
                 {
@@ -43,7 +43,7 @@ namespace AlvaRix.Domain
                 return json;
             };
 
-            return new IDKJSONInitPattern(initBySomeParam, initByParamOver0ToNotAvailable);
+            return new IDKJSONInitPattern(initCurrentValueMethod, initCurrentValueAllPortsMethod);
 
         }
 
@@ -59,7 +59,7 @@ namespace AlvaRix.Domain
         /// </returns>
         public static IDKJSONInitPattern Create(Func<int, int> initValueFunc)
         {
-            Func<string, int, dynamic, dynamic> initBySomeParam = (url, port, json) =>
+            Func<string, int, dynamic, dynamic> initCurrentValueMethod = (url, port, json) =>
             {
                 foreach (var data in json.Number)
                 {
@@ -68,7 +68,7 @@ namespace AlvaRix.Domain
 
                 return json;
             };
-            Func<string, dynamic, dynamic> initByParamOver0ToNotAvailable = (url, json) =>
+            Func<string, dynamic, dynamic> initCurrentValueAllPortsMethod = (url, json) =>
             {
                 foreach (var data in json.Number)
                 {
@@ -83,7 +83,7 @@ namespace AlvaRix.Domain
                 return json;
             };
 
-            return new IDKJSONInitPattern(initBySomeParam, initByParamOver0ToNotAvailable);
+            return new IDKJSONInitPattern(initCurrentValueMethod, initCurrentValueAllPortsMethod);
         }
     }
 }

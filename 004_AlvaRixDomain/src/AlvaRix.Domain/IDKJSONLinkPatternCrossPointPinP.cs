@@ -6,9 +6,9 @@ internal class IDKJSONLinkPatternCrossPointPinP {
         new IDKJSONLinkPattern((port, baseJson, targetJson) => {
             int paramCount = baseJson.Window.Param.Count;
             for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
-                dynamic jsonPro = targetJson.Param[JSONIndex * 2 + 1];
-                dynamic moonList = baseJson.Window.Param[JSONIndex];
-                jsonPro.Current = moonList.Current;
+                dynamic targetParam = targetJson.Param[JSONIndex * 2 + 1];
+                dynamic windowParam = baseJson.Window.Param[JSONIndex];
+                targetParam.Current = windowParam.Current;
             }
             return targetJson;
         });
@@ -16,9 +16,9 @@ internal class IDKJSONLinkPatternCrossPointPinP {
         new IDKJSONLinkPattern((port, baseJson, targetJson) => {
             int paramCount = baseJson.Window.Param.Count;
             for (int JSONIndex = 0; JSONIndex <= paramCount - 1; JSONIndex++) {
-                dynamic jsonPro = targetJson.Param[JSONIndex + 1];
-                dynamic moonList = baseJson.Window.Param[JSONIndex];
-                jsonPro.Current = moonList.Current;
+                dynamic targetParam = targetJson.Param[JSONIndex + 1];
+                dynamic windowParam = baseJson.Window.Param[JSONIndex];
+                targetParam.Current = windowParam.Current;
             }
             return targetJson;
         });

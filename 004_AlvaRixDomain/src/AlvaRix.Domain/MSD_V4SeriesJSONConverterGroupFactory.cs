@@ -65,12 +65,12 @@ namespace AlvaRix.Domain
             AddIDKJSONConverter(list, "property/crosspoint/standby_mode.json", IDKJSONConvertPattern1.Create());
             AddIDKJSONConverter(list, "property/crosspoint/switching_mode.json", IDKJSONConvertPatternItemMenu.Create());
 
-            System.Func<string> geta = () =>
+            System.Func<string> getSwitchingModeFunc = () =>
             {
                 return JSONFetcher.GetJsonFromKey("SwitchingMode").Param[0].Current;
             };
 
-            AddIDKJSONConverter(list, "property/crosspoint/channel_select.json", IDKJSONConvertPatternCrossPoint.Create(geta, new int[] { 1, 3 }));
+            AddIDKJSONConverter(list, "property/crosspoint/channel_select.json", IDKJSONConvertPatternCrossPoint.Create(getSwitchingModeFunc, new int[] { 1, 3 }));
             AddIDKJSONConverter(list, "property/crosspoint/button_lock.json", IDKJSONConvertPatternButtonLock.Create());
             AddIDKJSONConverter(list, "property/crosspoint/name_edit.json", IDKJSONConvertPatternNameEdit.Create());
 
@@ -213,14 +213,14 @@ namespace AlvaRix.Domain
         void AddIDKJSONConvertersOfControlCommand(List<IDKJSONConverter> list)
         {
             var commands = JSONFetcher.GetPropertyNames("CommandEdit");
-            System.Func<object> geta = () =>
+            System.Func<object> getReplyCheckJsonFunc = () =>
             {
                 return JSONFetcher.GetJson("property/controlcommand/reply_check.json");
             };
             foreach (var command in commands)
             {
                 var data = JSONFetcher.GetDefaultJson(command);
-                AddIDKJSONConverter(list, command, IDKJSONConvertPatternControlCommand.Create(geta, data));
+                AddIDKJSONConverter(list, command, IDKJSONConvertPatternControlCommand.Create(getReplyCheckJsonFunc, data));
             }
 
             var dbcommands = JSONFetcher.GetPropertyNames("ReplyCommand");

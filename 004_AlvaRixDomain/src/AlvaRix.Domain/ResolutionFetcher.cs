@@ -17,16 +17,16 @@ namespace AlvaRix.Domain
 
         public ResolutionPixel GetResolution(int index)
         {
-            dynamic test = JSONFetcher.GetJson(ResolutionPropertyName);
-            int current = (int)test.Param[index].Current;
-            string id = test.Data[current].id;
+            dynamic resolutionJson = JSONFetcher.GetJson(ResolutionPropertyName);
+            int current = (int)resolutionJson.Param[index].Current;
+            string id = resolutionJson.Data[current].id;
             return ResolutionPixels.First(s => s.ID == id);
         }
 
         public int GetResolutionIndexMax()
         {
-            dynamic test = JSONFetcher.GetJson(ResolutionPropertyName);
-            return test.Param.Count - 1;
+            dynamic resolutionJson = JSONFetcher.GetJson(ResolutionPropertyName);
+            return resolutionJson.Param.Count - 1;
         }
     }
 }

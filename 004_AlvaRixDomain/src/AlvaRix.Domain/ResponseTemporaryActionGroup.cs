@@ -27,17 +27,17 @@ namespace AlvaRix.Domain
         }
         ResponseTemporaryAction GetConverter(string basePropertyName, string targetPropertyName)
         {
-            ResponseTemporaryAction resulist = null;
+            ResponseTemporaryAction result = null;
 
             foreach (var item in Converters)
             {
                 if (item.PropertyName == basePropertyName)
                 {
-                    resulist = item;
+                    result = item;
                 }
             }
 
-            return resulist;
+            return result;
         }
         List<ResponseTemporaryAction> GetConverters(string url)
         {

@@ -23,10 +23,10 @@ namespace AlvaRix.Domain
 
             try
             {
-                var villageInstance = TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IVideoAreaDesignGroupFactory>("Key", key);
-                villageInstance.SetResolutionPixelGroupFactory(ResolutionPixelGroupFactory);
+                var factory = TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IVideoAreaDesignGroupFactory>("Key", key);
+                factory.SetResolutionPixelGroupFactory(ResolutionPixelGroupFactory);
 
-                return villageInstance.Create(device);
+                return factory.Create(device);
             }
             catch(KeyNotFoundException ex)
             {
@@ -41,10 +41,10 @@ namespace AlvaRix.Domain
 
             try
             {
-                var villageInstance = TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IVideoAreaDesignGroupFactory>("Key", key);
-                villageInstance.SetResolutionPixelGroupFactory(ResolutionPixelGroupFactory);
+                var factory = TypeHelper.GetInstanceOfEqualsPropertyInImplementTypes<IVideoAreaDesignGroupFactory>("Key", key);
+                factory.SetResolutionPixelGroupFactory(ResolutionPixelGroupFactory);
 
-                return villageInstance.TargetProperties;
+                return factory.TargetProperties;
             }
             catch (KeyNotFoundException ex)
             {
