@@ -86,8 +86,8 @@ namespace AlvaRix.Server
         {
             int localhostServerPort = Settings.Default.LocalhostServerPort;
             string destinationDirectory = Properties.Settings.Default.DestinationDirectory;
-            string wwwRootDirectory = Settings.Default.WWWRootDirectory;
-            UserSettings defaultUserSettings = new("1", localhostServerPort, destinationDirectory, Settings.Default.LastProduct);
+            string lastProduct = Settings.Default.LastProduct;
+            UserSettings defaultUserSettings = new("1", localhostServerPort, destinationDirectory, lastProduct);
             UserSettingsRepository = new UserSettingsRepository(defaultUserSettings, new UserSettingDirectory());
         }
 
