@@ -40,7 +40,7 @@ internal static class Devices
         foreach (var (name, json) in Base.Where(s => properties.All(p => p.Name != s.Item1)).Concat(properties))
         {
             var value = JObject.Parse(json);
-            nodes.Add(new StoreNode(name, value, null!, value.DeepClone()));
+            nodes.Add(new StoreNode(name, value, null!, value));
         }
         var unit = new ProductModelUnit(ProductModelUnitID.GetID(), model, nodes, version);
         unit.Subscribe(dispatcher);

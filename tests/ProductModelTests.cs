@@ -13,7 +13,7 @@ public class ProductModelTests
         foreach (var name in new[] { "property/about/about.json", "property/inputsettings/port.json" })
         {
             var json = JObject.Parse("{\"Data\":[{\"Value\":\"" + name + "\"}]}");
-            nodes.Add(new StoreNode(name, json, null, json.DeepClone(), null));
+            nodes.Add(new StoreNode(name, json, null, json));
         }
         var unit = new ProductModelUnit(id, "ICP-V41U", nodes, "1.00");
         unit.Subscribe(dispatcher);
