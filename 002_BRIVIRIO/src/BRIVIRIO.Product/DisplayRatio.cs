@@ -18,9 +18,9 @@ namespace BRIVIRIO.Product
 		{
 			get
 			{
-				double value = this.Horizontal;
-				double value2 = this.Vertical;
-				return Math.Sqrt(Math.Pow(value, 2.0) + Math.Pow(value2, 2.0));
+				double horizontal = this.Horizontal;
+				double vertical = this.Vertical;
+				return Math.Sqrt(Math.Pow(horizontal, 2.0) + Math.Pow(vertical, 2.0));
 			}
 		}
 

@@ -4,13 +4,13 @@ namespace BRIVIRIO.Product
 	{
 		public static ExternalCommandType GetType(ProductModelSpecific specific, int portNumber)
 		{
-			int num = int.Parse(specific.GetValue("PortNumber,CEC").ToString());
-			int num2 = int.Parse(specific.GetValue("PortNumber,CC").ToString());
-			if (num == portNumber)
+			int cecPortNumber = int.Parse(specific.GetValue("PortNumber,CEC").ToString());
+			int ccPortNumber = int.Parse(specific.GetValue("PortNumber,CC").ToString());
+			if (cecPortNumber == portNumber)
 			{
 				return ExternalCommandType.CEC;
 			}
-			if (num2 == portNumber)
+			if (ccPortNumber == portNumber)
 			{
 				return ExternalCommandType.Tally;
 			}

@@ -55,15 +55,15 @@ namespace BRIVIRIO.Product
 		{
 			Dictionary<int, OutputPort> portTableInKeyPosition = this.GetPortTableInKeyPosition();
 			List<int> portPositionsInDescendingOrder = this.GetPortPositionsInDescendingOrder();
-			int num = 0;
+			int portNumber = 0;
 			foreach (int current in portPositionsInDescendingOrder)
 			{
 				if (portTableInKeyPosition.ContainsKey(current) && portTableInKeyPosition[current].IsSendPort)
 				{
-					num += Convert.ToInt32(Math.Pow(2.0, (double)current));
+					portNumber += Convert.ToInt32(Math.Pow(2.0, (double)current));
 				}
 			}
-			return num;
+			return portNumber;
 		}
 
 		private List<int> GetPortPositionsInDescendingOrder()

@@ -18,7 +18,7 @@ namespace BRIVIRIO.Product
             ReadOnlyNodeCollection collection = new ReadOnlyNodeCollection();
             foreach (var specificElement in productElement.Element("PRODUCT_SPECIFIC").Elements())
             {
-                var specifc = ConvertToSpecicNode(specificElement);
+                var specifc = ConvertToSpecificNode(specificElement);
                 collection.Add(specifc);
             }
             var productInfo = new ProductModelSpecific(productName, collection);
@@ -30,12 +30,12 @@ namespace BRIVIRIO.Product
             return productInfo;
         }
 
-        private ReadOnlyNode ConvertToSpecicNode(XElement specificElement)
+        private ReadOnlyNode ConvertToSpecificNode(XElement specificElement)
         {
             ReadOnlyNode specificInfo = new ReadOnlyNode(specificElement.Name.ToString(), specificElement.Value);
             foreach (var child in specificElement.Elements())
             {
-                var childNode = ConvertToSpecicNode(child);
+                var childNode = ConvertToSpecificNode(child);
                 specificInfo.Nodes.Add(childNode);
             }
 

@@ -456,27 +456,27 @@ namespace BRIVIRIO.Product
 		public static DisplayRatio GetAspect(this ResolutionType target)
 		{
 			int horizontal = target.GetHorizontal();
-			int value = target.GetVertical();
-			ResolutionTypeExtension.EuclideanAlgorithm(ref horizontal, ref value);
-			return new DisplayRatio(horizontal, value);
+			int vertical = target.GetVertical();
+			ResolutionTypeExtension.EuclideanAlgorithm(ref horizontal, ref vertical);
+			return new DisplayRatio(horizontal, vertical);
 		}
 
 		private static bool EuclideanAlgorithm(ref int value1, ref int value2)
 		{
-			int num = (value1 < value2) ? value2 : value1;
-			int num2 = (value1 < value2) ? value1 : value2;
-			int num3 = -1;
-			while (num2 == 0)
+			int larger = (value1 < value2) ? value2 : value1;
+			int smaller = (value1 < value2) ? value1 : value2;
+			int remainder = -1;
+			while (smaller == 0)
 			{
-				num3 = num % num2;
-				if (num3 == 0)
+				remainder = larger % smaller;
+				if (remainder == 0)
 				{
-					value1 = num;
-					value2 = num2;
+					value1 = larger;
+					value2 = smaller;
 					return true;
 				}
-				num = num2;
-				num2 = num3;
+				larger = smaller;
+				smaller = remainder;
 			}
 			return false;
 		}
