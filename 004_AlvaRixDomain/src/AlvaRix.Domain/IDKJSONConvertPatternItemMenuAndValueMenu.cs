@@ -34,14 +34,14 @@ namespace AlvaRix.Domain
                 {
                     string portNumber = ports[i];
 
-                    int menuMax = jsonData[patternMenu].Param[i].Current;
-                    string patternMenuName = jsonData[patternMenu].Data[menuMax].id;
+                    int patternMenuCurrent = jsonData[patternMenu].Param[i].Current;
+                    string patternMenuName = jsonData[patternMenu].Data[patternMenuCurrent].id;
 
-                    int ValueMax = jsonData[valueMenu].Param[i].Current;
+                    int valueMenuCurrent = jsonData[valueMenu].Param[i].Current;
                     string valueMenuName = jsonData[valueMenu].Data.id;
 
                     var resultItems = new string[] { patternMenuName, valueMenuName };
-                    var resultValues = new string[] { menuMax.ToString(), ValueMax.ToString() };
+                    var resultValues = new string[] { patternMenuCurrent.ToString(), valueMenuCurrent.ToString() };
                     results.Add(new BRIVIRIOPropertyAPIData(resultItems, resultValues, portNumber, false));
                 }
 
@@ -84,14 +84,14 @@ namespace AlvaRix.Domain
                     string portNumber = ports[i];
                     if (!unUsedPort.Contains(portNumber))
                     {
-                        int menuMax = jsonData[patternMenu].Param[i].Current;
-                        string patternMenuName = jsonData[patternMenu].Data[menuMax].id;
+                        int patternMenuCurrent = jsonData[patternMenu].Param[i].Current;
+                        string patternMenuName = jsonData[patternMenu].Data[patternMenuCurrent].id;
 
-                        int ValueMax = jsonData[valueMenu].Param[i].Current;
+                        int valueMenuCurrent = jsonData[valueMenu].Param[i].Current;
                         string valueMenuName = jsonData[valueMenu].Data.id;
 
                         var resultItems = new string[] { patternMenuName, valueMenuName };
-                        var resultValues = new string[] { menuMax.ToString(), ValueMax.ToString() };
+                        var resultValues = new string[] { patternMenuCurrent.ToString(), valueMenuCurrent.ToString() };
                         results.Add(new BRIVIRIOPropertyAPIData(resultItems, resultValues, portNumber, false));
                     }
                 }

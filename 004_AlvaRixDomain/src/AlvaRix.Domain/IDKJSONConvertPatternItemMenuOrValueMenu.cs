@@ -34,13 +34,13 @@ namespace AlvaRix.Domain
                     string portNumber = ports[i];
                     if (!unUsedPort.Contains(portNumber))
                     {
-                        int menuMax = jsonData[patternMenu].Param[i].Current;
-                        string patternMenuName = jsonData[patternMenu].Data[menuMax].id;
-                        results.Add(new BRIVIRIOPropertyAPIData(patternMenuName, menuMax.ToString(), portNumber, false));
+                        int patternMenuCurrent = jsonData[patternMenu].Param[i].Current;
+                        string patternMenuName = jsonData[patternMenu].Data[patternMenuCurrent].id;
+                        results.Add(new BRIVIRIOPropertyAPIData(patternMenuName, patternMenuCurrent.ToString(), portNumber, false));
 
-                        int ValueMax = jsonData[valueMenu].Param[i].Current;
+                        int valueMenuCurrent = jsonData[valueMenu].Param[i].Current;
                         string valueMenuName = jsonData[valueMenu].Data.id;
-                        results.Add(new BRIVIRIOPropertyAPIData(valueMenuName, ValueMax.ToString(), portNumber, false));
+                        results.Add(new BRIVIRIOPropertyAPIData(valueMenuName, valueMenuCurrent.ToString(), portNumber, false));
                     }
                 }
 

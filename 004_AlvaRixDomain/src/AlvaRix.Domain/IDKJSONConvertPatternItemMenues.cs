@@ -87,9 +87,9 @@ namespace AlvaRix.Domain
                     if (isUnuse == false) { 
 
                     
-                    foreach ( dynamic djn in dataNames)
+                    foreach ( dynamic dataName in dataNames)
                     {
-                        string dn = (string)djn;
+                        string dn = (string)dataName;
                         var writeIndex =(int)(json[dn].Param[p].Current );
                         string currentValue = json[dn].Data[writeIndex].id;
                         list.Add(new BRIVIRIOPropertyAPIData(currentValue, writeIndex.ToString(), port)) ;

@@ -19,11 +19,11 @@ namespace AlvaRix.Domain
             Func<string[], dynamic, BRIVIRIOPropertyAPIData[]> getPropertyFunc = (ports, jsonData) =>
             {
                 //表示モード
-                dynamic showOp = getImageDisp();
+                dynamic imageDispJson = getImageDisp();
                 int length = ports.Length;
                 int numberCount = jsonData.Number.Count;
 
-                return ((List<BRIVIRIOPropertyAPIData>)GetBRIVIRIOPropertyAPIDataList(ports, jsonData, scale, showOp)).ToArray();
+                return ((List<BRIVIRIOPropertyAPIData>)GetBRIVIRIOPropertyAPIDataList(ports, jsonData, scale, imageDispJson)).ToArray();
             };
             IDKJSONConvertPattern result = new IDKJSONConvertPattern(setPropertyFunc, getPropertyFunc, 0);
             return result;

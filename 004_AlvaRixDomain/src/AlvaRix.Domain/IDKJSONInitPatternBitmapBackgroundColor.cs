@@ -19,7 +19,7 @@ class IDKJSONInitPatternBitmapBackgroundColor
             return json;
         };
 
-        Func<string, dynamic, dynamic> JSONInitHistoryPatternSingleColor = (url, json) =>
+        Func<string, dynamic, dynamic> JSONInitAllPortsPatternSingleColor = (url, json) =>
         {
             Action<dynamic> setDefaultAction = (dynamic param) => {
                 param.Current = param.Default;
@@ -45,7 +45,7 @@ class IDKJSONInitPatternBitmapBackgroundColor
             return json;
         };
 
-        IDKJSONInitPattern IDKJSONInitInitPatternSingleColor = new IDKJSONInitPattern(JSONInitPatternSingleColor, JSONInitHistoryPatternSingleColor);
+        IDKJSONInitPattern IDKJSONInitInitPatternSingleColor = new IDKJSONInitPattern(JSONInitPatternSingleColor, JSONInitAllPortsPatternSingleColor);
 
         return IDKJSONInitInitPatternSingleColor;
     }

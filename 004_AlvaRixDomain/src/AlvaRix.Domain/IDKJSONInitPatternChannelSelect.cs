@@ -20,8 +20,8 @@ namespace AlvaRix.Domain
             {
                 json.Input.Data[i].name = ("IN" + (i + 1));
             }
-            int ei = json.Output.Data.Count;
-            for (int i = 0; i <= ei / 2 - 1; i++) 
+            int outputCount = json.Output.Data.Count;
+            for (int i = 0; i <= outputCount / 2 - 1; i++) 
             {
                 json.Output.Data[2 * i].name = ("OUT" + (i + 1));
             }
@@ -40,8 +40,8 @@ namespace AlvaRix.Domain
             {
                 json.Input.Data[i].name = ("IN" + (i + 1));
             }
-            int ei = json.Output.Data.Count;
-            for (int i = 0; i <= ei / 2 - 1; i++) 
+            int outputCount = json.Output.Data.Count;
+            for (int i = 0; i <= outputCount / 2 - 1; i++) 
             {
                 json.Output.Data[2 * i].name = ("OUT" + (i + 1));
             }
