@@ -57,7 +57,6 @@ namespace BRIVIRIO.IO
             }
             
             message = Encoding.UTF8.GetString(ReceiveDataStream.ToArray());
-            ReceiveDataStream.SetLength(0);
      
             return true;
         }
