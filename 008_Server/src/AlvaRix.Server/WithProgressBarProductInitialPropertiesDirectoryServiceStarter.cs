@@ -22,6 +22,7 @@ namespace AlvaRix.Server
             var progressForm = new ProgressBarFormProcessClient(id.ToString());
 
             ProductInitialPropertiesDirectoryService.SaveFromDevice(model);
+            progressForm.CloseForm();
             
         }
     }
