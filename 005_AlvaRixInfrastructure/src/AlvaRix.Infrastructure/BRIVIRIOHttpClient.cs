@@ -101,7 +101,10 @@ namespace AlvaRix.Infrastructure
             Socket socket = stateObject.ClientSocket;
             socket.EndSend(asyncResult);
             stateObject.DecrementCount();
-            socket.BeginReceive(stateObject.Buffer, 0, ClientSocketStateObject.BUFFER_SIZE, SocketFlags.None, ReadCallback, stateObject);
+            if (stateObject.IsSendSequenceEnd)
+            {
+                socket.BeginReceive(stateObject.Buffer, 0, ClientSocketStateObject.BUFFER_SIZE, SocketFlags.None, ReadCallback, stateObject);
+            }
         }
 
         private void ReadCallback(IAsyncResult asyncResult)
