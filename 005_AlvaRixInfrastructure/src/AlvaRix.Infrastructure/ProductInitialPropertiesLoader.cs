@@ -13,6 +13,11 @@ namespace AlvaRix.Infrastructure
     {
         private DeviceHttpClient Client { get; set; }
         private ProductUnitPropertiesDirectory ProductUnitPropertiesDirectory { get; set; }
+        public ProductInitialPropertiesLoader(DeviceHttpClient client, ProductUnitPropertiesDirectory productUnitPropertiesDirectory)
+        {
+            Client = client;
+            ProductUnitPropertiesDirectory = productUnitPropertiesDirectory;
+        }
         public void Load(string model,string version)
         {
 
@@ -22,7 +27,7 @@ namespace AlvaRix.Infrastructure
             foreach (string path in pathes)
             {
                 string[] separateStrs = path.Split(',');
-                string propetyName = separateStrs[1];
+                string propetyName = separateStrs.Last();
                 this.SaveProperty( propetyName);
             }
         }
