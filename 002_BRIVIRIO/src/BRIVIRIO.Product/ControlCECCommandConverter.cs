@@ -39,7 +39,7 @@ namespace BRIVIRIO.Product
             int outputPinsCount     = int.Parse(values[2]);
             string memo             = values[3];
             ProcessingNoReply processingNoReply	= (ProcessingNoReply)(int.Parse(values[4]));
-            var cecOutputs = ParseCECOutputs(values.Skip(4));
+            var cecOutputs = ParseCECOutputs(values.Skip(5));
 
             return (new ControlCECCommand(processingNoReply, cecOutputs));
         }

@@ -37,7 +37,7 @@ namespace BRIVIRIO.Product
             int pinsCount		= int.Parse(values[2]);
             string 	memo		= values[3];
 
-            var tallyPins = ParseTallyPinCollection(values.Skip(3));
+            var tallyPins = ParseTallyPinCollection(values.Skip(4));
 
             return (new ControlTallyOutputCommand(memo, portNumber, tallyPins));
         }
